@@ -1,0 +1,380 @@
+// The host's part of the Unity player (console stand-in): describes what is on screen and finds controls by name.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Look
+{
+    // Sprites pushed behind the backgrounds (z 900) are how the game hides many things (z 1000): marked "behind".
+    const float BehindZ = 900f;
+
+    public static string Num(float v)
+    {
+        return ((int)Math.Round(v, MidpointRounding.AwayFromZero)).ToString(CultureInfo.InvariantCulture);
+    }
+
+    static string Dec(float v)
+    {
+        return v.ToString("0.##", CultureInfo.InvariantCulture);
+    }
+
+    public static Camera MainCamera()
+    {
+        GameObject go = GameObject.Find("Main Camera");
+        Camera cam = go != null ? go.GetComponent<Camera>() : null;
+        return cam != null ? cam : Camera.main;
+    }
+
+    static List<GameObject> Live()
+    {
+        return EngineHost.AllGameObjects().Where(g => g != null && g.activeInHierarchy).ToList();
+    }
+
+    static int Depth(GameObject go)
+    {
+        int d = 0;
+        for (Transform t = go.transform.parent; t != null; t = t.parent)
+        {
+            d++;
+        }
+        return d;
+    }
+
+    public static void Print(TextWriter w, bool all)
+    {
+        w.WriteLine("scene: " + SceneManager.GetActiveScene().name);
+        if (Time.timeScale != 1f)
+        {
+            w.WriteLine("timeScale " + Dec(Time.timeScale));
+        }
+        Camera cam = MainCamera();
+        float halfW = 512f, halfH = 384f, cx = 0, cy = 0;
+        if (cam != null)
+        {
+            float k = cam.orthographicSize / 384f;
+            halfW *= k;
+            halfH *= k;
+            cx = cam.transform.position.x;
+            cy = cam.transform.position.y;
+        }
+        Reflect.CollectTweens();
+        foreach (GameObject go in Live())
+        {
+            string line = Describe(go, all, cx, cy, halfW + 100, halfH + 100);
+            if (line != null)
+            {
+                w.WriteLine(new string(' ', 2 * Depth(go)) + line);
+            }
+        }
+    }
+
+    // One line for the object, or null when it is not visible (inactive, hidden, faded out, silent audio).
+    static string Describe(GameObject go, bool all, float cx, float cy, float halfW, float halfH)
+    {
+        if (!all && (go.name == "emptyObj(Clone)" || go.name == "secEmptyObj"))
+        {
+            return null;
+        }
+        Vector3 p = go.transform.position;
+        var sb = new StringBuilder();
+        bool visual = false;
+
+        SpriteRoot sprite = go.GetComponent<SpriteRoot>();
+        if (sprite != null)
+        {
+            visual = true;
+            if (sprite.IsHidden())
+            {
+                if (!all)
+                {
+                    return null;
+                }
+                sb.Append(" hidden");
+            }
+            float a = sprite.Color.a;
+            if (a <= 0f && !all)
+            {
+                return null;
+            }
+            if (a < 1f)
+            {
+                sb.Append(" alpha " + Dec(a));
+            }
+            UIButtonMaxi maxi = sprite as UIButtonMaxi;
+            UISlider slider = sprite as UISlider;
+            if (maxi != null)
+            {
+                sb.Append(" frame " + maxi.GetCurrentFrame());
+                if (maxi.IsAnimating())
+                {
+                    string anim = maxi.AnimCodeName;
+                    sb.Append(string.IsNullOrEmpty(anim) ? " animating" : " anim " + anim);
+                }
+            }
+            else if (slider != null)
+            {
+                sb.Append(" slider " + Dec(slider.Value));
+            }
+            else if (sprite is AutoSpriteControlBase)
+            {
+                sb.Append(" button");
+            }
+            else
+            {
+                sb.Append(" sprite");
+                AutoSpriteBase packed = sprite as AutoSpriteBase;
+                if (packed != null && packed.curAnimIndex >= 0)
+                {
+                    sb.Append(" frame " + packed.FrameShown);
+                }
+            }
+        }
+
+        SpriteText text = go.GetComponent<SpriteText>();
+        if (text != null)
+        {
+            visual = true;
+            if (text.IsHidden() && !all)
+            {
+                return null;
+            }
+            sb.Append(" \"" + (text.Text ?? "").Replace("\n", "\\n") + "\"");
+        }
+
+        exSprite ex = go.GetComponent<exSprite>();
+        if (ex != null)
+        {
+            visual = true;
+            sb.Append(" sprite");
+            string tex = Reflect.TextureName(go);
+            if (!string.IsNullOrEmpty(tex))
+            {
+                sb.Append(" tex " + tex);
+            }
+        }
+
+        if (go.GetComponent<UIScrollList>() != null)
+        {
+            sb.Append(" list");
+        }
+        if (go.GetComponent<UIPanel>() != null)
+        {
+            sb.Append(" panel");
+        }
+        if (Reflect.Tweening(go))
+        {
+            sb.Append(" tween");
+        }
+
+        AudioSource audio = go.GetComponent<AudioSource>();
+        if (audio != null && !visual)
+        {
+            if (audio.isPlaying)
+            {
+                return "\u266a " + go.name + " vol " + Dec(audio.volume);
+            }
+            if (!all)
+            {
+                return null;
+            }
+        }
+
+        if (visual)
+        {
+            if (Math.Abs(p.x - cx) > halfW || Math.Abs(p.y - cy) > halfH)
+            {
+                sb.Append(" off-screen");
+            }
+            else if (p.z > BehindZ)
+            {
+                sb.Append(" behind");
+            }
+        }
+        if (!visual)
+        {
+            // Plain objects: name their scripts (Controller, parents, managers).
+            var names = go.GetComponents<Component>()
+                .Where(c => c != null && !(c is Transform))
+                .Select(c => c.GetType().Name)
+                .ToList();
+            if (names.Count > 0)
+            {
+                sb.Append(" [" + string.Join(", ", names) + "]");
+            }
+        }
+        if (all)
+        {
+            sb.Append(" z " + Num(p.z));
+        }
+        return go.name + " (" + Num(p.x) + "," + Num(p.y) + ")" + sb;
+    }
+
+    static bool Hidden(GameObject go)
+    {
+        SpriteRoot s = go.GetComponent<SpriteRoot>();
+        return s != null && s.IsHidden();
+    }
+
+    static bool Faded(GameObject go)
+    {
+        SpriteRoot s = go.GetComponent<SpriteRoot>();
+        return s != null && s.Color.a <= 0f;
+    }
+
+    static string PathOf(GameObject go)
+    {
+        string path = go.name;
+        for (Transform t = go.transform.parent; t != null; t = t.parent)
+        {
+            path = t.gameObject.name + "/" + path;
+        }
+        return path;
+    }
+
+    static bool NameIs(GameObject go, string name)
+    {
+        if (name.Contains("/"))
+        {
+            string path = PathOf(go);
+            return path == name || path.EndsWith("/" + name, StringComparison.Ordinal);
+        }
+        return go.name == name;
+    }
+
+    // The active, not hidden control named `name` ("A/B" paths and a "#N" suffix for the N-th match allowed):
+    // exact name, then name + "(Clone)", then first name starting with it; visible ones before faded ones.
+    public static GameObject FindControl(string name)
+    {
+        int nth = 1;
+        int hash = name.LastIndexOf('#');
+        if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth))
+        {
+            name = name.Substring(0, hash);
+        }
+        else
+        {
+            nth = 1;
+        }
+        List<GameObject> controls = Live()
+            .Where(g => g.GetComponent<AutoSpriteControlBase>() != null && !Hidden(g))
+            .ToList();
+        var tests = new List<Func<GameObject, bool>>
+        {
+            g => NameIs(g, name),
+            g => NameIs(g, name + "(Clone)"),
+            g => g.name.StartsWith(name, StringComparison.Ordinal),
+            g => g.name.StartsWith(name, StringComparison.OrdinalIgnoreCase),
+        };
+        foreach (Func<GameObject, bool> test in tests)
+        {
+            List<GameObject> found = controls.Where(test).ToList();
+            if (found.Count == 0)
+            {
+                continue;
+            }
+            List<GameObject> visible = found.Where(g => !Faded(g)).ToList();
+            List<GameObject> pick = visible.Count >= nth ? visible : found;
+            return pick.Count >= nth ? pick[nth - 1] : null;
+        }
+        return null;
+    }
+
+    // World centre of a control's hit box.
+    public static Vector3 Centre(GameObject go)
+    {
+        Vector3 p = go.transform.position;
+        BoxCollider box = go.GetComponent<BoxCollider>();
+        if (box != null)
+        {
+            Vector3 c = box.center;
+            Vector3 s = go.transform.localScale;
+            p = new Vector3(p.x + c.x * s.x, p.y + c.y * s.y, p.z);
+        }
+        return p;
+    }
+}
+
+// Reads plugin state the plugins do not expose publicly (best effort, by member names).
+static class Reflect
+{
+    const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+    static object Member(object o, params string[] names)
+    {
+        for (Type t = o.GetType(); t != null && t != typeof(object); t = t.BaseType)
+        {
+            foreach (string n in names)
+            {
+                FieldInfo f = t.GetField(n, All | BindingFlags.DeclaredOnly);
+                if (f != null)
+                {
+                    return f.GetValue(o);
+                }
+                PropertyInfo p = t.GetProperty(n, All | BindingFlags.DeclaredOnly);
+                if (p != null && p.GetIndexParameters().Length == 0)
+                {
+                    return p.GetValue(o);
+                }
+            }
+        }
+        return null;
+    }
+
+    public static string TextureName(GameObject go)
+    {
+        Renderer r = go.GetComponent<Renderer>();
+        if (r == null)
+        {
+            return null;
+        }
+        object mat = Member(r, "sharedMaterial", "material");
+        if (mat == null)
+        {
+            return null;
+        }
+        object tex = Member(mat, "mainTexture");
+        UnityEngine.Object t = tex as UnityEngine.Object;
+        return t != null ? t.name : null;
+    }
+
+    static HashSet<GameObject> tweening;
+
+    // Objects moved, scaled, rotated or faded by a running EZ animation (delayed calls excluded).
+    public static void CollectTweens()
+    {
+        tweening = new HashSet<GameObject>();
+        MethodInfo snap = typeof(EZAnimator).GetMethod("Snapshot", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+        if (snap == null)
+        {
+            return;
+        }
+        foreach (EZAnimation a in (EZAnimation[])snap.Invoke(null, null))
+        {
+            if (a == null || !a.Running || a is EZDelayedCall)
+            {
+                continue;
+            }
+            UnityEngine.Object s = a.Subject;
+            GameObject go = s as GameObject;
+            if (go == null && s is Component)
+            {
+                go = ((Component)s).gameObject;
+            }
+            if (go != null)
+            {
+                tweening.Add(go);
+            }
+        }
+    }
+
+    public static bool Tweening(GameObject go)
+    {
+        return tweening != null && tweening.Contains(go);
+    }
+}

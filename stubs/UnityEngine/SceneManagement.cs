@@ -1,0 +1,43 @@
+// Stand-in for the Unity engine (UnityEngine.SceneManagement): Scene, SceneManager, written for this project's console Player.
+using System;
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        readonly string sceneName;
+
+        internal Scene(string name)
+        {
+            sceneName = name;
+        }
+
+        public string name
+        {
+            get { return sceneName ?? ""; }
+        }
+
+        public bool isLoaded
+        {
+            get { return sceneName != null; }
+        }
+
+        public int buildIndex
+        {
+            get { return -1; }
+        }
+    }
+
+    public static class SceneManager
+    {
+        public static Scene GetActiveScene()
+        {
+            return new Scene(Engine.activeScene);
+        }
+
+        public static void LoadScene(string sceneName)
+        {
+            Engine.pendingScene = sceneName;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+// Runs the console Player as a user would: a fresh process, commands on stdin, what it prints on stdout.
+public sealed class PlayerProcess : IDisposable
+{
+    public readonly string DataDir = Directory.CreateTempSubdirectory("ptb-test-").FullName;
+
+    public string Run(string commands, string scene = null)
+    {
+        var info = new ProcessStartInfo("dotnet")
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            UseShellExecute = false,
+        };
+        info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
+        if (scene != null)
+        {
+            info.ArgumentList.Add(scene);
+        }
+        info.Environment["PTB_DATA"] = DataDir;
+        using var process = Process.Start(info);
+        var error = process.StandardError.ReadToEndAsync();
+        var output = process.StandardOutput.ReadToEndAsync();
+        process.StandardInput.Write(commands + "\nquit\n");
+        process.StandardInput.Close();
+        if (!process.WaitForExit(120000))
+        {
+            process.Kill(true);
+            throw new TimeoutException("Player did not finish: " + output.Result);
+        }
+        return output.Result + error.Result;
+    }
+
+    public void Dispose()
+    {
+        try { Directory.Delete(DataDir, true); } catch (IOException) { }
+    }
+}
