@@ -99,8 +99,9 @@ public partial class Main_Script : MonoBehaviour
         }
         if (gameSaveLoad._DataSoal.dataLevel.Count == 0)
         {
-            // empty level data: loadItem (and delayReady) never runs, only lift the blur
-            FadeSprite.Do(blur2, EZAnimation.ANIM_MODE.To, new Color(1, 1, 1, 0), EZAnimation.linear, 0.5f, 0f, null, null);
+            // empty level data: loadItem (and delayReady) never runs; the editor gets its empty board, the game has nothing to play
+            bool editor = SceneManager.GetActiveScene().name == "PushTheBox - LevelEditor";
+            FadeSprite.Do(blur2, EZAnimation.ANIM_MODE.To, new Color(1, 1, 1, 0), EZAnimation.linear, 0.5f, 0f, null, editor ? overBlur : (EZAnimation.CompletionDelegate)null);
         }
     }
 
@@ -124,7 +125,6 @@ public partial class Main_Script : MonoBehaviour
     {
         if (onLevelEditor && !startPlay && !modePatroli)
         {
-            rotate.playAnimCode(0);
             if (!modeRotate)
             {
                 modeRotate = true;
@@ -205,7 +205,6 @@ public partial class Main_Script : MonoBehaviour
     void delayMenuAtGame(SpriteBase spr)
     {
         menuBut.SetAnimCompleteDelegate(null);
-        Time.timeScale = 1;
 
         GlobalInstance.Instance.SCENEBEFORE = SceneManager.GetActiveScene().name;
         GlobalInstance.Instance.ChangeScene("InLevelSelect");

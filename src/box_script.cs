@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 // Pushable boxes: 1 bom+, 2 bom-, 3 ice, 7 iron, 8 cardboard, 9 wood.
 // A box keeps map/mapObj of its cell up to date and remembers what it stands on (fire, thorn, hole, escalator).

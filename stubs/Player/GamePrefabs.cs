@@ -160,6 +160,8 @@ public static partial class Prefabs
         UIButtonMaxi sight = Make.Maxi("sight", 0, 0, 60, 30, 100, 2, w.gameObject);
         sight.GetComponent<BoxCollider>().size = new Vector3(30, 100, 5);
         w.gameObject.AddComponent<wolf_script>().myType = 17;
+        // editor: pressing a wolf removes it, or in patrol mode starts the drawn route
+        w.gameObject.AddComponent<InvokeOnPress>();
         return w;
     }
 }

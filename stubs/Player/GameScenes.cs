@@ -15,8 +15,17 @@ public static partial class Scenes
         builders["PushTheBox - LevelEditor"] = () => PushTheBox(true);
     }
 
+    static bool levelFromEnv;
+
     static void PushTheBox(bool editor)
     {
+        // PTB_LEVEL=N: the first game scene of the run plays level N (1..100) instead of the one picked in the menu.
+        int env;
+        if (!editor && !levelFromEnv && int.TryParse(Environment.GetEnvironmentVariable("PTB_LEVEL"), out env) && env >= 1 && env <= 100)
+        {
+            levelFromEnv = true;
+            GlobalInstance.Instance.LEVELSELECTED = env;
+        }
         // The editor sees the board plus its palette columns (x -925 / 785) and home spots: a wider view.
         Camera cam = Make.MainCamera();
         cam.orthographicSize = editor ? 720 : 384;
@@ -60,6 +69,11 @@ public static partial class Scenes
         UIButtonMaxi door = Make.Maxi("door", -925, 530, 800, 128, 128, 4);
         UIButtonMaxi doorLever = Make.Maxi("doorLever", editor ? -950 : -2000, -425, 800, 100, 100, 2);
         UIButtonMaxi laserLever = Make.Maxi("laserLever", editor ? -870 : -2000, -425, 800, 100, 100, 2);
+        // Pressed and dragged (path from the swine; editor: pick up and drop): they act on press, like EZ's PRESS setting.
+        foreach (UIButtonMaxi b in new[] { swine, door, doorLever, laserLever })
+        {
+            b.gameObject.AddComponent<InvokeOnPress>();
+        }
         UIButtonMaxi check = Make.Maxi("check", 0, -2000, 850, 0, 0, 1);
         check.Hide(true);
         UIButtonMaxi blur1 = Make.Maxi("blur1", 2500, 0, 500, 2048, 1536, 1);
@@ -109,27 +123,29 @@ public static partial class Scenes
             ms.refreshBut = Make.Maxi("refreshBut", 700, -680, 700, 95, 95, 1);
             ms.zoomBut = Make.Maxi("zoomBut", -2000, -2000, 700, 0, 0, 1);
 
-            // Palette: one piece per map code; a click on it (killerObj_script.klikObs at x -925 / 785) creates that item.
-            ms.wallBig = Prefabs.KillerPiece("wall_big", -925, 400, 800, 18, 5);
-            ms.wallSmall = Prefabs.KillerPiece("wall_small", -925, 272, 800, 19, 5);
+            // Palette: one piece per map code (killerObj_script.klikObs at x -925 / 785 creates that item on press; drag it
+            // to a cell and release). z 840: the new item (z <= 835) covers the piece, so the release does not click it again.
+            ms.wallBig = Palette("wall_big", -925, 400, 18, 5);
+            ms.wallSmall = Palette("wall_small", -925, 272, 19, 5);
             string[] left = { "fire", "trap", "thorn", "hole" };
             int[] leftType = { 4, 5, 6, 10 };
             for (int i = 0; i < left.Length; i++)
             {
-                Prefabs.KillerPiece(left[i], -925, 144 - 128 * i, 800, leftType[i], 1);
+                Palette(left[i], -925, 144 - 128 * i, leftType[i], 1);
             }
             string[] right = { "box_bom+", "box_bom-", "box_ice", "box_iron", "box_cardBoard", "box_wood", "glove", "spring", "portal", "escalator", "trappedSwine", "laser", "fan", "scout" };
             int[] rightType = { 1, 2, 3, 7, 8, 9, 11, 12, 13, 14, 16, 15, 21, 22 };
             for (int i = 0; i < right.Length; i++)
             {
-                Prefabs.KillerPiece(right[i], 785, 600 - 95 * i, 800, rightType[i], 1).GetComponent<BoxCollider>().size = new Vector3(90, 90, 0);
+                Palette(right[i], 785, 600 - 95 * i, rightType[i], 1).GetComponent<BoxCollider>().size = new Vector3(90, 90, 0);
             }
-            ms.oriWolf = Prefabs.Wolf("wolf", -780, 400, 799);
+            ms.oriWolf = Prefabs.Wolf("wolf", -780, 400, 845);
         }
         else
         {
-            ms.menuBut = Make.Maxi("menuBut", 440, 330, 700, 90, 90, 2);
-            ms.refreshBut = Make.Maxi("refreshBut", 340, 330, 700, 90, 90, 2);
+            // HUD on the UI camera: it goes away with it (x -3000) while the result screen shows.
+            ms.menuBut = Make.Maxi("menuBut", 440, 330, 700, 90, 90, 2, ui.gameObject);
+            ms.refreshBut = Make.Maxi("refreshBut", 340, 330, 700, 90, 90, 2, ui.gameObject);
             ms.zoomBut = Make.Maxi("zoomBut", -2000, -345, 700, 90, 90, 2);
             // Only the editor shows these; the game still switches them off at the end of a level.
             ms.playGame = Make.Maxi("playGame", -2000, -2000, 700, 0, 0, 2);
@@ -142,5 +158,12 @@ public static partial class Scenes
             ad.teks = Make.Node("adText", 0, -340, 100).AddComponent<Text>();
             ads.AddComponent<CongratulationDialog>().mainScript = ms;
         }
+    }
+
+    static UIButtonMaxi Palette(string name, float x, float y, int type, int frames)
+    {
+        UIButtonMaxi b = Prefabs.KillerPiece(name, x, y, 840, type, frames);
+        b.gameObject.AddComponent<InvokeOnPress>();
+        return b;
     }
 }

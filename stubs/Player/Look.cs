@@ -53,29 +53,78 @@ public static class Look
         {
             w.WriteLine("timeScale " + Dec(Time.timeScale));
         }
-        Camera cam = MainCamera();
-        float halfW = 512f, halfH = 384f, cx = 0, cy = 0;
-        if (cam != null)
-        {
-            float k = cam.orthographicSize / 384f;
-            halfW *= k;
-            halfH *= k;
-            cx = cam.transform.position.x;
-            cy = cam.transform.position.y;
-        }
+        cameras = Cameras();
         Reflect.CollectTweens();
+        var entries = new List<KeyValuePair<int, string>>();
         foreach (GameObject go in Live())
         {
-            string line = Describe(go, all, cx, cy, halfW + 100, halfH + 100);
-            if (line != null)
+            entries.Add(new KeyValuePair<int, string>(Depth(go), Describe(go, all)));
+        }
+        // An off-screen object stands for its off-screen insides (other level pages, parked sprites).
+        for (int i = 0; i < entries.Count; i++)
+        {
+            string line = entries[i].Value;
+            if (line == null)
             {
-                w.WriteLine(new string(' ', 2 * Depth(go)) + line);
+                continue;
             }
+            int depth = entries[i].Key;
+            if (all || !Collapsible(line))
+            {
+                w.WriteLine(new string(' ', 2 * depth) + line);
+                continue;
+            }
+            int count = 0;
+            var inside = new List<KeyValuePair<int, string>>();
+            int j = i + 1;
+            for (; j < entries.Count && entries[j].Key > depth; j++)
+            {
+                if (entries[j].Value == null)
+                {
+                    continue;
+                }
+                if (Collapsible(entries[j].Value))
+                {
+                    count++;
+                }
+                else
+                {
+                    inside.Add(entries[j]);
+                }
+            }
+            w.WriteLine(new string(' ', 2 * depth) + line + (count > 0 ? " (+" + count + " inside)" : ""));
+            foreach (KeyValuePair<int, string> e in inside)
+            {
+                w.WriteLine(new string(' ', 2 * e.Key) + e.Value);
+            }
+            i = j - 1;
         }
     }
 
+    const string OffScreen = " off-screen";
+    const string ClippedMark = " clipped";
+
+    static bool Collapsible(string line)
+    {
+        return line.Contains(OffScreen) || line.Contains(ClippedMark);
+    }
+
+    // Outside the viewable area of the scroll list it belongs to.
+    static bool Clipped(GameObject go)
+    {
+        for (Transform t = go.transform.parent; t != null; t = t.parent)
+        {
+            UIScrollList list = t.GetComponent<UIScrollList>();
+            if (list != null)
+            {
+                return !list.InView(go.transform.position);
+            }
+        }
+        return false;
+    }
+
     // One line for the object, or null when it is not visible (inactive, hidden, faded out, silent audio).
-    static string Describe(GameObject go, bool all, float cx, float cy, float halfW, float halfH)
+    static string Describe(GameObject go, bool all)
     {
         if (!all && (go.name == "emptyObj(Clone)" || go.name == "secEmptyObj"))
         {
@@ -187,9 +236,18 @@ public static class Look
 
         if (visual)
         {
-            if (Math.Abs(p.x - cx) > halfW || Math.Abs(p.y - cy) > halfH)
+            Vector3 scale = go.transform.localScale;
+            if ((scale.x == 0f || scale.y == 0f) && !all)
             {
-                sb.Append(" off-screen");
+                return null;
+            }
+            if (ViewOf(p, 100f) == null)
+            {
+                sb.Append(OffScreen);
+            }
+            else if (Clipped(go))
+            {
+                sb.Append(ClippedMark);
             }
             else if (p.z > BehindZ)
             {
@@ -225,6 +283,57 @@ public static class Look
     {
         SpriteRoot s = go.GetComponent<SpriteRoot>();
         return s != null && s.Color.a <= 0f;
+    }
+
+    static bool OnScreen(GameObject go)
+    {
+        cameras = Cameras();
+        return ViewOf(Centre(go), 0f) != null;
+    }
+
+    static List<Camera> cameras = new List<Camera>();
+
+    // The scene's cameras, "Main Camera" (or Camera.main) first; UI cameras elsewhere in the world come after.
+    static List<Camera> Cameras()
+    {
+        var list = new List<Camera>();
+        Camera main = MainCamera();
+        if (main != null)
+        {
+            list.Add(main);
+        }
+        foreach (GameObject g in Live())
+        {
+            Camera c = g.GetComponent<Camera>();
+            if (c != null && !list.Contains(c))
+            {
+                list.Add(c);
+            }
+        }
+        return list;
+    }
+
+    // The first camera that sees world point p (with a margin in world units), or null.
+    static Camera ViewOf(Vector3 p, float margin)
+    {
+        foreach (Camera cam in cameras)
+        {
+            float k = cam.orthographicSize / 384f;
+            Vector3 c = cam.transform.position;
+            if (Math.Abs(p.x - c.x) <= 512f * k + margin && Math.Abs(p.y - c.y) <= 384f * k + margin)
+            {
+                return cam;
+            }
+        }
+        return null;
+    }
+
+    // The camera to map a world point to the screen with: the one that sees it, else the main one.
+    public static Camera CameraFor(Vector3 world)
+    {
+        cameras = Cameras();
+        Camera cam = ViewOf(world, 0f);
+        return cam != null ? cam : MainCamera();
     }
 
     static string PathOf(GameObject go)
@@ -278,8 +387,10 @@ public static class Look
             {
                 continue;
             }
+            // Prefer controls on screen and not faded out.
+            List<GameObject> shown = found.Where(g => !Faded(g) && OnScreen(g)).ToList();
             List<GameObject> visible = found.Where(g => !Faded(g)).ToList();
-            List<GameObject> pick = visible.Count >= nth ? visible : found;
+            List<GameObject> pick = shown.Count >= nth ? shown : visible.Count >= nth ? visible : found;
             return pick.Count >= nth ? pick[nth - 1] : null;
         }
         return null;
@@ -300,47 +411,14 @@ public static class Look
     }
 }
 
-// Reads plugin state the plugins do not expose publicly (best effort, by member names).
+// Reads state the stand-ins do not expose as members (EZ's running animations), and sprite textures.
 static class Reflect
 {
-    const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-
-    static object Member(object o, params string[] names)
-    {
-        for (Type t = o.GetType(); t != null && t != typeof(object); t = t.BaseType)
-        {
-            foreach (string n in names)
-            {
-                FieldInfo f = t.GetField(n, All | BindingFlags.DeclaredOnly);
-                if (f != null)
-                {
-                    return f.GetValue(o);
-                }
-                PropertyInfo p = t.GetProperty(n, All | BindingFlags.DeclaredOnly);
-                if (p != null && p.GetIndexParameters().Length == 0)
-                {
-                    return p.GetValue(o);
-                }
-            }
-        }
-        return null;
-    }
-
     public static string TextureName(GameObject go)
     {
         Renderer r = go.GetComponent<Renderer>();
-        if (r == null)
-        {
-            return null;
-        }
-        object mat = Member(r, "sharedMaterial", "material");
-        if (mat == null)
-        {
-            return null;
-        }
-        object tex = Member(mat, "mainTexture");
-        UnityEngine.Object t = tex as UnityEngine.Object;
-        return t != null ? t.name : null;
+        Material mat = r != null ? r.sharedMaterial : null;
+        return mat != null && mat.mainTexture != null ? mat.mainTexture.name : null;
     }
 
     static HashSet<GameObject> tweening;

@@ -178,7 +178,14 @@ public class AnimationEvents : MonoBehaviour
                 Debug.LogError("AnimationEvents: no method " + e.method + " on " + e.target.GetType().Name);
                 continue;
             }
-            m.Invoke(e.target, null);
+            try
+            {
+                m.Invoke(e.target, null);
+            }
+            catch (TargetInvocationException x)
+            {
+                Debug.LogException(x.InnerException ?? x);
+            }
         }
     }
 

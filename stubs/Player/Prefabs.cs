@@ -6,8 +6,8 @@ using UnityEngine;
 
 public static partial class Prefabs
 {
-    static readonly Dictionary<string, Func<GameObject>> builders = new Dictionary<string, Func<GameObject>>();
-    static readonly Dictionary<string, GameObject> built = new Dictionary<string, GameObject>();
+    static readonly Dictionary<string, Func<UnityEngine.Object>> builders = new Dictionary<string, Func<UnityEngine.Object>>();
+    static readonly Dictionary<string, UnityEngine.Object> built = new Dictionary<string, UnityEngine.Object>();
     static bool installed;
 
     // GameScenes.cs (or a GamePrefabs file) registers the game scene's prefabs here.
@@ -15,6 +15,8 @@ public static partial class Prefabs
 
     public static void Install()
     {
+        // Prefabs built for an earlier engine run were destroyed by EngineHost.Reset.
+        built.Clear();
         if (!installed)
         {
             installed = true;
@@ -27,7 +29,18 @@ public static partial class Prefabs
     // Registers a prefab builder; `path` as given to Resources.Load (matched lower-case). Later registrations win.
     public static void Register(string path, Func<GameObject> build)
     {
+        builders[path.ToLowerInvariant()] = () => build();
+    }
+
+    // Any other asset (e.g. a texture the game loads without a type and casts with `as Texture2D`).
+    public static void RegisterAsset(string path, Func<UnityEngine.Object> build)
+    {
         builders[path.ToLowerInvariant()] = build;
+    }
+
+    public static void Texture(string path)
+    {
+        RegisterAsset(path, () => new Texture2D(2, 2) { name = Last(path) });
     }
 
     public static bool IsRegistered(string path)
@@ -38,12 +51,12 @@ public static partial class Prefabs
     static UnityEngine.Object Get(string path)
     {
         path = path.ToLowerInvariant();
-        GameObject go;
+        UnityEngine.Object go;
         if (built.TryGetValue(path, out go))
         {
             return go;
         }
-        Func<GameObject> build;
+        Func<UnityEngine.Object> build;
         if (!builders.TryGetValue(path, out build))
         {
             return null;
@@ -152,7 +165,8 @@ public static partial class Prefabs
         Register("klikButton", () => Make.Audio("klikButton", null, 0.2f).gameObject);
 
         // Menu art whose position, hit box or frames matter.
-        Button("option/blur", 0, 0, 0, 2048, 1536, 1);
+        // Screen-sized (1024x768 at scale 1; the level select scales its page covers by 1.28).
+        Button("option/blur", 0, 0, 0, 1024, 768, 1);
         Button("Main/play");
         Button("Main/option");
         Button("Main/more");
@@ -174,6 +188,10 @@ public static partial class Prefabs
             Sprite("select-level/Set" + i, 0, 0, 900, 1024, 768);
         }
         Sprite("select-level/tutorKategori", 0, 0, 800, 700, 450);
+        foreach (string category in new[] { "1 warehouse", "2 abandoned warehouse", "3 basement", "4 the dungeon" })
+        {
+            Texture("select-level/category/" + category);
+        }
         PlainButton("select-level/btnClose", 276, 162, 790, 80, 80);
         Button("select-level/back");
         Button("select-level/prev");

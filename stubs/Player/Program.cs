@@ -106,6 +106,8 @@ public class PlayerSession
         {
             EngineHost.ResourcesRoot = res;
         }
+        // A fresh engine (a test may boot several sessions in one process).
+        EngineHost.Reset();
         Scenes.Install();
         Prefabs.Install();
 
@@ -123,7 +125,8 @@ public class PlayerSession
                 EngineHost.Frame();
                 limit -= EngineHost.FrameStep;
             }
-            for (int i = 0; i < 3 && !EngineHost.QuitRequested; i++)
+            // Let the main screen settle (its white cover fades out in 1 s).
+            for (float t = 0; t < 1.5f && !EngineHost.QuitRequested; t += EngineHost.FrameStep)
             {
                 EngineHost.Frame();
             }
@@ -141,6 +144,12 @@ public class PlayerSession
                 EngineHost.LoadScene(scene);
             }
             EngineHost.Log.Clear();
+        }
+        // Let the scene start (Start ran; a named scene also gets 0.5 s to arm its buttons) before the first command.
+        int frames = string.IsNullOrEmpty(scene) || scene == Scenes.First ? 1 : (int)Math.Ceiling(0.5f / EngineHost.FrameStep);
+        for (int i = 0; i < frames && !EngineHost.QuitRequested; i++)
+        {
+            EngineHost.Frame();
         }
         logShown = EngineHost.Log.Count;
         reportedScene = SceneManager.GetActiveScene().name;
@@ -297,6 +306,7 @@ public class PlayerSession
                 break;
             case "popup":
                 output.WriteLine(Popups.CloseOpen());
+                Frames(1);
                 break;
             case "scene":
                 if (rest.Length == 0)
@@ -304,7 +314,13 @@ public class PlayerSession
                     output.WriteLine("? scene <name>");
                     break;
                 }
+                GlobalInstance.Instance.SCENEBEFORE = SceneManager.GetActiveScene().name;
+                if (GlobalInstance.Instance.LEVELSELECTED < 1)
+                {
+                    GlobalInstance.Instance.LEVELSELECTED = 1;
+                }
                 EngineHost.LoadScene(rest);
+                Frames(1);
                 break;
             case "quit":
             case "exit":
@@ -371,7 +387,7 @@ public class PlayerSession
 
     static Vector3 ToScreen(Vector3 world)
     {
-        Camera cam = Look.MainCamera();
+        Camera cam = Look.CameraFor(world);
         if (cam == null)
         {
             return new Vector3(world.x + 512, world.y + 384, 0);

@@ -19,6 +19,7 @@ public static partial class Scenes
 
     public static void Install()
     {
+        getLinkPlaced = false;
         if (!installed)
         {
             installed = true;
@@ -197,6 +198,7 @@ public static partial class Scenes
         GameObject scroll = Make.Node("ScrollManager", katalog);
         UIScrollList list = scroll.AddComponent<UIScrollList>();
         list.viewableArea = new Vector2(900, 560);
+        list.itemSpacing = 140;
         list.touchScroll = true;
 
         GameObject menu = Make.Node("UIMenu");
