@@ -100,7 +100,7 @@ public class TipsDialog : Katalog_Base
 		
 		//button link
 		bt_productLink = Instantiate(Resources.Load(pathCommon + "Product", typeof(UIButtonMaxi))) as UIButtonMaxi;
-		bt_productLink.name = "product" + indexProduct;
+		bt_productLink.name = "product_" + indexProduct;
 		bt_productLink.transform.parent = GameObject.Find("Maximize_Tips/Background").transform;
 		products[indexProduct] = GameObject.Find(bt_productLink.name+"/_ProductImage").GetComponent<exSprite>();
 		

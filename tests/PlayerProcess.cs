@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 
 // Runs the console Player as a user would: a fresh process, commands on stdin, what it prints on stdout.
 public sealed class PlayerProcess : IDisposable
@@ -33,6 +34,15 @@ public sealed class PlayerProcess : IDisposable
             throw new TimeoutException("Player did not finish: " + output.Result);
         }
         return output.Result + error.Result;
+    }
+
+    // Progress as the game saves it: a first run writes GameDataPTB.txt, then levels up to n count as unlocked.
+    public void UnlockLevels(int n)
+    {
+        Run("wait 1", "Main - Screen");
+        string path = Path.Combine(DataDir, "GameDataPTB.txt");
+        string data = File.ReadAllText(path);
+        File.WriteAllText(path, Regex.Replace(data, "<unlocked>\\d+</unlocked>", "<unlocked>" + n + "</unlocked>"));
     }
 
     public void Dispose()

@@ -19,9 +19,11 @@ public static partial class Scenes
 
     static void PushTheBox(bool editor)
     {
-        // PTB_LEVEL=N: the first game scene of the run plays level N (1..100) instead of the one picked in the menu.
+        // PTB_LEVEL=N: the first game scene of the run plays level N instead of the one picked in the menu, where the
+        // level select would let it start: an unlocked level, and in the free version none past MaxFreeLevel.
         int env;
-        if (!editor && !levelFromEnv && int.TryParse(Environment.GetEnvironmentVariable("PTB_LEVEL"), out env) && env >= 1 && env <= 100)
+        if (!editor && !levelFromEnv && int.TryParse(Environment.GetEnvironmentVariable("PTB_LEVEL"), out env) && env >= 1
+            && env <= SaveValue.Instance.UnlockedLevel && !(SaveValue.Instance.IN_DEMO && env > GlobalInstance.Instance.MaxFreeLevel))
         {
             levelFromEnv = true;
             GlobalInstance.Instance.LEVELSELECTED = env;

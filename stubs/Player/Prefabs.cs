@@ -134,11 +134,11 @@ public static partial class Prefabs
         });
         Register("Maximize_Katalog/KatalogPrefab/Product", () =>
         {
-            UIListButton b = Make.Control<UIListButton>("Product", 0, 0, 0, 400, 100);
-            Make.Text("_TextField01", 40, 20, -1, "", b.gameObject);
+            UIListButton b = Make.Control<UIListButton>("Product", 0, 0, 0, 400, 52);
+            Make.Text("_TextField01", 40, 12, -1, "", b.gameObject);
             Make.Text("_TextField02", 40, 0, -1, "", b.gameObject);
-            Make.Text("_TextField03", 40, -20, -1, "", b.gameObject);
-            Make.Sprite("_ProductImage", -150, 0, -1, 90, 90, b.gameObject);
+            Make.Text("_TextField03", 40, -12, -1, "", b.gameObject);
+            Make.Sprite("_ProductImage", -170, 0, -1, 48, 48, b.gameObject);
             return b.gameObject;
         });
         Register("Maximize_Katalog/KatalogScene/Product", () =>

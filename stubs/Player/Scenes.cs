@@ -85,7 +85,9 @@ public static partial class Scenes
         GameObject katalog = Make.Node("Maximize_Katalog", 0, 64, 20, tombol.gameObject);
         GameObject scroll = Make.Node("ScrollManager", katalog);
         UIScrollList list = scroll.AddComponent<UIScrollList>();
-        list.viewableArea = new Vector2(420, 110);
+        // Two news items of 56 fit; more scroll.
+        list.viewableArea = new Vector2(420, 112);
+        list.itemSpacing = 56;
         UIButtonMaxi block = Make.Maxi("blockInput", 0, -80, -5, 420, 100, 1, scroll);
         block.Color = new Color(1, 1, 1, 0);
         KatalogPrefab news = katalog.AddComponent<KatalogPrefab>();

@@ -12,6 +12,8 @@ namespace UnityEngine
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
         readonly string address;
+        readonly System.Threading.ManualResetEventSlim finished = new System.Threading.ManualResetEventSlim();
+        int pacedFrame = -1;
         volatile bool done;
         string err;
         byte[] data;
@@ -111,6 +113,7 @@ namespace UnityEngine
                 finally
                 {
                     done = true;
+                    finished.Set();
                     req.Dispose();
                 }
             });
@@ -152,9 +155,19 @@ namespace UnityEngine
             get { return address; }
         }
 
+        // The Player's frames run faster than real time; while a request is in flight each frame that asks about it
+        // lasts up to one frame step of real time, so game-time timeouts (15 s) match what a device would see.
         public bool isDone
         {
-            get { return done; }
+            get
+            {
+                if (!done && pacedFrame != Time.frameCount)
+                {
+                    pacedFrame = Time.frameCount;
+                    finished.Wait(TimeSpan.FromSeconds(EngineHost.FrameStep));
+                }
+                return done;
+            }
         }
 
         public float progress
@@ -164,7 +177,7 @@ namespace UnityEngine
 
         public override bool keepWaiting
         {
-            get { return !done; }
+            get { return !isDone; }
         }
 
         public string error
@@ -192,6 +205,7 @@ namespace UnityEngine
             get
             {
                 Texture2D t = new Texture2D(8, 8);
+                t.name = Path.GetFileName(address.Split('?')[0]); // stand-in: named after the file, so look can tell images apart
                 if (done && err == null && data != null)
                 {
                     t.LoadImage(data);
