@@ -260,6 +260,7 @@ public partial class Main_Script : MonoBehaviour {
 			}			
 		} else {
 			gameMode = 1;
+			jenisLatar = 1;
 			prepare();
 		
 			Texture latarBox_1 = Resources.Load ("InGame/Latar/latar_kecil-kayu-lantai") as Texture2D;

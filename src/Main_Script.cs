@@ -74,7 +74,7 @@ public partial class Main_Script : MonoBehaviour {
 	private float jarak_toleransi = 0.128f;
 
 	private int idxLevel;
-    private int jenisLatar;
+    private int jenisLatar = 1;
 	private string namaLatarLantai, namaLatarDinding;
 	
 	private GameObject IAPObj;

@@ -251,8 +251,7 @@ public class Module : MonoBehaviour
 				int.TryParse(GetItemPos(sourceString,j+1), out temp2);
 				
 				if(temp > temp2){
-					sourceString = SwapItemByPos(sourceString,j+1, GetItemPos(sourceString, j));
-					sourceString = SwapItemByPos(sourceString,j, GetItemPos(sourceString, j+1));
+					sourceString = SwapItemByPos(SwapItemByPos(sourceString,j+1, GetItemPos(sourceString, j)),j, GetItemPos(sourceString, j+1));
 				}
 			}
 		}
@@ -284,10 +283,8 @@ public class Module : MonoBehaviour
 				int.TryParse(GetItemPos(sourceString,j+1), out temp2);
 				
 				if(temp > temp2){
-					sourceString 	= SwapItemByPos(sourceString,j+1, GetItemPos(sourceString, j));
-					sourceString 	= SwapItemByPos(sourceString,j, GetItemPos(sourceString, j+1));
-					sortOtherStr 	= SwapItemByPos(sortOtherStr,j+1, GetItemPos(sortOtherStr, j));
-					sortOtherStr 	= SwapItemByPos(sortOtherStr,j, GetItemPos(sortOtherStr, j+1));
+					sourceString 	= SwapItemByPos(SwapItemByPos(sourceString,j+1, GetItemPos(sourceString, j)),j, GetItemPos(sourceString, j+1));
+					sortOtherStr 	= SwapItemByPos(SwapItemByPos(sortOtherStr,j+1, GetItemPos(sortOtherStr, j)),j, GetItemPos(sortOtherStr, j+1));
 				}
 			}
 		}

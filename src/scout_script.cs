@@ -25,6 +25,24 @@ public class scout_script : MonoBehaviour
         }
     }
 
+    void Start()
+    {
+        if (main != null && main.onLevelEditor)
+        {
+            gameObject.GetComponent<UIButtonMaxi>().SetValueChangedDelegate(klikScout);
+        }
+    }
+
+    // editor: a click takes the scout (and its track) off the ring
+    void klikScout(IUIObject obj)
+    {
+        if (main.onLevelEditor && !main.startPlay && !main.modeRotate && !main.modePatroli)
+        {
+            main.scoutInGame.Remove(gameObject.GetComponent<UIButtonMaxi>());
+            Destroy(gameObject);
+        }
+    }
+
     // angle at play start, put back by gameStopped
     public void saveScoutingPosition()
     {

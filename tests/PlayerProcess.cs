@@ -7,6 +7,8 @@ using System.Text.RegularExpressions;
 public sealed class PlayerProcess : IDisposable
 {
     public readonly string DataDir = Directory.CreateTempSubdirectory("ptb-test-").FullName;
+    // Extra environment for every Run, e.g. http_proxy.
+    public readonly System.Collections.Generic.Dictionary<string, string> Env = new System.Collections.Generic.Dictionary<string, string>();
 
     public string Run(string commands, string scene = null)
     {
@@ -23,6 +25,10 @@ public sealed class PlayerProcess : IDisposable
             info.ArgumentList.Add(scene);
         }
         info.Environment["PTB_DATA"] = DataDir;
+        foreach (var kv in Env)
+        {
+            info.Environment[kv.Key] = kv.Value;
+        }
         using var process = Process.Start(info);
         var error = process.StandardError.ReadToEndAsync();
         var output = process.StandardOutput.ReadToEndAsync();

@@ -26,6 +26,12 @@ public static partial class Prefabs
             return go;
         });
         Button("InGame/tempLine", 0, 0, 0, 0, 0, 8);
+        // Floor and wall textures of the background styles (7x5: kayu, plain, warehouse; 10x8: plain, dungeon).
+        foreach (string latar in new[] { "kecil-kayu-", "kecil-", "kecil-warehouse-", "besar-", "besar-dungeon-" })
+        {
+            Texture("InGame/Latar/latar_" + latar + "lantai");
+            Texture("InGame/Latar/latar_" + latar + "dinding");
+        }
         Button("InGame/box's shadow", 0, 0, 0, 0, 0, 2);
         Button("InGame/star", 0, 0, 0, 0, 0, 6, Make.Anim("rise", false, 0, 1, 2, 3, 4, 5));
         Button("InGame/scout_track", 0, 0, 0, 0, 0, 1);
@@ -43,7 +49,8 @@ public static partial class Prefabs
         Killer("InGame/trap", 5, 2);
         Killer("InGame/thorn", 6, 2);
         Killer("InGame/hole", 10, 1);
-        Piece("InGame/glove", 1);
+        // Editor: pieces without a script of their own carry killerObj_script, as the palette does: a click takes them off.
+        Killer("InGame/glove", 11, 1);
 
         // Springs, portals (frame = pair colour 0-4), escalators: extraItems_script.
         Register("InGame/spring", () => Extra("spring", 4, Make.Anim("anim1", false, 1, 2, 3, 0)));
@@ -80,10 +87,10 @@ public static partial class Prefabs
             return b.gameObject;
         });
 
-        Piece("InGame/trappedSwine", 8, Make.Anim("caught", false, 1, 2, 3, 0), Make.Anim("free", false, 4, 5, 6, 7));
+        Killer("InGame/trappedSwine", 16, 8, Make.Anim("caught", false, 1, 2, 3, 0), Make.Anim("free", false, 4, 5, 6, 7));
         Register("InGame/wolf", () => Wolf("wolf", 0, 0, 0).gameObject);
-        Piece("InGame/wall_big", 5);
-        Piece("InGame/wall_small", 5);
+        Killer("InGame/wall_big", 18, 5);
+        Killer("InGame/wall_small", 19, 5);
 
         // End of level: backdrop, texts and the three buttons (anim 0 has no entry: it completes after 0.3 s).
         for (int i = 1; i <= 5; i++)
@@ -116,6 +123,7 @@ public static partial class Prefabs
                 b.AnimasiAnimCode = anims;
             }
             b.gameObject.AddComponent<box_script>().myType = type;
+            b.gameObject.AddComponent<killerObj_script>().myType = type;
             return b.gameObject;
         });
     }
@@ -149,11 +157,14 @@ public static partial class Prefabs
     }
 
     // Guard wolf (prefab, and the editor's palette wolf). BoxColliders in hierarchy order: [0] root hit box, [1] body,
-    // [2] feet, [3] sight (resized to the 80x1300 view at play). UIButtonMaxi: [0] root, [1] the sight sprite
-    // (frame 1 = 10x8 costume); it lies behind the swine (z +60) so it never takes the swine's taps.
+    // [2] feet, [3] sight (resized to the 80x1300 view at play). The root's box comes at Start, as EZ gives a control
+    // without one: createItem switches off the first three it finds (body, feet, sight), so a placed wolf is clicked
+    // on its root. UIButtonMaxi: [0] root, [1] the sight sprite (frame 1 = 10x8 costume); it lies behind the swine
+    // (z +60) so it never takes the swine's taps.
     public static UIButtonMaxi Wolf(string name, float x, float y, float z)
     {
-        UIButtonMaxi w = Make.Maxi(name, x, y, z, Cell, Cell, 9);
+        UIButtonMaxi w = Make.Maxi(name, x, y, z, 0, 0, 9);
+        w.gameObject.AddComponent<StartCollider>();
         w.AnimasiAnimCode = new[] { Make.Anim("jalan", true, 1, 2, 3, 4), Make.Anim("diam", false, 5, 6, 7, 8, 0) };
         Make.Box(Make.Node("body", 0, 0, 0, w.gameObject), 100, 100);
         Make.Box(Make.Node("feet", 0, -30, 0, w.gameObject), 100, 40);
@@ -163,5 +174,14 @@ public static partial class Prefabs
         // editor: pressing a wolf removes it, or in patrol mode starts the drawn route
         w.gameObject.AddComponent<InvokeOnPress>();
         return w;
+    }
+}
+
+// EZ GUI's control start: a control without a collider gets a box of its size (here one cell).
+public class StartCollider : MonoBehaviour
+{
+    void Start()
+    {
+        Make.Box(gameObject, 128, 128);
     }
 }

@@ -67,6 +67,8 @@ public static partial class Scenes
         };
         Make.Maxi("swine's shadow1", 0, 0, 40, 0, 0, 1, swine.gameObject);
         Make.Maxi("swine's shadow2", 0, 0, 40, 0, 0, 1, swine.gameObject).Hide(true);
+        // guard wolves see, chase and catch it through trigger messages
+        swine.gameObject.AddComponent<jungleSwine_script>();
 
         UIButtonMaxi door = Make.Maxi("door", -925, 530, 800, 128, 128, 4);
         UIButtonMaxi doorLever = Make.Maxi("doorLever", editor ? -950 : -2000, -425, 800, 100, 100, 2);

@@ -99,6 +99,11 @@ public static class Look
             }
             i = j - 1;
         }
+        // What OnGUI drew in the last frame.
+        foreach (string d in GUI.Drawn)
+        {
+            w.WriteLine("gui: " + d);
+        }
     }
 
     const string OffScreen = " off-screen";
@@ -195,6 +200,16 @@ public static class Look
             }
             sb.Append(" \"" + (text.Text ?? "").Replace("\n", "\\n") + "\"");
         }
+        UnityEngine.UI.Text uiText = go.GetComponent<UnityEngine.UI.Text>();
+        if (uiText != null)
+        {
+            visual = true;
+            if (string.IsNullOrEmpty(uiText.text) && !all)
+            {
+                return null;
+            }
+            sb.Append(" \"" + (uiText.text ?? "").Replace("\n", "\\n") + "\"");
+        }
 
         exSprite ex = go.GetComponent<exSprite>();
         if (ex != null)
@@ -212,13 +227,32 @@ public static class Look
         {
             sb.Append(" list");
         }
-        if (go.GetComponent<UIPanel>() != null)
+        UIPanel panel = go.GetComponent<UIPanel>();
+        if (panel != null)
         {
-            sb.Append(" panel");
+            sb.Append(" panel" + (panel.IsTransitioning ? " bringing in #" + panel.BringIns : ""));
+        }
+        AndroidMessage popup = go.GetComponent<AndroidMessage>();
+        if (popup != null)
+        {
+            sb.Append(" popup \"" + popup.title + ": " + popup.message + "\" [OK]");
+        }
+        AndroidAdMobController admob = go.GetComponent<AndroidAdMobController>();
+        if (admob != null)
+        {
+            // The AdMob banners over the game (not destroyed): at their anchor, shown or not.
+            sb.Append(" banners: " + string.Join(", ", admob.banners.Where(b => admob.GetBanner(b.id) != null)
+                .Select(b => b.anchor + (b.IsOnScreen ? " shown" : " hidden"))));
         }
         if (Reflect.Tweening(go))
         {
             sb.Append(" tween");
+        }
+        // Turned sprites (facing of the swine, wolves, doors, levers and ring pieces): z angle in degrees.
+        int rot = ((int)Math.Round(go.transform.eulerAngles.z) % 360 + 360) % 360;
+        if (visual && rot != 0)
+        {
+            sb.Append(" rot " + rot);
         }
 
         AudioSource audio = go.GetComponent<AudioSource>();

@@ -204,11 +204,13 @@ public class AnimationEvents : MonoBehaviour
 }
 
 // EZ's "when to invoke: PRESS" control setting (the stand-in only invokes on tap): fires the control's
-// value-changed delegate as soon as it is pressed. Used by the reset screen's swine, which is pressed and dragged.
+// value-changed delegate as soon as it is pressed, and not again at the release that ends the press. Used by the
+// reset screen's swine and the game/editor pieces, which are pressed and dragged.
 public class InvokeOnPress : MonoBehaviour
 {
     static readonly FieldInfo changeField = typeof(AutoSpriteControlBase).GetField("changeDelegate", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
     AutoSpriteControlBase control;
+    EZValueChangedDelegate held;
 
     void Awake()
     {
@@ -228,7 +230,22 @@ public class InvokeOnPress : MonoBehaviour
         EZValueChangedDelegate d = changeField.GetValue(control) as EZValueChangedDelegate;
         if (d != null)
         {
+            held = d;
+            changeField.SetValue(control, null);
             d(control);
+        }
+    }
+
+    // Pointer up: the delegate is back (unless the game set another meanwhile).
+    void Update()
+    {
+        if (held != null && !Input.GetMouseButton(0))
+        {
+            if (changeField.GetValue(control) == null)
+            {
+                changeField.SetValue(control, held);
+            }
+            held = null;
         }
     }
 }

@@ -104,7 +104,9 @@ public static partial class Scenes
         if (!getLinkPlaced)
         {
             getLinkPlaced = true;
-            Make.Node("GetLink").AddComponent<GetLink>();
+            GameObject getLink = Make.Node("GetLink");
+            getLink.AddComponent<GetLink>();
+            getLink.AddComponent<BuyLinkReport>();
         }
     }
 
@@ -213,5 +215,17 @@ public static partial class Scenes
         KatalogScene scene = c.AddComponent<KatalogScene>();
         scene.audioSFX = Make.Audio("katalogSFX", c);
         scene.scrollManager = scroll;
+    }
+}
+
+// Host: the game never shows the buy link GetLink fetched (no wired button opens it); log it when GetLink is done.
+public class BuyLinkReport : MonoBehaviour
+{
+    void OnDestroy()
+    {
+        if (Katalog_GlobalDefines.Instance.UD_UPDATE_LINK_BUY)
+        {
+            Debug.Log("buy link: " + Katalog_GlobalDefines.Instance.LINK_BUY_FULL);
+        }
     }
 }

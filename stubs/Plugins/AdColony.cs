@@ -25,7 +25,6 @@ namespace AdColony
     public class Zone
     {
         public string Identifier;
-        public bool Enabled = true;
     }
 
     public class InterstitialAd
@@ -76,6 +75,7 @@ namespace AdColony
             }
         }
 
+        // The video plays after ShowAd returns; it is watched to its end in the next frame.
         public static void ShowAd(InterstitialAd ad)
         {
             if (ad == null)
@@ -87,15 +87,18 @@ namespace AdColony
             {
                 OnOpened(ad);
             }
-            if (OnRewardGranted != null)
+            EngineHost.Post(() =>
             {
-                OnRewardGranted(ad.ZoneId, true, "reward", 1);
-            }
-            ad.Expired = true;
-            if (OnClosed != null)
-            {
-                OnClosed(ad);
-            }
+                ad.Expired = true;
+                if (OnRewardGranted != null)
+                {
+                    OnRewardGranted(ad.ZoneId, true, "reward", 1);
+                }
+                if (OnClosed != null)
+                {
+                    OnClosed(ad);
+                }
+            });
         }
     }
 }

@@ -188,16 +188,10 @@ public class AndroidAdMobController : Singletone<AndroidAdMobController>
 {
     List<GoogleMobileAdBanner> bannerList = new List<GoogleMobileAdBanner>();
     Dictionary<int, GoogleMobileAdBanner> bannerById = new Dictionary<int, GoogleMobileAdBanner>();
-    bool interstitialLoaded;
 
     public List<GoogleMobileAdBanner> banners
     {
         get { return bannerList; }
-    }
-
-    public bool IsInterstitialLoaded
-    {
-        get { return interstitialLoaded; }
     }
 
     void Awake()
@@ -240,14 +234,12 @@ public class AndroidAdMobController : Singletone<AndroidAdMobController>
 
     public void LoadInterstitialAd()
     {
-        interstitialLoaded = true;
         StartCoroutine(DispatchNextFrame("on_interstitial_ad_loaded"));
     }
 
     public void ShowInterstitialAd()
     {
         Debug.Log("AdMob: interstitial shown");
-        interstitialLoaded = false;
         StartCoroutine(DispatchNextFrame("on_interstitial_ad_closed"));
     }
 }

@@ -425,6 +425,9 @@ public abstract class UIPanelBase : MonoBehaviour, IUIObject
         get { return running != null && running.Running; }
     }
 
+    // Host: how many bring-in transitions have started (look shows a looping panel).
+    public int BringIns { get; private set; }
+
     public void AddTempTransitionDelegate(TransitionCompleteDelegate del)
     {
         tempTransitionDelegate += del;
@@ -436,6 +439,7 @@ public abstract class UIPanelBase : MonoBehaviour, IUIObject
         {
             running.Cancel();
         }
+        BringIns++;
         running = EZDelayedCall.Do(this, bringInDuration, TransitionDone);
     }
 

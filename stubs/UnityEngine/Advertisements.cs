@@ -13,63 +13,25 @@ namespace UnityEngine.Advertisements
     public class ShowOptions
     {
         public Action<ShowResult> resultCallback { get; set; }
-        public string gamerSid { get; set; }
     }
 
     public static class Advertisement
     {
-        public static bool isInitialized
-        {
-            get { return true; }
-        }
-
-        public static bool isSupported
-        {
-            get { return true; }
-        }
-
-        public static bool isShowing { get; private set; }
-
-        public static void Initialize(string gameId)
-        {
-        }
-
-        public static void Initialize(string gameId, bool testMode)
-        {
-        }
-
-        public static bool IsReady()
-        {
-            return true;
-        }
-
         public static bool IsReady(string placementId)
         {
             return true;
         }
 
-        public static void Show()
-        {
-            Show(null, null);
-        }
-
-        public static void Show(string placementId)
-        {
-            Show(placementId, null);
-        }
-
-        public static void Show(ShowOptions options)
-        {
-            Show(null, options);
-        }
-
+        // The video plays after Show returns; it is watched to its end in the next frame.
         public static void Show(string placementId, ShowOptions options)
         {
-            isShowing = true;
+            Debug.Log("Unity Ads: video ad shown (" + placementId + ")");
             EngineHost.Post(() =>
             {
-                isShowing = false;
-                options?.resultCallback?.Invoke(ShowResult.Finished);
+                if (options != null && options.resultCallback != null)
+                {
+                    options.resultCallback(ShowResult.Finished);
+                }
             });
         }
     }

@@ -581,6 +581,7 @@ namespace UnityEngine
                 }
             }
             RunPhase(snap, 0);
+            RunTriggers();
             RunPhase(snap, 1);
             RunCoroutines();
             RunInvokes();
@@ -603,6 +604,7 @@ namespace UnityEngine
             }
             EngineHost.RaiseAfterUpdate();
             GUI.color = Color.white;
+            GUI.Drawn.Clear();
             RunPhase(components.ToArray(), 3);
             RunEndOfFrame();
             FlushDestroy();

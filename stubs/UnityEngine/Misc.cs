@@ -64,8 +64,17 @@ namespace UnityEngine
         public static Color color { get; set; } = Color.white;
         public static int depth { get; set; }
 
+        // Host hook: what OnGUI drew this frame (cleared before each OnGUI pass; the Player's look lists it).
+        public static readonly System.Collections.Generic.List<string> Drawn = new System.Collections.Generic.List<string>();
+
+        static void Draw(string what, Rect r)
+        {
+            Drawn.Add(what + " at (" + (int)r.x + "," + (int)r.y + " " + (int)r.width + "x" + (int)r.height + ")");
+        }
+
         public static bool Button(Rect position, string text)
         {
+            Draw("button \"" + text + "\"", position);
             return false;
         }
 
@@ -84,6 +93,7 @@ namespace UnityEngine
 
         public static string TextArea(Rect position, string text)
         {
+            Draw("text area \"" + (text ?? "").Replace("\n", "\\n") + "\"", position);
             return text;
         }
 
@@ -94,14 +104,17 @@ namespace UnityEngine
 
         public static void DrawTexture(Rect position, Texture image)
         {
+            Draw("texture " + (image != null ? image.name : "null"), position);
         }
 
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode)
         {
+            DrawTexture(position, image);
         }
 
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend)
         {
+            DrawTexture(position, image);
         }
     }
 
