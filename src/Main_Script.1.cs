@@ -109,7 +109,6 @@ public partial class Main_Script : MonoBehaviour
     IEnumerator delayReady()
     {
         yield return new WaitForSeconds(0.5f);
-        trappedSwine.RemoveAll(t => t == null);
         FadeSprite.Do(blur2, EZAnimation.ANIM_MODE.To, new Color(1, 1, 1, 0), EZAnimation.linear, 0.5f, 0f, null, overBlur);
         yield return new WaitForSeconds(0.5f);
         if (SceneManager.GetActiveScene().name == "PushTheBox - Game" && klikPlay)

@@ -24,6 +24,10 @@ public sealed class PlayerProcess : IDisposable
         {
             info.ArgumentList.Add(scene);
         }
+        foreach (string name in new[] { "http_proxy", "HTTP_PROXY", "all_proxy", "ALL_PROXY", "PTB_ONLINE", "PTB_LEVEL", "PTB_RESOURCES" })
+        {
+            info.Environment.Remove(name);
+        }
         info.Environment["PTB_DATA"] = DataDir;
         foreach (var kv in Env)
         {

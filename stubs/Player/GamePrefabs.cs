@@ -108,11 +108,6 @@ public static partial class Prefabs
         Button("other/selectLevelBut", 0, 0, 0, 200, 90, 2);
     }
 
-    static void Piece(string path, int frames, params AnimCodeMaxi[] anims)
-    {
-        Button(path, 0, 0, 0, Cell, Cell, frames, anims);
-    }
-
     static void Box(string path, int type, int frames, params AnimCodeMaxi[] anims)
     {
         Register(path, () =>
@@ -123,6 +118,7 @@ public static partial class Prefabs
                 b.AnimasiAnimCode = anims;
             }
             b.gameObject.AddComponent<box_script>().myType = type;
+            // editor: a click takes the box off (killerObj_script.klikObs)
             b.gameObject.AddComponent<killerObj_script>().myType = type;
             return b.gameObject;
         });

@@ -299,6 +299,12 @@ public static class Look
             {
                 sb.Append(" [" + string.Join(", ", names) + "]");
             }
+            // A zoomed camera (the 10x8 board seen whole): its orthographic size when not the usual 384.
+            Camera zoom = go.GetComponent<Camera>();
+            if (zoom != null && zoom.orthographicSize != 384f)
+            {
+                sb.Append(" size " + Num(zoom.orthographicSize));
+            }
         }
         if (all)
         {

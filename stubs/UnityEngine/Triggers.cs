@@ -64,14 +64,18 @@ namespace UnityEngine
             List<BoxCollider[]> now = new List<BoxCollider[]>();
             for (int i = 0; i < boxes.Count; i++)
             {
-                bool ri = receivers.Contains(boxes[i].go);
-                for (int j = i + 1; j < boxes.Count; j++)
+                if (!receivers.Contains(boxes[i].go))
                 {
+                    continue;
+                }
+                for (int j = 0; j < boxes.Count; j++)
+                {
+                    // a pair of two receivers is taken once, from its first box
                     float[] a = rects[i], b = rects[j];
-                    if ((ri || receivers.Contains(boxes[j].go)) && boxes[i].go != boxes[j].go
+                    if (boxes[i].go != boxes[j].go && !(j < i && receivers.Contains(boxes[j].go))
                         && Math.Abs(a[0] - b[0]) < a[2] + b[2] && Math.Abs(a[1] - b[1]) < a[3] + b[3])
                     {
-                        now.Add(new[] { boxes[i], boxes[j] });
+                        now.Add(i < j ? new[] { boxes[i], boxes[j] } : new[] { boxes[j], boxes[i] });
                     }
                 }
             }
