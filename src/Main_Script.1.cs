@@ -211,4 +211,71 @@ public partial class Main_Script : MonoBehaviour
         GlobalInstance.Instance.MODE = 2;
     }
     #endregion
+
+    #region Patrol route
+    // patrol mode, dragging from the chosen wolf: the board cell under check joins jalur when it is next to the last one
+    // (the first one on or next to the wolf); back onto the one before drops the last, as addJalur does; a jump or a
+    // cell the wolf's patrol can't walk (it walks map 0, 17 and 20 only) makes the route wrong, cleared on release
+    void addJalurPatroli()
+    {
+        Vector3 pos = check.transform.position;
+        if (wrongWay || wolfSelected == null || pos.x < (-1 * xLatarNow) - 64 || pos.x > xLimitLatar + 64 || pos.y > yLatarNow + 64 || pos.y < yLimitLatar - 64)
+        {
+            return;
+        }
+        int x = checkMatrix(pos.x, "x");
+        int y = checkMatrix(pos.y, "y");
+        wolf_script wolf = wolfSelected.GetComponent<wolf_script>();
+        UIButtonMaxi last = jalur.Count > 0 ? jalur[jalur.Count - 1] : emptyObj[wolf.koorWolfY, wolf.koorWolfX];
+        if (jalur.Count > 0 && emptyObj[y, x] == last)
+        {
+            return;
+        }
+        if (jalur.Count > 1 && jalur[jalur.Count - 2] == emptyObj[y, x]) //jika mengulang
+        {
+            Destroy(wolf.patrolLine[wolf.patrolLine.Count - 1].gameObject);
+            wolf.patrolLine.RemoveAt(wolf.patrolLine.Count - 1);
+            if (wolf.patrolLine.Count > 0)
+            {
+                wolf.patrolLine[wolf.patrolLine.Count - 1].gotoAndStop(wolf.patrolLine[wolf.patrolLine.Count - 1].GetCurrentFrame() + 2);
+            }
+            jalur.RemoveAt(jalur.Count - 1);
+            idxJalur--;
+            return;
+        }
+        if (Mathf.Abs(x - checkMatrix(last.transform.position.x, "x")) + Mathf.Abs(y - checkMatrix(last.transform.position.y, "y")) > 1
+            || (map[y, x] != 0 && map[y, x] != 17 && map[y, x] != 20))
+        {
+            wrongWay = true;
+            return;
+        }
+        jalur.Add(emptyObj[y, x]);
+        idxJalur++;
+        if (emptyObj[y, x] != last)
+        {
+            addPatrolLine(wolf, last, emptyObj[y, x]);
+        }
+    }
+
+    // a tempLine half a cell from a towards b, as setPatrol draws them: the route's end frame (2 across, 6 up/down)
+    // until the next one joins and turns it into a middle one (0, 4)
+    void addPatrolLine(wolf_script wolf, UIButtonMaxi a, UIButtonMaxi b)
+    {
+        Vector3 d = b.transform.position - a.transform.position;
+        bool across = Mathf.Abs(d.x) > Mathf.Abs(d.y);
+        Vector3 at = a.transform.position + (across ? new Vector3(Mathf.Sign(d.x) * 64, 0, 0) : new Vector3(0, Mathf.Sign(d.y) * 64, 0));
+        UIButtonMaxi line = Instantiate(Resources.Load("InGame/tempLine", typeof(UIButtonMaxi)), new Vector3(at.x, at.y, 810), Quaternion.identity) as UIButtonMaxi;
+        line.gotoAndStop(across ? 2 : 6);
+        if ((across ? d.x : d.y) < 0)
+        {
+            line.transform.eulerAngles = new Vector3(0f, 0f, 180f);
+        }
+        line.transform.parent = GameObject.Find("allLine").transform;
+        if (wolf.patrolLine.Count > 0)
+        {
+            wolf.patrolLine[wolf.patrolLine.Count - 1].gotoAndStop(wolf.patrolLine[wolf.patrolLine.Count - 1].GetCurrentFrame() - 2);
+        }
+        wolf.patrolLine.Add(line);
+    }
+    #endregion
 }

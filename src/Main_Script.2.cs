@@ -282,6 +282,10 @@ public partial class Main_Script : MonoBehaviour
                         StartCoroutine(addJalur());
                     }
                 }
+                else if (modePatroli)
+                {
+                    addJalurPatroli();
+                }
             }
 
             if (blhMove)

@@ -167,25 +167,51 @@ public class EditorTests
 
     // ---- E8 patrol ----
 
+    // The drawn route lines (a line left without its sprite when patrol mode ends is not shown).
+    static string[] RouteLines(string look)
+    {
+        return look.Split('\n').Where(l => l.StartsWith("  tempLine(Clone)") && l.Contains(" frame ")).ToArray();
+    }
+
+    // A saved route shows, and hides in patrol mode; dragging from its wolf draws a new one cell by cell (back onto the
+    // cell before drops the last), which replaces the old, is drawn on leaving, saved, and walked in a test play.
     [Fact]
-    public void PatrolModeHidesTheRoutesAndDrawsThemOnLeavingChoosingAWolfClearsItsRoute()
+    public void PatrolModeDragFromAWolfRecordsItsRouteWhichIsDrawnSavedAndWalked()
     {
         using var p = new PlayerProcess();
-        Looks(p, Drop("wolf", -255, 1) + "tap saveBut");
+        Looks(p, Drop("wolf", -255, 1) + Drop("swine", 385, -255) + Drop("door", 513, 1) + "tap saveBut");
         string file = Path.Combine(p.DataDir, "SoalPTBdb.txt");
         File.WriteAllText(file, File.ReadAllText(file)
             .Replace("<patroliPathX />", "<patroliPathX><int>1</int><int>2</int><int>3</int><int>3</int></patroliPathX>")
             .Replace("<patroliPathY />", "<patroliPathY><int>2</int><int>2</int><int>2</int><int>3</int></patroliPathY>"));
-        string[] looks = Looks(p, "look\ntap patrolBut\nlook\ntap patrolBut\nlook\n"
-            + "tap patrolBut\npress -255 1\nmove -127 1\nlook\nrelease\ntap patrolBut\ntap saveBut\nlook");
-        Func<string, int> lines = l => l.Split('\n').Count(x => x.StartsWith("  tempLine(Clone)"));
-        Assert.Equal(3, lines(looks[4]));
-        Assert.Contains("  tempLine(Clone) (1,-63) frame 6 rot 180\n", looks[4]);
-        Assert.Equal(0, lines(looks[3]));
+        string[] looks = Looks(p, "look\ntap patrolBut\nlook\npress -255 1\nmove -255 129\nmove -127 129\nmove -383 129\nlook\n"
+            + "release\ntap patrolBut\nlook\ntap saveBut\ntap playGame\nwait 7\nlook");
+        Assert.Equal(3, RouteLines(looks[4]).Length);
+        Assert.Empty(RouteLines(looks[3]));
         Assert.Contains("\npatrolBut (140,-680) frame 1\n", looks[3]);
-        Assert.Equal(3, lines(looks[2]));
-        Assert.Contains("\ncheck (-127,1) frame 0\n", looks[1]);
-        Assert.Equal(0, lines(looks[0]));
+        Assert.Contains("\ncheck (-383,129) frame 0\n", looks[2]);
+        string[] route = { "  tempLine(Clone) (-255,65) frame 4", "  tempLine(Clone) (-319,129) frame 2 rot 180" };
+        Assert.Equal(route, RouteLines(looks[2]));
+        Assert.Equal(route, RouteLines(looks[1]));
+        Assert.Contains("  wolf(Clone) (-383,129) frame 0", looks[0]);
+        XElement wolf = SavedLevel(p).Descendants("WolfDetail").Single();
+        Assert.Equal(new[] { 1, 1, 0 }, wolf.Element("patroliPathX").Elements().Select(e => (int)e));
+        Assert.Equal(new[] { 2, 1, 1 }, wolf.Element("patroliPathY").Elements().Select(e => (int)e));
+    }
+
+    // A drag onto a cell the wolf can't walk (fire) or one that jumps (back onto the board elsewhere) is a wrong route:
+    // on release its lines go and the wolf has no route.
+    [Theory]
+    [InlineData("move -127 129\nmove -127 1")]
+    [InlineData("move -500 129\nmove -500 -255\nmove -383 -255")]
+    public void PatrolDragOntoABlockedCellOrJumpingClearsTheRoute(string wrong)
+    {
+        using var p = new PlayerProcess();
+        string[] looks = Looks(p, Drop("wolf", -255, 1) + Drop("fire", -127, 1) + "tap patrolBut\npress -255 1\nmove -255 129\n"
+            + wrong + "\nlook\nrelease\nlook\ntap patrolBut\ntap saveBut\nlook");
+        Assert.Contains("  tempLine(Clone) (-255,65) frame ", looks[2]);
+        Assert.Empty(RouteLines(looks[1]));
+        Assert.Empty(RouteLines(looks[0]));
         Assert.Empty(SavedLevel(p).Descendants("patroliPathX").Single().Elements());
     }
 
