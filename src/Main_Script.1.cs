@@ -278,4 +278,40 @@ public partial class Main_Script : MonoBehaviour
         wolf.patrolLine.Add(line);
     }
     #endregion
+
+    #region Swine caught
+    // the laser and the scout camera: the swine stops where it is and plays anim, then the level is lost; the guards stop
+    public void swineCaught(string anim)
+    {
+        float x = swine.transform.position.x;
+        float y = swine.transform.position.y;
+        lose = true;
+        blhKlik = false;
+        blhGerak = false;
+        stopcek = true;
+        next = true;
+        if (animSwine != null) animSwine.Stop();
+        swine.transform.position = new Vector3(x, y, swine.transform.position.z);
+        swine.SetAnimCompleteDelegate(levelFailed);
+        swine.playAnimCode(anim);
+        UIcam.transform.position = new Vector3(-3000, 0, 0);
+        SC.stopJalan();
+        for (int i = 0; i < wolfInGame.Count; i++)
+        {
+            wolf_script wolf = wolfInGame[i].gameObject.GetComponent<wolf_script>();
+            if (wolf.animWolf != null)
+            {
+                wolf.StopAllCoroutines();
+                wolf.blhPatroli = false;
+                wolf.balikPos = false;
+                Vector3 pos = wolfInGame[i].transform.position;
+                wolf.animWolf.Stop();
+                wolf.animWolf = null;
+                wolfInGame[i].transform.position = pos;
+                wolfInGame[i].gotoAndStop(0);
+            }
+        }
+        StopAllCoroutines();
+    }
+    #endregion
 }

@@ -86,35 +86,7 @@ public class laserCheck : MonoBehaviour
         onCek = true;
         objekCol = main.swine.gameObject;
         objekPos = main.swine.transform.position;
-        float x = main.swine.transform.position.x;
-        float y = main.swine.transform.position.y;
-        main.lose = true;
-        main.blhKlik = false;
-        main.blhGerak = false;
-        main.stopcek = true;
-        main.next = true;
-        if (main.animSwine != null) main.animSwine.Stop();
-        main.swine.transform.position = new Vector3(x, y, main.swine.transform.position.z);
-        main.swine.SetAnimCompleteDelegate(main.levelFailed);
-        main.swine.playAnimCode("terpanggang");
-        main.UIcam.transform.position = new Vector3(-3000, 0, 0);
-        main.SC.stopJalan();
+        main.swineCaught("terpanggang");
         main.SC.playEs_Uap();
-        for (int i = 0; i < main.wolfInGame.Count; i++)
-        {
-            wolf_script wolf = main.wolfInGame[i].gameObject.GetComponent<wolf_script>();
-            if (wolf.animWolf != null)
-            {
-                wolf.StopAllCoroutines();
-                wolf.blhPatroli = false;
-                wolf.balikPos = false;
-                Vector3 pos = main.wolfInGame[i].transform.position;
-                wolf.animWolf.Stop();
-                wolf.animWolf = null;
-                main.wolfInGame[i].transform.position = pos;
-                main.wolfInGame[i].gotoAndStop(0);
-            }
-        }
-        main.StopAllCoroutines();
     }
 }

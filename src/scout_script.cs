@@ -141,36 +141,8 @@ public class scout_script : MonoBehaviour
     {
         CancelInvoke("checkScouting");
         main.caughtUp = true;
-        float x = main.swine.transform.position.x;
-        float y = main.swine.transform.position.y;
-        main.lose = true;
-        main.blhKlik = false;
-        main.blhGerak = false;
-        main.stopcek = true;
-        main.next = true;
-        if (main.animSwine != null) main.animSwine.Stop();
-        main.swine.transform.position = new Vector3(x, y, main.swine.transform.position.z);
-        main.swine.SetAnimCompleteDelegate(main.levelFailed);
-        main.swine.playAnimCode("gagal");
-        main.UIcam.transform.position = new Vector3(-3000, 0, 0);
-        main.SC.stopJalan();
+        main.swineCaught("gagal");
         main.SC.playAlert();
-        for (int i = 0; i < main.wolfInGame.Count; i++)
-        {
-            wolf_script wolf = main.wolfInGame[i].gameObject.GetComponent<wolf_script>();
-            if (wolf.animWolf != null)
-            {
-                wolf.StopAllCoroutines();
-                wolf.blhPatroli = false;
-                wolf.balikPos = false;
-                Vector3 pos = main.wolfInGame[i].transform.position;
-                wolf.animWolf.Stop();
-                wolf.animWolf = null;
-                main.wolfInGame[i].transform.position = pos;
-                main.wolfInGame[i].gotoAndStop(0);
-            }
-        }
-        main.StopAllCoroutines();
     }
 
     private Vector3 cellPos(int y, int x)
