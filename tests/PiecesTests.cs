@@ -160,7 +160,21 @@ public class PiecesTests
         string o = Play(20, "look;U;U;R;look;D;D;R;R;R;R;R;R;wait 3;look");
         Assert.Contains("laserLever (-255,321) frame 1", Looks(o)[0]);
         Assert.Contains("laserLever (-255,321) frame 0", Looks(o)[1]);
+        Assert.Contains("beam (1,335)-(1,335)", Looks(o)[1]);
         Assert.Contains("textClear-score", Last(o));
+    }
+
+    [Fact]
+    public void BoxPushedIntoTheBeamStopsItAndTheSwineCrossesBelow()
+    {
+        // level 25: the laser over column 3 shoots down; the wood box pushed from (2,1) to (3,1) cuts the beam at the box
+        string o = Play(25, "look;R;R;look;D;R;wait 2;look");
+        string[] looks = Looks(o);
+        Assert.Contains("beam (1,320)-(1,-333)", looks[0]);
+        Assert.Contains("box_wood(Clone) (1,129)", looks[1]);
+        Assert.Contains("beam (1,320)-(1,193)", looks[1]);
+        Assert.Contains("swine (1,1)", looks[2]);
+        Assert.DoesNotContain("terpanggang", looks[2]);
     }
 
     [Fact]
@@ -206,6 +220,17 @@ public class PiecesTests
         Assert.Contains("anim jalan tween rot 270", looks[0]);
         Assert.DoesNotContain("Enemy-Alert", looks[1]);
         Assert.Matches(@"wolf\(Clone\) \(-?\d+,-127\) frame \d anim jalan tween rot 90", looks[1]);
+        Assert.Contains("textClear-score", Last(o));
+    }
+
+    [Fact]
+    public void BoxBlocksTheWolfsSight()
+    {
+        // level 25: the wolf at (4,4) looks up column 4; the wood box at (4,3) hides the swine passing (4,2)
+        string o = Play(25, "R;R;D;R;R;look;R;R;R;wait 3;look");
+        Assert.Contains("swine (129,1)", Looks(o)[0]);
+        Assert.Contains("wolf(Clone) (129,-255)", Looks(o)[0]);
+        Assert.DoesNotContain("Enemy-Alert", o);
         Assert.Contains("textClear-score", Last(o));
     }
 

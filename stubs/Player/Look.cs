@@ -306,6 +306,13 @@ public static class Look
                 sb.Append(" size " + Num(zoom.orthographicSize));
             }
         }
+        // A laser beam: its two ends (both at the laser when it is off).
+        LineRenderer beam = go.GetComponent<LineRenderer>();
+        if (beam != null && beam.positionCount >= 2)
+        {
+            Vector3 a = beam.GetPosition(0), b = beam.GetPosition(1);
+            sb.Append(" beam (" + Num(a.x) + "," + Num(a.y) + ")-(" + Num(b.x) + "," + Num(b.y) + ")");
+        }
         if (all)
         {
             sb.Append(" z " + Num(p.z));
