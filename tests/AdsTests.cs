@@ -1,39 +1,12 @@
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
+using static PlayerProcess;
 
 // Issue 7: AdMob banners and interstitials, rewarded videos (AdColony / Unity Ads) in the free version.
 public class AdsTests
 {
-    // "Rx2 wait2 U Rx5" (as in levels.md) -> one arrow key per step, a second apart (a step takes 0.7 s).
-    static string Keys(string steps)
-    {
-        var sb = new StringBuilder();
-        foreach (string s in steps.Split(' '))
-        {
-            if (s.StartsWith("wait"))
-            {
-                sb.Append("wait " + s.Substring(4) + "\n");
-                continue;
-            }
-            string key = s[0] == 'R' ? "RightArrow" : s[0] == 'L' ? "LeftArrow" : s[0] == 'U' ? "UpArrow" : "DownArrow";
-            int n = s.Length > 2 ? int.Parse(s.Substring(2)) : 1;
-            for (int i = 0; i < n; i++)
-            {
-                sb.Append("key " + key + "\nwait 1\n");
-            }
-        }
-        return sb.ToString();
-    }
-
-    // The output of each `look`, in order.
-    static string[] Looks(string output)
-    {
-        return Regex.Split(output, "(?m)^(?=scene: )").Where(b => b.Contains("AndroidAdMobController (")).ToArray();
-    }
-
     static string Banners(string look)
     {
         return Regex.Match(look, @"banners: ([^\[]*) \[").Groups[1].Value;

@@ -1,9 +1,8 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
+using static PlayerProcess;
 
 // Playing a level (issue 4): the shipped levels started as PTB_LEVEL (see levels.md), played through the Player.
 public class LevelPlayTests
@@ -15,28 +14,6 @@ public class LevelPlayTests
         p.UnlockLevels(unlocked);
         p.Env["PTB_LEVEL"] = level.ToString();
         return p;
-    }
-
-    // "R3 U D2" -> arrow keys, one step each with a second to walk it.
-    static string Keys(string spec)
-    {
-        var sb = new StringBuilder();
-        foreach (string s in spec.Split(' '))
-        {
-            string key = s[0] == 'R' ? "RightArrow" : s[0] == 'L' ? "LeftArrow" : s[0] == 'U' ? "UpArrow" : "DownArrow";
-            int n = s.Length > 1 ? int.Parse(s.Substring(1)) : 1;
-            for (int i = 0; i < n; i++)
-            {
-                sb.Append("key " + key + "\nwait 1\n");
-            }
-        }
-        return sb.ToString();
-    }
-
-    // The output of each `look`, in order.
-    static string[] Looks(string output)
-    {
-        return output.Split("scene: ").Skip(1).ToArray();
     }
 
     const string Game = "PushTheBox - Game";
@@ -59,12 +36,12 @@ public class LevelPlayTests
     {
         using var p = Level(1, 1);
         string[] looks = Looks(p.Run("wait 2\nlook\ntap instruction-but\nwait 2\nlook\ntap instruction-but\nwait 3\nlook", Game));
-        Assert.Contains("instruction-pic (0,0) sprite tex instruction01pc", looks[1]);
-        Assert.DoesNotContain("\"Level \"", looks[1]);
-        Assert.Contains("tex instruction02", looks[2]);
-        Assert.DoesNotContain("instruction-pic", looks[3]);
-        Assert.Contains("text40(Clone) (-355,355) \"1\"", looks[3]);
-        Assert.Contains("swine (-383,1)", looks[3]);
+        Assert.Contains("instruction-pic (0,0) sprite tex instruction01pc", looks[0]);
+        Assert.DoesNotContain("\"Level \"", looks[0]);
+        Assert.Contains("tex instruction02", looks[1]);
+        Assert.DoesNotContain("instruction-pic", looks[2]);
+        Assert.Contains("text40(Clone) (-355,355) \"1\"", looks[2]);
+        Assert.Contains("swine (-383,1)", looks[2]);
         // Played once: no pictures the next time.
         string again = p.Run("wait 2\nlook", Game);
         Assert.DoesNotContain("instruction-pic", again);
@@ -77,9 +54,9 @@ public class LevelPlayTests
         // Level 19: the swine at (0,2) on the left edge, a small wall inside between (2,2) and (3,2).
         using var p = Level(19);
         string[] looks = Looks(p.Run("wait 2\n" + Keys("L") + "look\n" + Keys("R") + "look\n" + Keys("R3") + "look", Game));
-        Assert.Contains("swine (-383,1)", looks[1]);
-        Assert.Contains("swine (-255,1)", looks[2]);
-        Assert.Contains("swine (-127,1)", looks[3]);
+        Assert.Contains("swine (-383,1)", looks[0]);
+        Assert.Contains("swine (-255,1)", looks[1]);
+        Assert.Contains("swine (-127,1)", looks[2]);
     }
 
     [Fact]
@@ -87,12 +64,12 @@ public class LevelPlayTests
     {
         using var p = Level(2);
         string[] looks = Looks(p.Run("wait 2\npress swine\nmove -255 1\nmove -127 1\nlook\nrelease\nwait 3\nlook", Game));
-        Assert.Contains("line(Clone) (-319,1)", looks[1]);
-        Assert.Contains("line(Clone) (-191,1)", looks[1]);
-        Assert.Contains("swine (-383,1)", looks[1]);
-        Assert.Contains("swine (-127,1)", looks[2]);
-        Assert.Contains("box_wood(Clone) (1,1)", looks[2]);
-        Assert.DoesNotContain("line(Clone)", looks[2]);
+        Assert.Contains("line(Clone) (-319,1)", looks[0]);
+        Assert.Contains("line(Clone) (-191,1)", looks[0]);
+        Assert.Contains("swine (-383,1)", looks[0]);
+        Assert.Contains("swine (-127,1)", looks[1]);
+        Assert.Contains("box_wood(Clone) (1,1)", looks[1]);
+        Assert.DoesNotContain("line(Clone)", looks[1]);
     }
 
     [Fact]
@@ -111,9 +88,9 @@ public class LevelPlayTests
     {
         using var p = Level(2);
         string[] looks = Looks(p.Run("wait 2\nkey RightArrow\nwait 4.5\nlook\nwait 1.3\nlook", Game));
-        Assert.DoesNotContain("anim diam", looks[1]);
-        Assert.Contains("anim diam", looks[2]);
-        Assert.Contains("\u266a diam", looks[2]);
+        Assert.DoesNotContain("anim diam", looks[0]);
+        Assert.Contains("anim diam", looks[1]);
+        Assert.Contains("\u266a diam", looks[1]);
     }
 
     [Fact]
@@ -122,14 +99,14 @@ public class LevelPlayTests
         // Level 23: closed door on the right wall at (6,2), its lever on the top border over (3,0).
         using var p = Level(23);
         string shut = p.Run("wait 2\nlook\n" + Keys("R7") + "wait 3\nlook", Game);
-        Assert.Contains("door (470,1) frame 1", Looks(shut)[1]);
-        Assert.Contains("swine (385,1)", Looks(shut)[2]);
+        Assert.Contains("door (470,1) frame 1", Looks(shut)[0]);
+        Assert.Contains("swine (385,1)", Looks(shut)[1]);
         Assert.DoesNotContain("textClear-score", shut);
 
         string[] looks = Looks(p.Run("wait 2\n" + Keys("U2 R3 U") + "look\n" + Keys("D2 R4") + "wait 3\nlook", Game));
-        Assert.Contains("door (470,1) frame 0", looks[1]);
-        Assert.Contains("doorLever (1,321) frame 1", looks[1]);
-        Assert.Contains("textClear-score(Clone)", looks[2]);
+        Assert.Contains("door (470,1) frame 0", looks[0]);
+        Assert.Contains("doorLever (1,321) frame 1", looks[0]);
+        Assert.Contains("textClear-score(Clone)", looks[1]);
     }
 
     [Fact]
@@ -157,12 +134,12 @@ public class LevelPlayTests
         using var p = Level(2);
         string win = "wait 2\n" + Keys("R2 U R5") + "wait 6\nlook\n";
         string[] looks = Looks(p.Run(win + "tap replay-score\nwait 1\nlook\n" + win, Game));
-        Assert.Contains("text70(Clone) (-75,20) \"3000\"", looks[1]);
-        Assert.Contains("highScore(Clone)", looks[1]);
-        Assert.Contains("text40(Clone) (-355,355) \"2\"", looks[2]);
-        Assert.Contains("text70(Clone) (-75,20) \"3000\"", looks[3]);
-        Assert.DoesNotContain("highScore", looks[3]);
-        Assert.Contains("next-score(Clone)", looks[3]);
+        Assert.Contains("text70(Clone) (-75,20) \"3000\"", looks[0]);
+        Assert.Contains("highScore(Clone)", looks[0]);
+        Assert.Contains("text40(Clone) (-355,355) \"2\"", looks[1]);
+        Assert.Contains("text70(Clone) (-75,20) \"3000\"", looks[2]);
+        Assert.DoesNotContain("highScore", looks[2]);
+        Assert.Contains("next-score(Clone)", looks[2]);
     }
 
     [Theory]
@@ -173,7 +150,7 @@ public class LevelPlayTests
         // Level 8: straight into the fire at (3,2).
         using var p = Level(8);
         string o = p.Run("wait 2\n" + Keys("R3") + "wait 4\nlook\ntap " + button + "\nwait 3\nlook", Game);
-        string lost = Looks(o)[1];
+        string lost = Looks(o)[0];
         Assert.Contains("textlose-score(Clone)", lost);
         Assert.Contains("replay-score(Clone)", lost);
         Assert.Contains("selectLevelBut(Clone)", lost);
@@ -208,8 +185,8 @@ public class LevelPlayTests
         File.WriteAllText(file, File.ReadAllText(file).Replace("<score>0</score>", "<score>3000</score>"));
         string o = p.Run("wait 2\n" + Keys("R7") + "wait 12\nlook\ntap 0 0\nwait 3\nlook", Game);
         string[] looks = Looks(o);
-        Assert.Contains("ending(Clone) (0,385) sprite", looks[1]);
-        Assert.Contains("\u266a BGM-Main(Clone)", looks[1]);
+        Assert.Contains("ending(Clone) (0,385) sprite", looks[0]);
+        Assert.Contains("\u266a BGM-Main(Clone)", looks[0]);
         Assert.Contains("scene: InLevelSelect", o.Substring(o.IndexOf("pointer down at (0,0) on blur2", StringComparison.Ordinal)));
     }
 
@@ -221,16 +198,16 @@ public class LevelPlayTests
         string o = p.Run("wait 2\ntap instruction-but\nwait 3\nlook\n" + Keys("R4")
             + "look\npress zoomBut\nwait 0.5\nlook\nrelease\nwait 0.3\nlook\nhold Z\nwait 0.3\nlook\nup Z\nwait 0.3\nlook", Game);
         string[] looks = Looks(o);
-        Assert.Contains("Main Camera (-192,66) [Camera, Camera_script]\n", looks[1]);
-        Assert.Contains("swine's shadow2", looks[1]);
-        Assert.Contains("door (661,66) frame 2 rot 270 off-screen", looks[1]);
+        Assert.Contains("Main Camera (-192,66) [Camera, Camera_script]\n", looks[0]);
+        Assert.Contains("swine's shadow2", looks[0]);
+        Assert.Contains("door (661,66) frame 2 rot 270 off-screen", looks[0]);
         // It follows the walk a frame behind.
-        Assert.Matches("Main Camera \\(-[67]\\d,66\\) \\[Camera, Camera_script\\]\n", looks[2]);
-        Assert.Contains("Main Camera (0,0) [Camera, Camera_script] size 576", looks[3]);
-        Assert.Contains("door (661,66) frame 2 rot 270\n", looks[3]);
-        Assert.Contains("Main Camera (-64,66) [Camera, Camera_script]\n", looks[4]);
-        Assert.Contains("Main Camera (0,0) [Camera, Camera_script] size 576", looks[5]);
-        Assert.Contains("Main Camera (-64,66) [Camera, Camera_script]\n", looks[6]);
+        Assert.Matches("Main Camera \\(-[67]\\d,66\\) \\[Camera, Camera_script\\]\n", looks[1]);
+        Assert.Contains("Main Camera (0,0) [Camera, Camera_script] size 576", looks[2]);
+        Assert.Contains("door (661,66) frame 2 rot 270\n", looks[2]);
+        Assert.Contains("Main Camera (-64,66) [Camera, Camera_script]\n", looks[3]);
+        Assert.Contains("Main Camera (0,0) [Camera, Camera_script] size 576", looks[4]);
+        Assert.Contains("Main Camera (-64,66) [Camera, Camera_script]\n", looks[5]);
     }
 
     [Fact]
@@ -239,10 +216,10 @@ public class LevelPlayTests
         using var p = Level(2);
         string o = p.Run("wait 2\n" + Keys("R2") + "look\ntap refreshBut\nwait 2\nlook\ntap menuBut\nwait 3\nlook", Game);
         string[] looks = Looks(o);
-        Assert.Contains("swine (-127,1)", looks[1]);
-        Assert.Contains("box_wood(Clone) (1,1)", looks[1]);
-        Assert.Contains("swine (-383,1)", looks[2]);
-        Assert.Contains("box_wood(Clone) (-127,1)", looks[2]);
+        Assert.Contains("swine (-127,1)", looks[0]);
+        Assert.Contains("box_wood(Clone) (1,1)", looks[0]);
+        Assert.Contains("swine (-383,1)", looks[1]);
+        Assert.Contains("box_wood(Clone) (-127,1)", looks[1]);
         Assert.Contains("scene: InLevelSelect", o.Substring(o.IndexOf("on menuBut", StringComparison.Ordinal)));
     }
 
@@ -251,12 +228,12 @@ public class LevelPlayTests
     {
         using var p = Level(2);
         string[] looks = Looks(p.Run("wait 2\nkey RightArrow\nlook\nkey Escape\nlook\ntap no\nlook", Game));
-        Assert.Contains("\u266a BGM-Game(Clone) vol 0.25", looks[1]);
-        Assert.DoesNotContain("\u266a BGM-Main", looks[1]);
-        Assert.Contains("\u266a jalan", looks[1]);
-        Assert.Contains("timeScale 0", looks[2]);
-        Assert.DoesNotContain("\u266a jalan", looks[2]);
-        Assert.Contains("\u266a jalan", looks[3]);
+        Assert.Contains("\u266a BGM-Game(Clone) vol 0.25", looks[0]);
+        Assert.DoesNotContain("\u266a BGM-Main", looks[0]);
+        Assert.Contains("\u266a jalan", looks[0]);
+        Assert.Contains("timeScale 0", looks[1]);
+        Assert.DoesNotContain("\u266a jalan", looks[1]);
+        Assert.Contains("\u266a jalan", looks[2]);
     }
 
     [Fact]
@@ -265,11 +242,11 @@ public class LevelPlayTests
         // Level 14: down to row 4, where the patrolling wolf turns and sees the swine.
         using var p = Level(14);
         string[] looks = Looks(p.Run("wait 2\ntap instruction-but\nwait 3\n" + Keys("D3") + "wait 9.5\nlook\ntap refreshBut\nwait 2\nlook", Game));
-        Assert.Contains("\u266a Enemy-Alert(Clone)", looks[1]);
-        Assert.Contains("\u266a BGM-Game(Clone) vol 0\n", looks[1]);
-        Assert.DoesNotContain("Enemy-Alert", looks[2]);
-        Assert.Contains("\u266a BGM-Game(Clone) vol 0.3", looks[2]);
-        Assert.Contains("swine (-383,129)", looks[2]);
+        Assert.Contains("\u266a Enemy-Alert(Clone)", looks[0]);
+        Assert.Contains("\u266a BGM-Game(Clone) vol 0\n", looks[0]);
+        Assert.DoesNotContain("Enemy-Alert", looks[1]);
+        Assert.Contains("\u266a BGM-Game(Clone) vol 0.3", looks[1]);
+        Assert.Contains("swine (-383,129)", looks[1]);
     }
 
     [Fact]

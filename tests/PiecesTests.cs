@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static PlayerProcess;
 
 // Level pieces (issue 5): boxes, hazards, walls, springs, portals, escalators, fans, lasers, scouts and guard wolves,
 // played on the levels of the database (/work/levels.md) through the Player's game scene.
@@ -25,12 +26,6 @@ public class PiecesTests
     {
         using var p = new PlayerProcess();
         return Play(p, level, steps);
-    }
-
-    // what each `look` printed, in order
-    static string[] Looks(string o)
-    {
-        return o.Split("scene: PushTheBox - Game\n").Where(b => b.Contains("Controller (0,0)")).ToArray();
     }
 
     static string Last(string o)

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
 
 // Runs the console Player as a user would: a fresh process, commands on stdin, what it prints on stdout.
@@ -53,6 +55,34 @@ public sealed class PlayerProcess : IDisposable
         string path = Path.Combine(DataDir, "GameDataPTB.txt");
         string data = File.ReadAllText(path);
         File.WriteAllText(path, Regex.Replace(data, "<unlocked>\\d+</unlocked>", "<unlocked>" + n + "</unlocked>"));
+    }
+
+    // Arrow steps, "Rx3 U D2 wait2" (Rx3 as in levels.md, or R3): one key per step, a second apart; "waitN" waits N s.
+    public static string Keys(string steps)
+    {
+        var sb = new StringBuilder();
+        foreach (string s in steps.Split(' '))
+        {
+            if (s.StartsWith("wait"))
+            {
+                sb.Append("wait " + s.Substring(4) + "\n");
+                continue;
+            }
+            string key = s[0] == 'R' ? "RightArrow" : s[0] == 'L' ? "LeftArrow" : s[0] == 'U' ? "UpArrow" : "DownArrow";
+            string count = s.Substring(1).TrimStart('x');
+            int n = count.Length > 0 ? int.Parse(count) : 1;
+            for (int i = 0; i < n; i++)
+            {
+                sb.Append("key " + key + "\nwait 1\n");
+            }
+        }
+        return sb.ToString();
+    }
+
+    // The output of each `look`, in order: from its "scene: " line to the next one (every scene has a Main Camera).
+    public static string[] Looks(string output)
+    {
+        return Regex.Split(output, "(?m)^(?=scene: )").Where(b => b.Contains("\nMain Camera (")).ToArray();
     }
 
     public void Dispose()

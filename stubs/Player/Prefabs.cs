@@ -43,11 +43,6 @@ public static partial class Prefabs
         RegisterAsset(path, () => new Texture2D(2, 2) { name = Last(path) });
     }
 
-    public static bool IsRegistered(string path)
-    {
-        return builders.ContainsKey(path.ToLowerInvariant());
-    }
-
     static UnityEngine.Object Get(string path)
     {
         path = path.ToLowerInvariant();

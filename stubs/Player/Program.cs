@@ -69,12 +69,12 @@ public static class Program
     }
 }
 
-// Runs Player commands against the engine; usable in-process (tests) as well as from Program.
+// Runs Player commands against the engine.
 public class PlayerSession
 {
     public const string Usage =
         "commands: look [all] | log | wait <seconds> | frames <n> | tap <name>|<x> <y> | press <name>|<x> <y> | move <x> <y> | release"
-        + " | key <KeyName> | hold <KeyName> | up <KeyName> | popup | scene <name> | quit";
+        + " | drag <x> <y> <x> <y> ... | key <KeyName> [seconds] | hold <KeyName> | up <KeyName> | popup | scene <name> | quit";
 
     readonly TextWriter output;
     int logShown;
@@ -87,11 +87,6 @@ public class PlayerSession
     public PlayerSession(TextWriter output)
     {
         this.output = output;
-    }
-
-    public TextWriter Output
-    {
-        get { return output; }
     }
 
     // Locates src/Resources, installs the scene builders and the prefabs, loads the first scene.
@@ -284,19 +279,38 @@ public class PlayerSession
                 Up();
                 Frames(1);
                 break;
+            case "drag":
+                // drag X Y X Y ...: pointer down at the first point, moved through the others, up at the last
+                float[] pts = rest.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Select(ParseFloat).ToArray();
+                if (pts.Length < 4 || pts.Length % 2 != 0)
+                {
+                    output.WriteLine("? drag <x> <y> <x> <y> ...");
+                    break;
+                }
+                Down(pts[0], pts[1]);
+                Frames(1);
+                for (int i = 2; i < pts.Length; i += 2)
+                {
+                    Move(pts[i], pts[i + 1]);
+                }
+                Up();
+                Frames(1);
+                break;
             case "key":
             case "hold":
             case "up":
                 KeyCode key;
-                if (!Enum.TryParse(rest, true, out key))
+                string[] k = rest.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                if (k.Length == 0 || !Enum.TryParse(k[0], true, out key))
                 {
                     output.WriteLine("? unknown key '" + rest + "' (UnityEngine.KeyCode names: Escape, UpArrow, Z...)");
                     break;
                 }
                 if (verb != "up")
                 {
+                    // key KEYCODE [SECONDS]: held that long before it is let go
                     Input.SetKey(key, true);
-                    Frames(1);
+                    Frames(verb == "key" && k.Length > 1 ? Math.Max(1, (int)Math.Ceiling(ParseFloat(k[1]) / EngineHost.FrameStep - 0.001)) : 1);
                 }
                 if (verb != "hold")
                 {

@@ -24,7 +24,6 @@ namespace AdColony
 
     public class Zone
     {
-        public string Identifier;
     }
 
     public class InterstitialAd
@@ -54,9 +53,7 @@ namespace AdColony
             {
                 foreach (string id in zoneIds)
                 {
-                    Zone z = new Zone();
-                    z.Identifier = id;
-                    zones.Add(z);
+                    zones.Add(new Zone());
                 }
             }
             if (OnConfigurationCompleted != null)

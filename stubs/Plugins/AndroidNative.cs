@@ -13,13 +13,9 @@ public interface IDispatcher
 public class CEvent
 {
     public IDispatcher dispatcher;
-    public string name;
-    public object data;
 
-    public CEvent(string name, object data, IDispatcher dispatcher)
+    public CEvent(IDispatcher dispatcher)
     {
-        this.name = name;
-        this.data = data;
         this.dispatcher = dispatcher;
     }
 }
@@ -101,7 +97,7 @@ public class EventDispatcher : MonoBehaviour, IDispatcher
         List<DataEventHandlerFunction> dl;
         if (dataListeners != null && dataListeners.TryGetValue(eventName, out dl))
         {
-            CEvent e = new CEvent(eventName, data, this);
+            CEvent e = new CEvent(this);
             foreach (DataEventHandlerFunction h in dl.ToArray())
             {
                 h(e);

@@ -248,11 +248,6 @@ public static class EZAnimator
     static readonly List<EZAnimation> anims = new List<EZAnimation>();
     static bool hooked;
 
-    public static int Count
-    {
-        get { return anims.Count; }
-    }
-
     internal static void Add(EZAnimation a)
     {
         if (!hooked)
@@ -271,14 +266,6 @@ public static class EZAnimator
     internal static EZAnimation[] Snapshot()
     {
         return anims.ToArray();
-    }
-
-    public static void CancelAll()
-    {
-        foreach (EZAnimation a in Snapshot())
-        {
-            a.Cancel();
-        }
     }
 
     static void Tick()

@@ -7,8 +7,6 @@ public struct POINTER_INFO
     public enum INPUT_EVENT { NO_CHANGE, PRESS, RELEASE, TAP, MOVE, DRAG, RELEASE_OFF }
 
     public INPUT_EVENT evt;
-    public Vector3 devicePos;
-    public Vector3 worldPos;
 }
 
 public delegate void EZInputDelegate(ref POINTER_INFO ptr);
@@ -27,7 +25,6 @@ public interface IUIListObject : IUIObject
 
 public class EZTransition
 {
-    public string name = "Bring In Forward";
 }
 
 public abstract class SpriteRoot : MonoBehaviour
@@ -133,11 +130,6 @@ public abstract class AutoSpriteControlBase : AutoSpriteBase, IUIObject
         changeDelegate = del;
     }
 
-    public virtual void AddValueChangedDelegate(EZValueChangedDelegate del)
-    {
-        changeDelegate += del;
-    }
-
     public virtual void RemoveValueChangedDelegate(EZValueChangedDelegate del)
     {
         changeDelegate -= del;
@@ -156,20 +148,10 @@ public abstract class AutoSpriteControlBase : AutoSpriteBase, IUIObject
         }
         POINTER_INFO ptr = new POINTER_INFO();
         ptr.evt = evt;
-        ptr.devicePos = Input.mousePosition;
-        ptr.worldPos = world;
         inputDelegate(ref ptr);
     }
 
-    internal virtual void OnPress(Vector3 world)
-    {
-    }
-
     internal virtual void OnDrag(Vector3 world)
-    {
-    }
-
-    internal virtual void OnRelease(Vector3 world)
     {
     }
 
@@ -187,22 +169,10 @@ public class UIButton : AutoSpriteControlBase
 {
     public enum CONTROL_STATE { NORMAL, OVER, ACTIVE, DISABLED }
 
-    public CONTROL_STATE controlState = CONTROL_STATE.NORMAL;
     public float stateAnimTime = 0.1f;
 
     public void SetControlState(CONTROL_STATE s)
     {
-        controlState = s;
-    }
-
-    internal override void OnPress(Vector3 world)
-    {
-        controlState = CONTROL_STATE.ACTIVE;
-    }
-
-    internal override void OnRelease(Vector3 world)
-    {
-        controlState = CONTROL_STATE.NORMAL;
     }
 
     // Plain EZ buttons play a short state animation after a click; its end fires the anim-complete delegate.
@@ -283,21 +253,6 @@ public class UIScrollList : MonoBehaviour, IUIObject
     protected List<IUIListObject> items = new List<IUIListObject>();
     float scrollPos;
     Transform mover;
-
-    public float ScrollPosition
-    {
-        get { return scrollPos; }
-    }
-
-    public int Count
-    {
-        get { return items.Count; }
-    }
-
-    public IUIListObject GetItem(int index)
-    {
-        return items[index];
-    }
 
     Transform Mover
     {
@@ -465,10 +420,7 @@ public class SpriteText : MonoBehaviour
 
     public Anchor_Pos anchor = Anchor_Pos.Upper_Left;
     public float maxWidth;
-    public float characterSize = 30f;
     public string text = "";
-    public TextAsset font;
-    public Material fontMaterial;
     protected bool hidden;
 
     public string Text
@@ -479,7 +431,6 @@ public class SpriteText : MonoBehaviour
 
     public void SetCharacterSize(float size)
     {
-        characterSize = size;
     }
 
     public virtual void Hide(bool tf)
@@ -494,8 +445,6 @@ public class SpriteText : MonoBehaviour
 
     public void SetFont(TextAsset fontDef, Material fontMat)
     {
-        font = fontDef;
-        fontMaterial = fontMat;
     }
 }
 
@@ -506,18 +455,6 @@ public static class EZInput
     static UIScrollList scrolling;
     static bool scrolled;
     static Vector3 downPos, lastPos;
-
-    public static AutoSpriteControlBase Pressed
-    {
-        get { return pressed; }
-    }
-
-    public static void Reset()
-    {
-        pressed = null;
-        scrolling = null;
-        scrolled = false;
-    }
 
     public static AutoSpriteControlBase HitTest(Vector3 world)
     {
@@ -557,7 +494,6 @@ public static class EZInput
         scrolling = pressed != null ? OwnerList(pressed.transform) : ListAt(world);
         if (pressed != null)
         {
-            pressed.OnPress(world);
             pressed.SendInput(POINTER_INFO.INPUT_EVENT.PRESS, world);
         }
     }
@@ -597,7 +533,6 @@ public static class EZInput
             return;
         }
         bool over = !scrolled && HitTest(world) == p;
-        p.OnRelease(world);
         p.SendInput(over ? POINTER_INFO.INPUT_EVENT.RELEASE : POINTER_INFO.INPUT_EVENT.RELEASE_OFF, world);
         if (over && p != null && !p.IsHidden())
         {

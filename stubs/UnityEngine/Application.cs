@@ -9,20 +9,13 @@ namespace UnityEngine
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
         static LogCallback legacyHandler;
-        public static event LogCallback logMessageReceived;
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
             legacyHandler?.Invoke(condition, stackTrace, type);
-            logMessageReceived?.Invoke(condition, stackTrace, type);
         }
 
         public static void RegisterLogCallback(LogCallback handler)
-        {
-            legacyHandler = handler;
-        }
-
-        public static void RegisterLogCallbackThreaded(LogCallback handler)
         {
             legacyHandler = handler;
         }
@@ -63,16 +56,6 @@ namespace UnityEngine
             }
         }
 
-        public static string streamingAssetsPath
-        {
-            get { return Path.Combine(dataPath, "StreamingAssets"); }
-        }
-
-        public static string temporaryCachePath
-        {
-            get { return persistentDataPath; }
-        }
-
         public static RuntimePlatform platform
         {
             get
@@ -88,14 +71,6 @@ namespace UnityEngine
                 return RuntimePlatform.LinuxPlayer;
             }
         }
-
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static bool isPlaying { get { return true; } }
-        public static string version { get { return "1.0"; } }
-        public static string unityVersion { get { return "2017.4.0f1"; } }
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         public static NetworkReachability internetReachability
         {
@@ -138,7 +113,6 @@ namespace UnityEngine
         public static int height { get { return 768; } }
         public static bool fullScreen { get; set; }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static float dpi { get { return 96f; } }
     }
 
     public static class Cursor

@@ -6,10 +6,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public float volume = 1f;
-        public float pitch = 1f;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake;
         public float clipLength = 1f;
         [NonSerialized] bool playing;
         [NonSerialized] bool paused;
@@ -19,15 +16,6 @@ namespace UnityEngine
         public bool isPlaying
         {
             get { return playing && (loop || Time.rt - startTime < clipLength); }
-        }
-
-        public float time
-        {
-            get
-            {
-                double e = paused ? pausedAt - startTime : playing ? Time.rt - startTime : 0;
-                return (float)(loop && clipLength > 0 ? e % clipLength : Math.Min(e, clipLength));
-            }
         }
 
         public void Play()
@@ -54,26 +42,10 @@ namespace UnityEngine
             playing = false;
         }
 
-        public void UnPause()
-        {
-            if (paused)
-            {
-                Play();
-            }
-        }
-
         public void Stop()
         {
             playing = false;
             paused = false;
-        }
-
-        internal override void EngineEnable()
-        {
-            if (playOnAwake && !playing)
-            {
-                Play();
-            }
         }
 
         internal override void EngineDisable()

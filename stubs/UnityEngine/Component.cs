@@ -34,17 +34,6 @@ namespace UnityEngine
             }
         }
 
-        public string tag
-        {
-            get { return go?.tag; }
-            set { go.tag = value; }
-        }
-
-        public bool CompareTag(string t)
-        {
-            return go != null && go.tag == t;
-        }
-
         public T GetComponent<T>()
         {
             return go != null ? go.GetComponent<T>() : default(T);
@@ -53,11 +42,6 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             return go?.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return go != null ? go.GetComponents<T>() : new T[0];
         }
 
         public T GetComponentInChildren<T>()
@@ -80,20 +64,6 @@ namespace UnityEngine
             return go != null ? go.GetComponentInParent<T>() : default(T);
         }
 
-        public void SendMessage(string methodName)
-        {
-            go?.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            go?.SendMessage(methodName, value);
-        }
-
-        internal virtual void EngineEnable()
-        {
-        }
-
         internal virtual void EngineDisable()
         {
         }
@@ -102,35 +72,5 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         [SerializeField] internal bool enabledFlag = true;
-
-        public bool enabled
-        {
-            get { return enabledFlag; }
-            set
-            {
-                if (enabledFlag == value)
-                {
-                    return;
-                }
-                enabledFlag = value;
-                if (destroyed || go == null || Engine.building || !Engine.IsLive(go) || !go.activeInHierarchy)
-                {
-                    return;
-                }
-                if (value)
-                {
-                    Engine.Enable(this);
-                }
-                else
-                {
-                    Engine.Disable(this);
-                }
-            }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return enabledFlag && go != null && go.activeInHierarchy; }
-        }
     }
 }

@@ -16,11 +16,6 @@ namespace UnityEngine
         public static List<string> Log = new List<string>();
         public static event Action AfterUpdate;
 
-        public static string ActiveScene
-        {
-            get { return Engine.activeScene; }
-        }
-
         public static void LoadScene(string name)
         {
             Engine.LoadSceneNow(name);
@@ -43,21 +38,6 @@ namespace UnityEngine
         public static GameObject CreatePrefab(string name)
         {
             return new GameObject(name, null, true);
-        }
-
-        public static GameObject CreatePrefab(string name, GameObject parent)
-        {
-            GameObject g = new GameObject(name, null, true);
-            if (parent != null)
-            {
-                g.transform.SetParent(parent.transform, false);
-            }
-            return g;
-        }
-
-        public static bool IsPrefab(GameObject go)
-        {
-            return !ReferenceEquals(go, null) && !go.destroyed && go.transform.root.gameObject.sceneKey == null;
         }
 
         public static IEnumerable<GameObject> AllGameObjects()
@@ -98,7 +78,6 @@ namespace UnityEngine
         internal static string activeScene = "";
         internal static bool building;
         internal static string pendingScene;
-        internal static double levelLoadTime;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> components = new List<Component>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
@@ -296,22 +275,6 @@ namespace UnityEngine
             return null;
         }
 
-        internal static void CallByName(MonoBehaviour mb, string methodName, object value)
-        {
-            MethodInfo mi = null;
-            if (value != null)
-            {
-                mi = FindMethod(mb.GetType(), methodName, new Type[] { value.GetType() });
-            }
-            if (mi != null)
-            {
-                Call(mb, mi, new object[] { value });
-                return;
-            }
-            mi = FindMethod(mb.GetType(), methodName, Type.EmptyTypes);
-            Call(mb, mi, null);
-        }
-
         // ---- life cycle ----
 
         internal static void Enable(Component c)
@@ -341,7 +304,6 @@ namespace UnityEngine
                 {
                     Call(mb, GetMessages(mb).OnEnable, null);
                 }
-                c.EngineEnable();
             }
         }
 
@@ -537,7 +499,6 @@ namespace UnityEngine
             }
             FlushDestroy();
             activeScene = name;
-            levelLoadTime = Time.t;
             building = true;
             try
             {

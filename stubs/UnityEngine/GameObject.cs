@@ -22,14 +22,6 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name, params Type[] components) : this(name, Engine.activeScene, true)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
-        }
-
         internal GameObject(string name, string sceneKey, bool raw)
         {
             objName = name;
@@ -49,11 +41,6 @@ namespace UnityEngine
             get { return this; }
         }
 
-        public bool activeSelf
-        {
-            get { return activeFlag; }
-        }
-
         public bool activeInHierarchy
         {
             get
@@ -67,12 +54,6 @@ namespace UnityEngine
                 }
                 return !destroyed;
             }
-        }
-
-        public bool active
-        {
-            get { return activeInHierarchy; }
-            set { SetActive(value); }
         }
 
         public void SetActive(bool value)
@@ -92,11 +73,6 @@ namespace UnityEngine
             {
                 Engine.ActivateTree(this);
             }
-        }
-
-        public bool CompareTag(string t)
-        {
-            return tag == t;
         }
 
         public T AddComponent<T>() where T : Component
@@ -213,22 +189,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (Component c in comps.ToArray())
-            {
-                if (c is MonoBehaviour mb && !c.destroyed)
-                {
-                    Engine.CallByName(mb, methodName, value);
-                }
-            }
-        }
-
         public static GameObject Find(string name)
         {
             if (string.IsNullOrEmpty(name))
@@ -312,23 +272,6 @@ namespace UnityEngine
                 }
             }
             return list.ToArray();
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject g in Engine.LiveObjects(true))
-            {
-                if (g.tag == tag)
-                {
-                    return g;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return FindWithTag(tag);
         }
     }
 }

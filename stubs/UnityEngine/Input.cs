@@ -16,7 +16,6 @@ namespace UnityEngine
         static HashSet<KeyCode> upEdge = new HashSet<KeyCode>();
 
         public static bool multiTouchEnabled { get; set; }
-        public static bool simulateMouseWithTouches { get; set; } = true;
 
         public static void SetMouse(Vector3 screenPos, bool down)
         {
@@ -71,8 +70,6 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get { return mouse; } }
         public static int touchCount { get { return mouseLive ? 1 : 0; } }
-        public static bool anyKey { get { return mouseLive || keysLive.Count > 0; } }
-        public static bool anyKeyDown { get { return mouseDownEdge || downEdge.Count > 0; } }
 
         public static bool GetMouseButton(int button) { return button == 0 && mouseLive; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDownEdge; }
@@ -81,8 +78,6 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return keysLive.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return downEdge.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return upEdge.Contains(key); }
-        public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
-        public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
         public static bool GetKeyUp(string name) { return GetKeyUp(KeyFromName(name)); }
 
         static KeyCode KeyFromName(string name)

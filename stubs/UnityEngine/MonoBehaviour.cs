@@ -1,15 +1,12 @@
 // Stand-in for the Unity engine (UnityEngine): MonoBehaviour (coroutines, Invoke), written for this project's console Player.
 using System;
 using System.Collections;
-using System.Reflection;
 
 namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
         [NonSerialized] internal Engine.Messages msgs;
-
-        public bool useGUILayout = true;
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -23,40 +20,6 @@ namespace UnityEngine
                 return null;
             }
             return Engine.StartCoroutine(this, routine);
-        }
-
-        public Coroutine StartCoroutine(string methodName)
-        {
-            MethodInfo mi = Engine.FindMethod(GetType(), methodName, Type.EmptyTypes);
-            if (mi == null || !typeof(IEnumerator).IsAssignableFrom(mi.ReturnType))
-            {
-                return null;
-            }
-            return StartCoroutine((IEnumerator)mi.Invoke(this, null));
-        }
-
-        public Coroutine StartCoroutine_Auto(IEnumerator routine)
-        {
-            return StartCoroutine(routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.owner == this)
-            {
-                Engine.KillCoroutine(routine);
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in Engine.coroutines.ToArray())
-            {
-                if (co.owner == this && co.routine == routine)
-                {
-                    Engine.KillCoroutine(co);
-                }
-            }
         }
 
         public void StopAllCoroutines()
@@ -74,19 +37,9 @@ namespace UnityEngine
             Engine.AddInvoke(this, methodName, time, repeatRate);
         }
 
-        public void CancelInvoke()
-        {
-            Engine.CancelInvoke(this, null);
-        }
-
         public void CancelInvoke(string methodName)
         {
             Engine.CancelInvoke(this, methodName ?? "");
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.IsInvoking(this, methodName);
         }
 
         public static void print(object message)
@@ -129,21 +82,8 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone
-        {
-            get { return true; }
-        }
-
-        public float progress
-        {
-            get { return 1f; }
-        }
     }
 
     public abstract class CustomYieldInstruction

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Object, written for this project's console Player.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -13,11 +12,6 @@ namespace UnityEngine
         {
             get { return objName; }
             set { objName = value; }
-        }
-
-        public int GetInstanceID()
-        {
-            return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         }
 
         internal static bool IsNull(Object o)
@@ -56,7 +50,7 @@ namespace UnityEngine
 
         public override int GetHashCode()
         {
-            return GetInstanceID();
+            return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         }
 
         public override string ToString()
@@ -81,17 +75,6 @@ namespace UnityEngine
             return Engine.Instantiate(original, true, position, rotation);
         }
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            Object o = Engine.Instantiate(original, false, Vector3.zero, Quaternion.identity);
-            GameObject go = o as GameObject ?? (o as Component)?.gameObject;
-            if (go != null && parent != null)
-            {
-                go.transform.SetParent(parent, false);
-            }
-            return o;
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Instantiate((Object)original);
@@ -107,11 +90,6 @@ namespace UnityEngine
             Engine.Destroy(obj, 0f);
         }
 
-        public static void Destroy(Object obj, float t)
-        {
-            Engine.Destroy(obj, t);
-        }
-
         public static void DestroyImmediate(Object obj)
         {
             Engine.DestroyNow(obj);
@@ -121,11 +99,6 @@ namespace UnityEngine
         public static void DestroyObject(Object obj)
         {
             Engine.Destroy(obj, 0f);
-        }
-
-        public static void DestroyObject(Object obj, float t)
-        {
-            Engine.Destroy(obj, t);
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -152,24 +125,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return FindObjectOfType(typeof(T)) as T;
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            List<Object> list = new List<Object>();
-            foreach (Component c in Engine.components.ToArray())
-            {
-                if (!c.destroyed && type.IsInstanceOfType(c) && Engine.IsLive(c.gameObject) && c.gameObject.activeInHierarchy)
-                {
-                    list.Add(c);
-                }
-            }
-            return list.ToArray();
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): PlayerPrefs (saved to PlayerPrefs.txt in persistentDataPath), written for this project's console Player.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -110,61 +109,9 @@ namespace UnityEngine
             return TryGet(key, 's', out string v) ? v : defaultValue;
         }
 
-        public static void SetInt(string key, int value)
-        {
-            Set(key, "i" + value.ToString(CultureInfo.InvariantCulture));
-        }
-
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
-        public static int GetInt(string key, int defaultValue)
-        {
-            return TryGet(key, 'i', out string v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int r) ? r : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, "f" + value.ToString("R", CultureInfo.InvariantCulture));
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            return TryGet(key, 'f', out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float r) ? r : defaultValue;
-        }
-
         public static bool HasKey(string key)
         {
             return key != null && Data.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            if (Data.Remove(key))
-            {
-                Write();
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            Data.Clear();
-            Write();
-        }
-
-        public static void Save()
-        {
-            if (Data != null)
-            {
-                Write();
-            }
         }
     }
 }

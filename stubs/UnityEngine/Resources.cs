@@ -192,9 +192,5 @@ namespace UnityEngine
         {
             return new AsyncOperation();
         }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
-        }
     }
 }

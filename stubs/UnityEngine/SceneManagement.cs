@@ -16,16 +16,6 @@ namespace UnityEngine.SceneManagement
         {
             get { return sceneName ?? ""; }
         }
-
-        public bool isLoaded
-        {
-            get { return sceneName != null; }
-        }
-
-        public int buildIndex
-        {
-            get { return -1; }
-        }
     }
 
     public static class SceneManager

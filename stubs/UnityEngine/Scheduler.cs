@@ -235,18 +235,6 @@ namespace UnityEngine
             }
         }
 
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            foreach (InvokeTimer t in invokes)
-            {
-                if (!t.cancelled && t.owner == (object)mb && (name == null || t.name == name))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
         internal static void RunInvokes()
         {
             foreach (InvokeTimer t in invokes.ToArray())

@@ -8,20 +8,13 @@ namespace UnityEngine
         internal static double t;
         internal static double rt;
         static float dt;
-        static float udt;
         static float scale = 1f;
         static int frames;
 
         public static float time { get { return (float)t; } }
         public static float deltaTime { get { return dt; } }
-        public static float smoothDeltaTime { get { return dt; } }
-        public static float unscaledTime { get { return (float)rt; } }
-        public static float unscaledDeltaTime { get { return udt; } }
         public static float realtimeSinceStartup { get { return (float)rt; } }
-        public static float timeSinceLevelLoad { get { return (float)(t - Engine.levelLoadTime); } }
         public static int frameCount { get { return frames; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
 
         public static float timeScale
         {
@@ -40,7 +33,6 @@ namespace UnityEngine
         internal static void Advance(float step)
         {
             frames++;
-            udt = step;
             dt = step * scale;
             t += dt;
             rt += step;
@@ -51,7 +43,6 @@ namespace UnityEngine
             t = 0;
             rt = 0;
             dt = 0f;
-            udt = 0f;
             scale = 1f;
             frames = 0;
         }

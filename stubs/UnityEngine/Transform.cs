@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine (UnityEngine): Transform (2D: rotation about z), written for this project's console Player.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Vector3 lpos;
         [NonSerialized] internal Vector3 leuler;
@@ -143,42 +142,16 @@ namespace UnityEngine
             set { leuler = value; }
         }
 
-        public Quaternion rotation
-        {
-            get { return Quaternion.Euler(eulerAngles); }
-            set { eulerAngles = value.eulerAngles; }
-        }
-
-        public Quaternion localRotation
-        {
-            get { return Quaternion.Euler(localEulerAngles); }
-            set { leuler = value.eulerAngles; }
-        }
-
         public Vector3 localScale
         {
             get { return lscale; }
             set { lscale = value; }
         }
 
-        public Vector3 lossyScale
-        {
-            get
-            {
-                World w = GetWorld();
-                return new Vector3((float)w.sx, (float)w.sy, (float)w.sz);
-            }
-        }
-
         public Transform parent
         {
             get { return par; }
             set { SetParent(value, true); }
-        }
-
-        public void SetParent(Transform p)
-        {
-            SetParent(p, true);
         }
 
         public void SetParent(Transform p, bool worldPositionStays)
@@ -249,84 +222,9 @@ namespace UnityEngine
             }
         }
 
-        public int childCount
-        {
-            get { return kids.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return kids[index];
-        }
-
-        public Transform Find(string n)
-        {
-            string[] parts = n.Split('/');
-            Transform cur = this;
-            foreach (string p in parts)
-            {
-                Transform next = null;
-                foreach (Transform k in cur.kids)
-                {
-                    if (!k.go.destroyed && k.go.objName == p)
-                    {
-                        next = k;
-                        break;
-                    }
-                }
-                if (next == null)
-                {
-                    return null;
-                }
-                cur = next;
-            }
-            return cur;
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.par)
-            {
-                if (t == p)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
         public void Rotate(float xAngle, float yAngle, float zAngle)
         {
             leuler = new Vector3(leuler.x + xAngle, leuler.y + yAngle, leuler.z + zAngle);
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            Rotate(eulers.x, eulers.y, eulers.z);
-        }
-
-        public void Translate(Vector3 t)
-        {
-            position = position + t;
-        }
-
-        public void Translate(float x, float y, float z)
-        {
-            Translate(new Vector3(x, y, z));
-        }
-
-        public void SetAsLastSibling()
-        {
-            if (par != null)
-            {
-                par.kids.Remove(this);
-                par.kids.Add(this);
-            }
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return kids.ToArray().GetEnumerator();
         }
     }
 }

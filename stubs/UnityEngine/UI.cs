@@ -13,6 +13,5 @@ namespace UnityEngine.UI
     public class Text : UnityEngine.EventSystems.UIBehaviour
     {
         public string text = "";
-        public Color color = Color.white;
     }
 }
