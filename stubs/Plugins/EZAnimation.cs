@@ -316,14 +316,16 @@ public class EZDelayedCall : EZAnimation
     }
 }
 
-public class AnimatePosition : EZAnimation
+// The three transform tweens share their steps; each drives one property of the subject's transform.
+public abstract class TransformAnimation : EZAnimation
 {
-    Transform subject;
+    protected Transform subject;
     Vector3 start, end, dest;
 
-    public static AnimatePosition Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
+    protected abstract Vector3 Value { get; set; }
+
+    protected static T Start<T>(T a, GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del) where T : TransformAnimation
     {
-        AnimatePosition a = new AnimatePosition();
         a.subject = sub.transform;
         a.dest = dest;
         a.Begin(sub, mode, interp, dur, delay, startDel, del);
@@ -332,33 +334,40 @@ public class AnimatePosition : EZAnimation
 
     protected override void CaptureStart()
     {
-        start = subject.localPosition;
+        start = Value;
         end = mode == ANIM_MODE.By ? Add(start, dest) : dest;
     }
 
     protected override void Step(float time)
     {
-        subject.localPosition = Interp(time, start, end);
+        Value = Interp(time, start, end);
     }
 
     protected override void ApplyEnd()
     {
-        subject.localPosition = end;
+        Value = end;
     }
 }
 
-public class AnimateScale : EZAnimation
+public class AnimatePosition : TransformAnimation
 {
-    Transform subject;
-    Vector3 start, end, dest;
+    public static AnimatePosition Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
+    {
+        return Start(new AnimatePosition(), sub, mode, dest, interp, dur, delay, startDel, del);
+    }
 
+    protected override Vector3 Value
+    {
+        get { return subject.localPosition; }
+        set { subject.localPosition = value; }
+    }
+}
+
+public class AnimateScale : TransformAnimation
+{
     public static AnimateScale Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
     {
-        AnimateScale a = new AnimateScale();
-        a.subject = sub.transform;
-        a.dest = dest;
-        a.Begin(sub, mode, interp, dur, delay, startDel, del);
-        return a;
+        return Start(new AnimateScale(), sub, mode, dest, interp, dur, delay, startDel, del);
     }
 
     public static AnimateScale Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay)
@@ -366,35 +375,18 @@ public class AnimateScale : EZAnimation
         return Do(sub, mode, dest, interp, dur, delay, null, null);
     }
 
-    protected override void CaptureStart()
+    protected override Vector3 Value
     {
-        start = subject.localScale;
-        end = mode == ANIM_MODE.By ? Add(start, dest) : dest;
-    }
-
-    protected override void Step(float time)
-    {
-        subject.localScale = Interp(time, start, end);
-    }
-
-    protected override void ApplyEnd()
-    {
-        subject.localScale = end;
+        get { return subject.localScale; }
+        set { subject.localScale = value; }
     }
 }
 
-public class AnimateRotation : EZAnimation
+public class AnimateRotation : TransformAnimation
 {
-    Transform subject;
-    Vector3 start, end, dest;
-
     public static AnimateRotation Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
     {
-        AnimateRotation a = new AnimateRotation();
-        a.subject = sub.transform;
-        a.dest = dest;
-        a.Begin(sub, mode, interp, dur, delay, startDel, del);
-        return a;
+        return Start(new AnimateRotation(), sub, mode, dest, interp, dur, delay, startDel, del);
     }
 
     public static AnimateRotation Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay)
@@ -402,20 +394,10 @@ public class AnimateRotation : EZAnimation
         return Do(sub, mode, dest, interp, dur, delay, null, null);
     }
 
-    protected override void CaptureStart()
+    protected override Vector3 Value
     {
-        start = subject.localEulerAngles;
-        end = mode == ANIM_MODE.By ? Add(start, dest) : dest;
-    }
-
-    protected override void Step(float time)
-    {
-        subject.localEulerAngles = Interp(time, start, end);
-    }
-
-    protected override void ApplyEnd()
-    {
-        subject.localEulerAngles = end;
+        get { return subject.localEulerAngles; }
+        set { subject.localEulerAngles = value; }
     }
 }
 
