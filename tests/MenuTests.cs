@@ -104,9 +104,10 @@ public class MenuTests
     public void RemoveAdsAsksTheStoreAndTheGameStaysFree()
     {
         using var p = new PlayerProcess();
-        string o = p.Run("tap disableAds\nwait 1\nlook", "Main - Screen");
+        string o = p.Run("tap disableAds\nwait 2\nlook\ntap play\nwait 1", "Main - Screen");
         Assert.Contains("log: Billing: purchase ptb_full_premium requested", o);
-        Assert.Contains("loadingText(Clone) (0,-100) button", o);
+        Assert.DoesNotContain("loadingText(Clone)", o);
+        Assert.Contains("on play(Clone)\nscene: Loading - Screen\nscene: AnimPembuka", o);
         Assert.DoesNotContain("Logo - Maximize", o);
         string again = p.Run("look", "Main - Screen");
         Assert.Contains("disableAds (420,300) button", again);
@@ -186,7 +187,7 @@ public class MenuTests
     public void FreeVersionShowsTheBuyPanelPastLevel30()
     {
         using var p = WithProgress(30, new int[30]);
-        string o = p.Run("tap 150 -160\nwait 0.5\nlook\ntap 0 300\nwait 0.5\nlook\ntap 150 -160\nwait 0.5\ntap buyInApp\nwait 0.5\nlook", "InLevelSelect");
+        string o = p.Run("tap 150 -160\nwait 0.5\nlook\ntap 0 300\nwait 0.5\nlook\ntap 150 -160\nwait 0.5\ntap buyInApp\nwait 2\nlook\ntap 0 250\nwait 0.5\ntap 0 -160\nwait 1", "InLevelSelect");
         string panel = Before(o, "pointer down at (0,300)");
         Assert.Contains("boxLevel(Clone) (150,-160) frame 3", panel);
         Assert.Contains("buyFullVersion(Clone) (0,40) sprite", panel);
@@ -197,7 +198,8 @@ public class MenuTests
         string bought = After(o, "on buyInApp");
         Assert.Contains("log: Billing: purchase ptb_full_premium requested", bought);
         Assert.Contains("boxLevel(Clone) (150,-160) frame 3", bought);
-        Assert.DoesNotContain("PushTheBox - Game", o);
+        Assert.DoesNotContain("loadingText(Clone)", bought);
+        Assert.Contains("on boxLevel(Clone)\nscene: Loading - Screen\nscene: PushTheBox - Game", After(bought, "pointer down at (0,-160)"));
     }
 
     // ---- Options ----

@@ -265,6 +265,18 @@ public class AndroidInAppPurchaseManager : Singletone<AndroidInAppPurchaseManage
     public void purchase(string sku)
     {
         Debug.Log("Billing: purchase " + sku + " requested");
+        StartCoroutine(AnswerNotPurchased());
+    }
+
+    // The store's answer for an unpaid user, once its dialog (a second of real time) closes: not bought.
+    IEnumerator AnswerNotPurchased()
+    {
+        float closed = Time.realtimeSinceStartup + 1f;
+        while (Time.realtimeSinceStartup < closed)
+        {
+            yield return null;
+        }
+        dispatch("on_product_not_purchased");
     }
 }
 
@@ -341,6 +353,13 @@ public class GPaymnetManagerExample : MonoBehaviour
         {
             inited = true;
             Debug.Log("Billing: connected");
+            AndroidInAppPurchaseManager.instance.addEventListener("on_product_not_purchased", OnProductNotPurchased);
         }
+    }
+
+    static void OnProductNotPurchased()
+    {
+        Debug.Log("Billing: not purchased");
+        InAppMaxi.Instance.clearBlurobj();
     }
 }
