@@ -91,35 +91,27 @@ public class AdsTests
     {
         using var p = new PlayerProcess();
         p.UnlockLevels(30);
-        string[] looks = Looks(p.Run("tap next\nwait 2\n" + Box31 + "look\ntap watchVideo\nwait 1\nlook\ntap btnClose\nwait 1\nlook", "InLevelSelect"));
+        string[] looks = Looks(p.Run("tap next\nwait 2\n" + Box31 + "look\ntap watchVideo\nwait 1\nlook\ntap btnClose\nwait 1\nlook\n"
+            + Box32 + "tap watchVideo\nwait 1\nlook\ntap btnClose\nwait 1\ntap back\nwait 3\nlook", "InLevelSelect"));
         Assert.Contains("boxLevel(Clone) (150,-160) frame 3", looks[0]);
         Assert.Contains("watchVideo(Clone) (150,-150) button", looks[0]);
         Assert.Matches(@"notifPos \(0,0\)\n  tutorKategori\(Clone\) \(0,0\) sprite\n  btnClose\(Clone\)", looks[1]);
         Assert.Contains("boxLevel(Clone) (150,-160) frame 2\n      num(Clone) (150,-160) frame 30", looks[2]);
         Assert.DoesNotContain("tutorKategori(Clone) (0,0) sprite\n", looks[2]);
-        Assert.Contains("<unlocked>31</unlocked>", File.ReadAllText(Path.Combine(p.DataDir, "GameDataPTB.txt")));
-    }
-
-    [Fact]
-    public void RewardedVideosTakeUnityAdsAndAdColonyInTurnAndNoneLeavesTheFreeVersion()
-    {
-        using var p = new PlayerProcess();
-        p.UnlockLevels(30);
-        string[] looks = Looks(p.Run("tap next\nwait 2\n" + Box31 + "tap watchVideo\nwait 1\nlook\ntap btnClose\nwait 1\n"
-            + Box32 + "tap watchVideo\nwait 1\nlook\ntap btnClose\nwait 1\ntap back\nwait 3\nlook", "InLevelSelect"));
-        Assert.Contains("log: Unity Ads: video ad shown", looks[0]);
-        Assert.DoesNotContain("AdColony: video ad shown", looks[0]);
-        Assert.Contains("adText (0,-340) \"Panggilan: 1\"", looks[0]);
-        Assert.Contains("log: AdColony: video ad shown", looks[1]);
-        Assert.DoesNotContain("Unity Ads: video ad shown", looks[1]);
+        // Rewarded videos take Unity Ads and AdColony in turn.
+        Assert.Contains("log: Unity Ads: video ad shown", looks[1]);
+        Assert.DoesNotContain("AdColony: video ad shown", looks[1]);
         Assert.Contains("adText (0,-340) \"Panggilan: 1\"", looks[1]);
-        Assert.Contains("notifPos (0,0)\n  tutorKategori(Clone)", looks[1]);
-        Assert.Contains("boxLevel(Clone) (-225,-280) frame 3", looks[1]);
+        Assert.Contains("log: AdColony: video ad shown", looks[3]);
+        Assert.DoesNotContain("Unity Ads: video ad shown", looks[3]);
+        Assert.Contains("adText (0,-340) \"Panggilan: 1\"", looks[3]);
+        Assert.Contains("boxLevel(Clone) (-225,-280) frame 3", looks[3]);
+        Assert.Contains("<unlocked>32</unlocked>", File.ReadAllText(Path.Combine(p.DataDir, "GameDataPTB.txt")));
         // Still the free version: the menu offers to remove the ads.
-        Assert.Contains("disableAds (420,300) button", looks[2]);
+        Assert.Contains("disableAds (420,300) button", looks[4]);
     }
 
-    // A level database whose levels 30 and 31 are copies of level 1 (the shipped levels 24-99 are empty boards).
+    // A level database whose levels 30 and 31 are copies of level 1 (the shipped database holds levels 1-25 and 100).
     static void PlayableLevelThirty(PlayerProcess p)
     {
         string src = Path.Combine(Path.GetDirectoryName(typeof(AdsTests).Assembly.Location), "..", "..", "..", "..", "src", "Resources", "Soal", "SoalPTBdb(Full Version).txt");

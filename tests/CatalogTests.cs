@@ -64,14 +64,6 @@ public class CatalogTests : IClassFixture<CatalogServerProcess>
         return p;
     }
 
-    // Five of levels 1-15 played, as the save game records it.
-    static void PlayFiveLevels(PlayerProcess p)
-    {
-        p.Run("wait 1", "Main - Screen");
-        string path = Path.Combine(p.DataDir, "GameDataPTB.txt");
-        File.WriteAllText(path, new Regex("<sudahMain>false</sudahMain>").Replace(File.ReadAllText(path), "<sudahMain>true</sudahMain>", 5));
-    }
-
     [Fact]
     public void MoreListsTheOtherProductsWithCachedIconsAndOpensTheirLinks()
     {
@@ -109,7 +101,7 @@ public class CatalogTests : IClassFixture<CatalogServerProcess>
     public void TipsDialogShowsATipAndAProductAfterFivePlayedLevelsAndCloses()
     {
         using var p = Player();
-        PlayFiveLevels(p);
+        p.UnlockLevels(6, new int[5]);
         string o = p.Run(Boot + "look\ntap product\ntap close\nwait 2\nlook");
         Assert.Matches("TipsContent \\(0,240\\) \"[^\"]+\"", o);
         Match icon = Regex.Match(o, "_ProductImage \\(0,83\\) sprite tex (swine_run|box_master).png");
@@ -152,7 +144,7 @@ public class CatalogTests : IClassFixture<CatalogServerProcess>
         string closed = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port;
         port.Stop();
         using var p = Player(closed);
-        PlayFiveLevels(p);
+        p.UnlockLevels(6, new int[5]);
         string o = p.Run(Boot + "look\ntap close\nwait 2\ntap tombolNews\nwait 3\nlook\ntap more(Clone)\nwait 10\nlook");
         Assert.Contains("  ConnectionProblem (0,-100) \"No Internet Connection.\"", o);
         Assert.Contains("    ConnectionProblem (-305,295) \"No Internet Connection.\"", o);

@@ -11,16 +11,16 @@ public class EditorTests
     const string Scene = "PushTheBox - LevelEditor";
 
     // The `look`s of one editor run, the last first; the board's blur is gone after the first second.
-    static string[] Looks(PlayerProcess p, string commands)
+    static string[] Run(PlayerProcess p, string commands)
     {
         string o = p.Run("wait 1\n" + commands, Scene);
         Assert.DoesNotContain("Exception", o);
-        return o.Split("scene: " + Scene + "\n").Skip(2).Reverse().ToArray();
+        return PlayerProcess.Looks(o).Reverse().ToArray();
     }
 
     static string Look(PlayerProcess p, string commands)
     {
-        return Looks(p, commands + "\nlook")[0];
+        return Run(p, commands + "\nlook")[0];
     }
 
     // Drag a palette piece (or the swine, door, a lever) to a point and let go.
@@ -85,7 +85,7 @@ public class EditorTests
     public void ClickingAPlacedPieceRemovesItAndFreesItsCell()
     {
         using var p = new PlayerProcess();
-        string[] looks = Looks(p, Drop("fire", -255, 129) + Drop("wolf", -127, 129) + Drop("box_wood", 1, 129)
+        string[] looks = Run(p, Drop("fire", -255, 129) + Drop("wolf", -127, 129) + Drop("box_wood", 1, 129)
             + Drop("spring", 129, 129) + Drop("trappedSwine", -255, 1) + Drop("laser", -127, 400) + Drop("fan", 1, -400)
             + Drop("scout", -520, 1) + "look\n"
             + "tap -255 129\ntap -127 129\ntap 1 129\ntap 129 129\ntap -255 1\ntap -127 335\ntap 1 -309\ntap -511 1\nlook\n"
@@ -105,7 +105,7 @@ public class EditorTests
     public void SwineSnapsToAFreeCellFreesTheOldOneAndGoesHomeOffTheBoard()
     {
         using var p = new PlayerProcess();
-        string[] looks = Looks(p, Drop("swine", -250, 10) + "look\n" + Drop("swine", -127, 1) + Drop("fire", -255, 1)
+        string[] looks = Run(p, Drop("swine", -250, 10) + "look\n" + Drop("swine", -127, 1) + Drop("fire", -255, 1)
             + "look\n" + Drop("swine", 700, 0) + "look");
         Assert.Contains("\nswine (-255,1) frame 0\n", looks[2]);
         Assert.Contains("\nswine (-127,1) frame 0\n", looks[1]);
@@ -117,7 +117,7 @@ public class EditorTests
     public void DoorSnapsToABorderSideFacingInAndGoesHomeFromACorner()
     {
         using var p = new PlayerProcess();
-        string[] looks = Looks(p, Drop("door", 513, 1) + "look\n" + Drop("door", 513, 385) + "look");
+        string[] looks = Run(p, Drop("door", 513, 1) + "look\n" + Drop("door", 513, 385) + "look");
         Assert.Contains("\ndoor (470,1) frame 0 rot 270\n", looks[1]);
         Assert.Contains("\ndoor (-925,530) frame 0\n", looks[0]);
     }
@@ -126,7 +126,7 @@ public class EditorTests
     public void LeversSnapToTheRingFacingInAndGoHomeOffIt()
     {
         using var p = new PlayerProcess();
-        string[] looks = Looks(p, Drop("doorLever", -127, 385) + Drop("laserLever", 1, -383) + "look\n"
+        string[] looks = Run(p, Drop("doorLever", -127, 385) + Drop("laserLever", 1, -383) + "look\n"
             + Drop("doorLever", -700, 600) + Drop("laserLever", 700, -600) + "look");
         Assert.Contains("\ndoorLever (-127,321) frame 0 rot 270\n", looks[1]);
         Assert.Contains("\nlaserLever (1,-319) frame 0 rot 90\n", looks[1]);
@@ -140,7 +140,7 @@ public class EditorTests
     public void DoorButtonClosesAndOpensTheDoorAndTheLevelKeepsIt()
     {
         using var p = new PlayerProcess();
-        string[] looks = Looks(p, Drop("door", 513, 1) + "tap doorBut\nlook\ntap saveBut\ntap doorBut\nlook");
+        string[] looks = Run(p, Drop("door", 513, 1) + "tap doorBut\nlook\ntap saveBut\ntap doorBut\nlook");
         Assert.Contains("\ndoor (470,1) frame 1 rot 270\n", looks[1]);
         Assert.Contains("\ndoor (470,1) frame 0 rot 270\n", looks[0]);
         Assert.Equal("true", SavedLevel(p).Element("pintuTertutup").Value);
@@ -179,12 +179,12 @@ public class EditorTests
     public void PatrolModeDragFromAWolfRecordsItsRouteWhichIsDrawnSavedAndWalked()
     {
         using var p = new PlayerProcess();
-        Looks(p, Drop("wolf", -255, 1) + Drop("swine", 385, -255) + Drop("door", 513, 1) + "tap saveBut");
+        Run(p, Drop("wolf", -255, 1) + Drop("swine", 385, -255) + Drop("door", 513, 1) + "tap saveBut");
         string file = Path.Combine(p.DataDir, "SoalPTBdb.txt");
         File.WriteAllText(file, File.ReadAllText(file)
             .Replace("<patroliPathX />", "<patroliPathX><int>1</int><int>2</int><int>3</int><int>3</int></patroliPathX>")
             .Replace("<patroliPathY />", "<patroliPathY><int>2</int><int>2</int><int>2</int><int>3</int></patroliPathY>"));
-        string[] looks = Looks(p, "look\ntap patrolBut\nlook\npress -255 1\nmove -255 129\nmove -127 129\nmove -383 129\nlook\n"
+        string[] looks = Run(p, "look\ntap patrolBut\nlook\npress -255 1\nmove -255 129\nmove -127 129\nmove -383 129\nlook\n"
             + "release\ntap patrolBut\nlook\ntap saveBut\ntap playGame\nwait 7\nlook");
         Assert.Equal(3, RouteLines(looks[4]).Length);
         Assert.Empty(RouteLines(looks[3]));
@@ -207,7 +207,7 @@ public class EditorTests
     public void PatrolDragOntoABlockedCellOrJumpingClearsTheRoute(string wrong)
     {
         using var p = new PlayerProcess();
-        string[] looks = Looks(p, Drop("wolf", -255, 1) + Drop("fire", -127, 1) + "tap patrolBut\npress -255 1\nmove -255 129\n"
+        string[] looks = Run(p, Drop("wolf", -255, 1) + Drop("fire", -127, 1) + "tap patrolBut\npress -255 1\nmove -255 129\n"
             + wrong + "\nlook\nrelease\nlook\ntap patrolBut\ntap saveBut\nlook");
         Assert.Contains("  tempLine(Clone) (-255,65) frame ", looks[2]);
         Assert.Empty(RouteLines(looks[1]));
@@ -221,7 +221,7 @@ public class EditorTests
     public void BoardSizeSwitchAsksFirstNoKeepsTheBoardYesClearsItToTenByEight()
     {
         using var p = new PlayerProcess();
-        string[] looks = Looks(p, Drop("fire", -255, 129) + "tap switchBG\nlook\ntap noButton\nlook\ntap switchBG\ntap yesButton\nwait 0.5\nlook");
+        string[] looks = Run(p, Drop("fire", -255, 129) + "tap switchBG\nlook\ntap noButton\nlook\ntap switchBG\ntap yesButton\nwait 0.5\nlook");
         Assert.Contains("\nyesButton (-50,0) frame 0\n", looks[2]);
         Assert.Contains("\nnoButton (50,0) frame 0\n", looks[2]);
         Assert.Contains("\nblur1 (0,0) frame 0\n", looks[2]);
@@ -240,7 +240,7 @@ public class EditorTests
     public void BackgroundStyleCyclesThroughTheThreeSmallBoardStylesWithTheirWallFrames()
     {
         using var p = new PlayerProcess();
-        string[] looks = Looks(p, Drop("wall_small", -383, 1) + "look\ntap BGnext\nlook\ntap BGnext\nlook\ntap BGnext\nlook\ntap BGprev\nlook");
+        string[] looks = Run(p, Drop("wall_small", -383, 1) + "look\ntap BGnext\nlook\ntap BGnext\nlook\ntap BGnext\nlook\ntap BGprev\nlook");
         string[] floors = { "latar_kecil-kayu-lantai", "latar_kecil-lantai", "latar_kecil-warehouse-lantai", "latar_kecil-kayu-lantai", "latar_kecil-warehouse-lantai" };
         int[] frames = { 0, 1, 2, 0, 2 };
         for (int i = 0; i < floors.Length; i++)
@@ -259,7 +259,7 @@ public class EditorTests
     public void EmptyOrMissingLevelStartsOnTheFirstStyle()
     {
         using var p = new PlayerProcess();
-        string[] looks = Looks(p, "tap BGnext\nlook\ntap nextLevel\nwait 1.5\ntap prevLevel\nwait 1.5\n"
+        string[] looks = Run(p, "tap BGnext\nlook\ntap nextLevel\nwait 1.5\ntap prevLevel\nwait 1.5\n"
             + Drop("wall_big", -255, 257) + "tap saveBut\nlook");
         Assert.Contains("sprite tex latar_kecil-lantai\n", looks[1]);
         Assert.Contains("sprite tex latar_kecil-kayu-lantai\n", looks[0]);
@@ -278,7 +278,7 @@ public class EditorTests
     public void PlayTestsTheLevelAndStopPutsTheLayoutBack()
     {
         using var p = new PlayerProcess();
-        string[] looks = Looks(p, Drop("swine", -255, 1) + Drop("box_wood", -127, 1) + Drop("door", 513, 1)
+        string[] looks = Run(p, Drop("swine", -255, 1) + Drop("box_wood", -127, 1) + Drop("door", 513, 1)
             + "tap playGame\nwait 1\nkey RightArrow\nwait 1.5\nlook\ntap stopGame\nwait 1\nlook");
         Assert.Contains("\nswine (-127,1) frame 0 rot 90\n", looks[1]);
         Assert.Contains("(Clone) (1,1) frame 0\n", looks[1]);
@@ -292,7 +292,7 @@ public class EditorTests
     public void LosingATestPlayPutsTheLayoutBack()
     {
         using var p = new PlayerProcess();
-        string[] looks = Looks(p, Drop("swine", -255, 1) + Drop("trap", -127, 1)
+        string[] looks = Run(p, Drop("swine", -255, 1) + Drop("trap", -127, 1)
             + "tap playGame\nwait 1\nkey RightArrow\nwait 1\nlook\nwait 5\nlook");
         Assert.Contains("\nswine (-127,1) frame 20 anim gagal rot 90\n", looks[1]);
         Assert.Contains("\nswine (-255,1) frame 0\n", looks[0]);
@@ -306,7 +306,7 @@ public class EditorTests
     public void SaveWritesTheLevelIntoTheLevelFile()
     {
         using var p = new PlayerProcess();
-        Looks(p, Drop("swine", -255, 1) + Drop("door", 513, 1) + Drop("fire", -127, 129) + Drop("laser", -127, 400)
+        Run(p, Drop("swine", -255, 1) + Drop("door", 513, 1) + Drop("fire", -127, 129) + Drop("laser", -127, 400)
             + Drop("doorLever", -255, 385) + "tap BGnext\ntap saveBut\nwait 0.5");
         XElement level = SavedLevel(p);
         Assert.Equal("1", level.Element("tipeLatar").Value);
@@ -327,8 +327,8 @@ public class EditorTests
     public void PreviousAndNextLevelShowTheSavedLevelsAndWrapAtOneHundred()
     {
         using var p = new PlayerProcess();
-        Looks(p, Drop("swine", -255, 1) + Drop("fire", -127, 129) + "tap BGnext\ntap saveBut\nwait 0.5");
-        string[] looks = Looks(p, "look\ntap nextLevel\nwait 1.5\nlook\ntap prevLevel\nwait 1.5\nlook\ntap prevLevel\nwait 1.5\nlook");
+        Run(p, Drop("swine", -255, 1) + Drop("fire", -127, 129) + "tap BGnext\ntap saveBut\nwait 0.5");
+        string[] looks = Run(p, "look\ntap nextLevel\nwait 1.5\nlook\ntap prevLevel\nwait 1.5\nlook\ntap prevLevel\nwait 1.5\nlook");
         Assert.Contains("  fire(Clone) (-127,129)", looks[3]);
         Assert.Contains("\nswine (-255,1) frame 0\n", looks[3]);
         Assert.Contains("sprite tex latar_kecil-lantai\n", looks[3]);

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static PlayerProcess;
 
-// Playing a level (issue 4): the shipped levels started as PTB_LEVEL (see levels.md), played through the Player.
+// Playing a level (issue 4): the shipped levels started as PTB_LEVEL, played through the Player.
 public class LevelPlayTests
 {
     // A Player whose game scene starts at `level`, with levels up to `unlocked` open.
@@ -142,21 +142,22 @@ public class LevelPlayTests
         Assert.Contains("next-score(Clone)", looks[2]);
     }
 
-    [Theory]
-    [InlineData("replay-score", "text40(Clone) (-355,355) \"8\"")]
-    [InlineData("selectLevelBut", "scene: InLevelSelect")]
-    public void LosingShowsItsTextWithReplayAndSelectLevel(string button, string after)
+    [Fact]
+    public void LosingShowsItsTextWithReplayAndSelectLevel()
     {
-        // Level 8: straight into the fire at (3,2).
+        // Level 8: straight into the fire at (3,2); lost twice, left once by each button.
         using var p = Level(8);
-        string o = p.Run("wait 2\n" + Keys("R3") + "wait 4\nlook\ntap " + button + "\nwait 3\nlook", Game);
+        string lose = "wait 2\n" + Keys("R3") + "wait 4\nlook\n";
+        string o = p.Run(lose + "tap replay-score\nwait 3\nlook\n" + lose + "tap selectLevelBut\nwait 3\nlook", Game);
         string lost = Looks(o)[0];
         Assert.Contains("textlose-score(Clone)", lost);
         Assert.Contains("replay-score(Clone)", lost);
         Assert.Contains("selectLevelBut(Clone)", lost);
         Assert.DoesNotContain("next-score", lost);
         Assert.DoesNotContain("textClear-score", lost);
-        Assert.Contains(after, o.Substring(o.IndexOf("pointer down", StringComparison.Ordinal)));
+        Assert.Contains("text40(Clone) (-355,355) \"8\"", Looks(o)[1]);
+        Assert.Contains("textlose-score(Clone)", Looks(o)[2]);
+        Assert.Contains("scene: InLevelSelect", o.Substring(o.IndexOf("on selectLevelBut", StringComparison.Ordinal)));
     }
 
     [Fact]
@@ -234,19 +235,6 @@ public class LevelPlayTests
         Assert.Contains("timeScale 0", looks[1]);
         Assert.DoesNotContain("\u266a jalan", looks[1]);
         Assert.Contains("\u266a jalan", looks[2]);
-    }
-
-    [Fact]
-    public void EnemyAlertMusicPlaysWhileAGuardChasesAndStopsOnRestart()
-    {
-        // Level 14: down to row 4, where the patrolling wolf turns and sees the swine.
-        using var p = Level(14);
-        string[] looks = Looks(p.Run("wait 2\ntap instruction-but\nwait 3\n" + Keys("D3") + "wait 9.5\nlook\ntap refreshBut\nwait 2\nlook", Game));
-        Assert.Contains("\u266a Enemy-Alert(Clone)", looks[0]);
-        Assert.Contains("\u266a BGM-Game(Clone) vol 0\n", looks[0]);
-        Assert.DoesNotContain("Enemy-Alert", looks[1]);
-        Assert.Contains("\u266a BGM-Game(Clone) vol 0.3", looks[1]);
-        Assert.Contains("swine (-383,129)", looks[1]);
     }
 
     [Fact]

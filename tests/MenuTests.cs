@@ -8,28 +8,6 @@ using Xunit;
 // Menus (issue 3): main screen, level select, options and their screens, exit dialog, saved progress; through the Player.
 public class MenuTests
 {
-    // A save file as a previous Player run wrote it, then given progress: levels 1..stars.Length played with those stars.
-    static PlayerProcess WithProgress(int unlocked, int[] stars, Action<XElement> more = null)
-    {
-        var p = new PlayerProcess();
-        p.Run("", "Main - Screen");
-        string file = Path.Combine(p.DataDir, "GameDataPTB.txt");
-        XElement data = XDocument.Load(file).Root;
-        XElement all = data.Element("dataAllLevel");
-        all.Element("unlocked").Value = unlocked.ToString();
-        all.Element("lastLevelPlay").Value = stars.Length.ToString();
-        XElement[] levels = all.Element("dataLevelInfo").Elements("LevelInfo").ToArray();
-        for (int i = 0; i < stars.Length; i++)
-        {
-            levels[i].Element("star").Value = stars[i].ToString();
-            levels[i].Element("score").Value = (stars[i] * 1000 + 1500).ToString();
-            levels[i].Element("sudahMain").Value = "true";
-        }
-        more?.Invoke(data);
-        data.Document.Save(file);
-        return p;
-    }
-
     static string After(string output, string marker)
     {
         int i = output.LastIndexOf(marker, StringComparison.Ordinal);
@@ -61,7 +39,8 @@ public class MenuTests
     [Fact]
     public void PlayGoesToTheLevelSelectOnceALevelWasPlayed()
     {
-        using var p = WithProgress(2, new[] { 1 });
+        using var p = new PlayerProcess();
+        p.UnlockLevels(2, new[] { 1 });
         string o = p.Run("tap play\nwait 1", "Main - Screen");
         Assert.Contains("scene: Loading - Screen\nscene: InLevelSelect", o);
         Assert.DoesNotContain("AnimPembuka", o);
@@ -130,7 +109,8 @@ public class MenuTests
     [Fact]
     public void LevelSelectShowsNumbersStarsAndLocks()
     {
-        using var p = WithProgress(3, new[] { 2, 0 });
+        using var p = new PlayerProcess();
+        p.UnlockLevels(3, new[] { 2, 0 });
         string o = p.Run("look", "InLevelSelect");
         Assert.Matches(@"boxLevel\(Clone\) \(-270,200\) frame 1\s+num\(Clone\) \(-270,200\) frame 0\s+star\(Clone\) \(-270,200\) frame 1\s", o);
         Assert.Matches(@"boxLevel\(Clone\) \(0,200\) frame 1\s+num\(Clone\) \(0,200\) frame 1\s+boxLevel", o);
@@ -155,7 +135,8 @@ public class MenuTests
     [Fact]
     public void CategoryIntroIsGoneOncePlayedPastTheCategory()
     {
-        using var p = WithProgress(13, new int[12]);
+        using var p = new PlayerProcess();
+        p.UnlockLevels(13, new int[12]);
         string o = p.Run("tap next\nwait 1\nlook", "InLevelSelect");
         Assert.Contains("tex 1 warehouse behind", o);
         Assert.DoesNotContain("btnClose", o);
@@ -164,7 +145,8 @@ public class MenuTests
     [Fact]
     public void TappingAnUnlockedLevelStartsItAndALockedOneDoesNothing()
     {
-        using var p = WithProgress(2, new[] { 1 });
+        using var p = new PlayerProcess();
+        p.UnlockLevels(2, new[] { 1 });
         string o = p.Run("tap 270 200\nwait 1\nlook\ntap 0 200\nwait 2\nlook", "InLevelSelect");
         string locked = Before(o, "pointer down at (0,200)");
         Assert.DoesNotContain("Loading", locked);
@@ -186,7 +168,8 @@ public class MenuTests
     [Fact]
     public void FreeVersionShowsTheBuyPanelPastLevel30()
     {
-        using var p = WithProgress(30, new int[30]);
+        using var p = new PlayerProcess();
+        p.UnlockLevels(30, new int[30]);
         string o = p.Run("tap 150 -160\nwait 0.5\nlook\ntap 0 300\nwait 0.5\nlook\ntap 150 -160\nwait 0.5\ntap buyInApp\nwait 2\nlook\ntap 0 250\nwait 0.5\ntap 0 -160\nwait 1", "InLevelSelect");
         string panel = Before(o, "pointer down at (0,300)");
         Assert.Contains("boxLevel(Clone) (150,-160) frame 3", panel);
@@ -247,7 +230,8 @@ public class MenuTests
     [Fact]
     public void AchievementListLightsEarnedOnesAndClearsTheBadge()
     {
-        using var p = WithProgress(2, new[] { 1 }, data =>
+        using var p = new PlayerProcess();
+        p.UnlockLevels(2, new[] { 1 }, data =>
         {
             data.Element("dataAchievement").Element("achieve").Elements().First().Value = "true";
             data.Element("dataAllLevel").Element("new_ach").Value = "true";
@@ -266,7 +250,8 @@ public class MenuTests
     [Fact]
     public void ResetDragWipesProgressAndReturnsToOptions()
     {
-        using var p = WithProgress(5, new[] { 3, 2, 1, 1 });
+        using var p = new PlayerProcess();
+        p.UnlockLevels(5, new[] { 3, 2, 1, 1 });
         string o = p.Run("tap reset\nwait 1\npress Swine\nmove -192 -150\nmove -64 -150\nmove 64 -150\nlook\nrelease\nwait 1\nlook\nwait 3\nscene InLevelSelect\nwait 1\nlook", "Option - Screen");
         string dragged = Before(o, "Swine(Clone) (-207");
         Assert.Contains("optionLine3 (64,-150) sprite frame 1", dragged);
@@ -280,7 +265,8 @@ public class MenuTests
     [Fact]
     public void ResetKeepsProgressWhenTheDragStopsShortOrBackIsTapped()
     {
-        using var p = WithProgress(3, new[] { 2, 2 });
+        using var p = new PlayerProcess();
+        p.UnlockLevels(3, new[] { 2, 2 });
         string o = p.Run("tap reset\nwait 1\npress Swine\nmove -192 -150\nrelease\nwait 2\nlook\ntap back\nwait 1\nscene InLevelSelect\nwait 1\nlook", "Option - Screen");
         string stopped = Before(o, "on back(Clone)");
         Assert.Contains("Swine(Clone) (-325,-150) frame 0", stopped);
@@ -354,7 +340,8 @@ public class MenuTests
     [Fact]
     public void ProgressAndSettingsSurviveARestart()
     {
-        using var p = WithProgress(3, new[] { 3, 1 }, data => data.Element("dataAchievement").Element("achieve").Elements().ElementAt(4).Value = "true");
+        using var p = new PlayerProcess();
+        p.UnlockLevels(3, new[] { 3, 1 }, data => data.Element("dataAchievement").Element("achieve").Elements().ElementAt(4).Value = "true");
         p.Run("tap sound\nwait 1\nscene InLevelSelect\nwait 1\ntap 270 200\nwait 2", "Option - Screen");
         string o = p.Run("look\nscene InLevelSelect\nwait 1\nlook\nscene Achievement - Screen\nwait 1\npress 0 0\nmove 0 200\nrelease\nlook", "Option - Screen");
         Assert.Contains("sound(Clone) (-150,210) frame 2", o);

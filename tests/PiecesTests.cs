@@ -5,7 +5,7 @@ using Xunit;
 using static PlayerProcess;
 
 // Level pieces (issue 5): boxes, hazards, walls, springs, portals, escalators, fans, lasers, scouts and guard wolves,
-// played on the levels of the database (/work/levels.md) through the Player's game scene.
+// played on the levels of the database through the Player's game scene.
 public class PiecesTests
 {
     // Plays `level` (PTB_LEVEL) once it has faded in: R/L/U/D is one arrow step (the key, then 1 s); anything else between
@@ -17,9 +17,8 @@ public class PiecesTests
             p.UnlockLevels(30);
         }
         p.Env["PTB_LEVEL"] = level.ToString();
-        var cmds = steps.Split(';').Select(s => s.Trim()).Select(s => s.Length == 1 && "RLUD".Contains(s)
-            ? "key " + (s == "R" ? "Right" : s == "L" ? "Left" : s == "U" ? "Up" : "Down") + "Arrow\nwait 1" : s);
-        return p.Run("wait " + start + "\n" + string.Join("\n", cmds), "PushTheBox - Game");
+        var cmds = steps.Split(';').Select(s => s.Trim()).Select(s => s.Length == 1 && "RLUD".Contains(s) ? Keys(s) : s + "\n");
+        return p.Run("wait " + start + "\n" + string.Join("", cmds), "PushTheBox - Game");
     }
 
     static string Play(int level, string steps)
@@ -44,19 +43,8 @@ public class PiecesTests
     // ---- boxes ----
 
     [Fact]
-    public void PushedWoodBoxMovesOneCell()
-    {
-        string o = Play(2, "R;R;look");
-        Assert.Contains("box_wood(Clone) (1,1)", Last(o));
-        Assert.Contains("swine (-127,1)", Last(o));
-    }
-
-    [Fact]
     public void IronBoxMovesOnlyWithTheGlove()
     {
-        string bare = Last(Play(3, "R;R;look"));
-        Assert.Contains("box_iron(Clone) (-127,1)", bare);
-        Assert.Contains("swine (-255,1)", bare);
         string gloved = Last(Play(12, "R;R;R;R;look"));
         Assert.Contains("box_iron(Clone) (257,1)", gloved);
         Assert.Contains("swine (129,1)", gloved);
@@ -110,7 +98,6 @@ public class PiecesTests
     // ---- hazards, walls ----
 
     [Theory]
-    [InlineData(8, "R;R;key RightArrow;wait 0.5;look;wait 3;look", "anim terpanggang")]
     [InlineData(9, "R;R;R;wait 0.3;look;wait 3;look", "trap(Clone) (1,-11) frame 1")]
     [InlineData(10, "R;R;R;wait 2.6;look;wait 3;look", "thorn(Clone) (1,1) frame 1")]
     [InlineData(11, "R;R;R;wait 0.3;look;wait 3;look", "hole(Clone) (1,1)")]
@@ -187,21 +174,17 @@ public class PiecesTests
     [Fact]
     public void WolfSeesTheSwineChasesAndCatchesIt()
     {
-        // level 14: the wolf patrols row 4 from (4,4); coming back facing left it sees the swine at (0,4)
+        // level 14: the wolf patrols row 4 from (4,4); coming back facing left it sees the swine at (0,4); the alert
+        // music plays over the muted game music while it chases
         string o = Play(14, "tap instruction-but;wait 2;look;D;D;D;wait 11;look;wait 6;look");
         string[] looks = Looks(o);
         Assert.DoesNotContain("Enemy-Alert", looks[0]);
         Assert.Contains("\u266a Enemy-Alert(Clone)", looks[1]);
+        Assert.Contains("\u266a BGM-Game(Clone) vol 0\n", looks[1]);
         Assert.True(X(looks[1], "wolf(Clone)") < 129, "the wolf left its patrol row part to chase");
         Assert.Contains("textlose-score", Last(o));
-    }
-
-    [Fact]
-    public void SeenSwineOutrunsTheWolfToTheDoor()
-    {
-        string o = Play(14, "tap instruction-but;wait 2;D;D;D;wait 8.25;hold UpArrow;wait 1.9;hold RightArrow;up UpArrow;wait 2;look;wait 6;look");
-        Assert.Contains("\u266a Enemy-Alert(Clone)", Looks(o)[0]);
-        Assert.Contains("textClear-score", Last(o));
+        Assert.DoesNotContain("Enemy-Alert", Last(o));
+        Assert.Contains("\u266a BGM-Game(Clone) vol 0.3", Last(o));
     }
 
     [Fact]

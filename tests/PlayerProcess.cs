@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Xml.Linq;
 
 // Runs the console Player as a user would: a fresh process, commands on stdin, what it prints on stdout.
 public sealed class PlayerProcess : IDisposable
@@ -48,16 +49,31 @@ public sealed class PlayerProcess : IDisposable
         return output.Result + error.Result;
     }
 
-    // Progress as the game saves it: a first run writes GameDataPTB.txt, then levels up to n count as unlocked.
-    public void UnlockLevels(int n)
+    // Progress as the game saves it: a first run writes GameDataPTB.txt, then levels up to n count as unlocked and
+    // levels 1..stars.Length as played with those stars, the last of them the last played.
+    public void UnlockLevels(int n, int[] stars = null, Action<XElement> more = null)
     {
         Run("wait 1", "Main - Screen");
-        string path = Path.Combine(DataDir, "GameDataPTB.txt");
-        string data = File.ReadAllText(path);
-        File.WriteAllText(path, Regex.Replace(data, "<unlocked>\\d+</unlocked>", "<unlocked>" + n + "</unlocked>"));
+        string file = Path.Combine(DataDir, "GameDataPTB.txt");
+        XElement data = XDocument.Load(file).Root;
+        XElement all = data.Element("dataAllLevel");
+        all.Element("unlocked").Value = n.ToString();
+        if (stars != null)
+        {
+            all.Element("lastLevelPlay").Value = stars.Length.ToString();
+            XElement[] levels = all.Element("dataLevelInfo").Elements("LevelInfo").ToArray();
+            for (int i = 0; i < stars.Length; i++)
+            {
+                levels[i].Element("star").Value = stars[i].ToString();
+                levels[i].Element("score").Value = (stars[i] * 1000 + 1500).ToString();
+                levels[i].Element("sudahMain").Value = "true";
+            }
+        }
+        more?.Invoke(data);
+        data.Document.Save(file);
     }
 
-    // Arrow steps, "Rx3 U D2 wait2" (Rx3 as in levels.md, or R3): one key per step, a second apart; "waitN" waits N s.
+    // Arrow steps, "Rx3 U D2 wait2" (Rx3 or R3: three steps right): one key per step, a second apart; "waitN" waits N s.
     public static string Keys(string steps)
     {
         var sb = new StringBuilder();

@@ -1,8 +1,8 @@
 /*
  * CatalogServer: stands in for the catalogue server at http://www.catalog-server.example/pageDbMobile/ that the game's
- * Katalog_Base / KatalogUpdate / KatalogPrefab / KatalogScene / TipsDialog / GetLink scripts talk to (the protocol is in
- * shared/catalog-protocol.md). A plain HTTP/1.1 server on 127.0.0.1 that also takes proxy-style absolute request URIs,
- * so the game reaches it unchanged through http_proxy=http://127.0.0.1:<port>. Everything it answers comes from data/.
+ * Katalog_Base / KatalogUpdate / KatalogPrefab / KatalogScene / TipsDialog / GetLink scripts talk to. A plain HTTP/1.1
+ * server on 127.0.0.1 that also takes proxy-style absolute request URIs, so the game reaches it unchanged through
+ * http_proxy=http://127.0.0.1:<port>. Everything it answers comes from data/.
  *   usage: CatalogServer <port, 0 = any free one> [data dir, default: data/ next to the program]
  *   POST /pageDbMobile/createXML.php   Request=checkUpdate&Lang&Store -> SHA-1 hex of products<Lang><Store>.txt
  *   GET  /pageDbMobile/v.2.1/products<Lang><Store>.txt -> the product file, built from data/products.xml

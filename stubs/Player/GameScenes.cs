@@ -1,6 +1,6 @@
 // The host's part of the Unity player (console stand-in): the scenes "PushTheBox - Game" and "PushTheBox - LevelEditor"
 // (one Main_Script, switched by scene name and onLevelEditor): cameras, board parents, swine, door, levers, HUD,
-// sounds and, in the editor, its buttons and the item palette (shared/scenes.md §2).
+// sounds and, in the editor, its buttons and the item palette.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

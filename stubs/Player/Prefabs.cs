@@ -1,5 +1,5 @@
 // The host's part of the Unity player (console stand-in): the prefabs under Resources that carry logic or whose hit
-// boxes, frames and children matter (shared/scenes.md §3). Everything else is the engine's blank placeholder.
+// boxes, frames and children matter. Everything else is the engine's blank placeholder.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -14,7 +14,7 @@ public static class Program
     public static int Main(string[] args)
     {
         string scene = null;
-        bool verbose = Environment.GetEnvironmentVariable("PTB_VERBOSE") == "1";
+        bool verbose = false;
         foreach (string a in args)
         {
             if (a == "--verbose")

@@ -1,5 +1,5 @@
 // The host's part of the Unity player (console stand-in): the scenes' objects (what the .unity scene files held),
-// built by code from what the scripts dereference (shared/scenes.md §0-§2).
+// built by code from what the scripts dereference.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace AdColony
 {
-    public enum AdOrientationType { AdColonyOrientationPortrait, AdColonyOrientationLandscape, AdColonyOrientationAll }
+    public enum AdOrientationType { AdColonyOrientationAll }
 
     public enum AdsIAPEngagementType { AdColonyIAPEngagementEndCard, AdColonyIAPEngagementOverlay }
 

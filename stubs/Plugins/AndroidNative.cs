@@ -112,9 +112,9 @@ public class EventDispatcher : MonoBehaviour, IDispatcher
     }
 }
 
-public enum GADBannerSize { BANNER, SMART_BANNER, MEDIUM_RECTANGLE, FULL_BANNER, LEADERBOARD }
+public enum GADBannerSize { BANNER }
 
-public enum GoogleGenger { Unknown, Male, Female }
+public enum GoogleGenger { Unknown }
 
 public interface GoogleMobileAdBanner
 {

@@ -416,7 +416,7 @@ public class UIPanel : UIPanelBase
 
 public class SpriteText : MonoBehaviour
 {
-    public enum Anchor_Pos { Upper_Left, Upper_Center, Upper_Right, Middle_Left, Middle_Center, Middle_Right, Lower_Left, Lower_Center, Lower_Right }
+    public enum Anchor_Pos { Upper_Left, Middle_Center }
 
     public Anchor_Pos anchor = Anchor_Pos.Upper_Left;
     public float maxWidth;
