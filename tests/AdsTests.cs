@@ -111,22 +111,6 @@ public class AdsTests
         Assert.Contains("disableAds (420,300) button", looks[4]);
     }
 
-    // A level database whose levels 30 and 31 are copies of level 1 (the shipped database holds levels 1-25 and 100).
-    static void PlayableLevelThirty(PlayerProcess p)
-    {
-        string src = Path.Combine(Path.GetDirectoryName(typeof(AdsTests).Assembly.Location), "..", "..", "..", "..", "src", "Resources", "Soal", "SoalPTBdb(Full Version).txt");
-        string db = File.ReadAllText(src);
-        int start = db.IndexOf("<LevelDetail>");
-        string one = db.Substring(start, db.IndexOf("</LevelDetail>") + "</LevelDetail>".Length - start);
-        db = db.Replace("</dataLevel>", one.Replace("<levelGame>1</levelGame>", "<levelGame>30</levelGame>")
-            + one.Replace("<levelGame>1</levelGame>", "<levelGame>31</levelGame>") + "</dataLevel>");
-        string res = Path.Combine(p.DataDir, "Resources");
-        Directory.CreateDirectory(Path.Combine(res, "Soal"));
-        File.WriteAllText(Path.Combine(res, "Soal", "SoalPTBdb(Full Version).txt"), db);
-        p.Env["PTB_RESOURCES"] = res;
-        p.UnlockLevels(30);
-    }
-
     const string WinLevelThirty = "tap next\nwait 2\ntap 0 -160\nwait 4\n";
 
     [Fact]
@@ -134,13 +118,15 @@ public class AdsTests
     {
         using var p = new PlayerProcess();
         p.Env["PTB_ONLINE"] = "1";
-        PlayableLevelThirty(p);
-        string[] looks = Looks(p.Run(WinLevelThirty + Keys("Rx7") + "wait 6\nlook\ntap watchVideo\nwait 3\nlook", "InLevelSelect"));
+        p.UnlockLevels(30);
+        string[] looks = Looks(p.Run(WinLevelThirty + Keys("U Rx7") + "wait 6\nlook\ntap watchVideo\nwait 3\nlook", "InLevelSelect"));
         Assert.Contains("buyFullVersion(Clone) (0,40) sprite", looks[0]);
         Assert.Contains("watchVideo(Clone) (150,-150) button", looks[0]);
         Assert.Contains("scene: PushTheBox - Game", looks[1]);
         Assert.Contains("log: Unity Ads: video ad shown", looks[1]);
         Assert.Contains("\"31\"", looks[1]);
+        Assert.Contains("swine (-383,1)", looks[1]);
+        Assert.Contains("door (470,1)", looks[1]);
         Assert.DoesNotContain("buyFullVersion", looks[1]);
     }
 
@@ -148,8 +134,8 @@ public class AdsTests
     public void WatchingAVideoOfflineAfterLevelThirtyDoesNothing()
     {
         using var p = new PlayerProcess();
-        PlayableLevelThirty(p);
-        string look = Looks(p.Run(WinLevelThirty + Keys("Rx7") + "wait 6\ntap watchVideo\nwait 3\nlook", "InLevelSelect")).Single();
+        p.UnlockLevels(30);
+        string look = Looks(p.Run(WinLevelThirty + Keys("U Rx7") + "wait 6\ntap watchVideo\nwait 3\nlook", "InLevelSelect")).Single();
         Assert.DoesNotContain("video ad shown", look);
         Assert.Contains("buyFullVersion(Clone) (0,40) sprite", look);
         Assert.Contains("<unlocked>30</unlocked>", File.ReadAllText(Path.Combine(p.DataDir, "GameDataPTB.txt")));

@@ -161,6 +161,19 @@ public class LevelPlayTests
     }
 
     [Fact]
+    public void NextAfterLevel25StartsLevel26OnItsBoardAndItCanBeWon()
+    {
+        using var p = Level(25, 25);
+        string o = p.Run("wait 2\n" + Keys("R2 D R5") + "wait 6\ntap next-score\nwait 3\nlook\n" + Keys("R7") + "wait 6\nlook", Game);
+        string[] looks = Looks(o);
+        Assert.Contains("text40(Clone) (-355,355) \"26\"", looks[0]);
+        Assert.Contains("swine (-383,1)", looks[0]);
+        Assert.Contains("door (470,1)", looks[0]);
+        Assert.Contains("textClear-score(Clone)", looks[1]);
+        Assert.DoesNotContain("Exception", o);
+    }
+
+    [Fact]
     public void StartingTheLastOpenLevelUnlocksTheNextButNotPast30InTheFreeVersion()
     {
         using var p = Level(29, 29);

@@ -20,10 +20,11 @@ public static partial class Scenes
     static void PushTheBox(bool editor)
     {
         // PTB_LEVEL=N: the first game scene of the run plays level N instead of the one picked in the menu, where the
-        // level select would let it start: an unlocked level, and in the free version none past MaxFreeLevel.
+        // level select would let it start: an unlocked level (in the free version past MaxFreeLevel only once a rewarded
+        // video has opened it).
         int env;
         if (!editor && !levelFromEnv && int.TryParse(Environment.GetEnvironmentVariable("PTB_LEVEL"), out env) && env >= 1
-            && env <= SaveValue.Instance.UnlockedLevel && !(SaveValue.Instance.IN_DEMO && env > GlobalInstance.Instance.MaxFreeLevel))
+            && env <= SaveValue.Instance.UnlockedLevel)
         {
             levelFromEnv = true;
             GlobalInstance.Instance.LEVELSELECTED = env;
