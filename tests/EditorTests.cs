@@ -10,6 +10,14 @@ public class EditorTests
 {
     const string Scene = "PushTheBox - LevelEditor";
 
+    // The editor comes with the full version: a data folder where it was bought (set by the tests alone).
+    static PlayerProcess Paid()
+    {
+        var p = new PlayerProcess();
+        File.WriteAllText(Path.Combine(p.DataDir, "PlayerPrefs.txt"), "IsFree=s0\n");
+        return p;
+    }
+
     // The `look`s of one editor run, the last first; the board's blur is gone after the first second.
     static string[] Run(PlayerProcess p, string commands)
     {
@@ -40,12 +48,25 @@ public class EditorTests
         return level.Element("mapping").Elements("int").Select(e => (int)e).ToArray();
     }
 
+    // In the free version the Player starts the game instead, and no level past 30 opens.
+    [Fact]
+    public void TheFreeVersionGetsNoEditorAndBox31StaysLocked()
+    {
+        using var p = new PlayerProcess();
+        string o = p.Run("wait 20\nscene " + Scene + "\nwait 1\nlook", Scene);
+        Assert.Equal(2, o.Split("Player: the level editor comes with the full version\n").Length - 1);
+        Assert.DoesNotContain("scene: " + Scene, o);
+        Assert.Contains("scene: Main - Screen", o);
+        string select = p.Run("tap next\nwait 2\nlook", "InLevelSelect");
+        Assert.Contains("boxLevel(Clone) (150,-160) frame 3", select);
+    }
+
     // ---- E1 place ----
 
     [Fact]
     public void PalettePieceSnapsToAFreeCellAndIsRemovedOffTheBoardOrOnATakenCell()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string o = Look(p, Drop("fire", -240, 140) + Drop("trap", 600, 600) + Drop("box_wood", -250, 120));
         Assert.Contains("  fire(Clone) (-255,129) frame 0\n", o);
         Assert.DoesNotContain("trap(Clone)", o);
@@ -55,7 +76,7 @@ public class EditorTests
     [Fact]
     public void WallsGoOnTheBorderFacingInBigOnesTakeTheInnerCellSmallOnesInsideNeedAWall()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string o = Look(p, Drop("wall_big", -255, 257) + Drop("box_wood", -255, 129) + Drop("wall_big", 1, 1)
             + Drop("wall_small", -383, 1) + Drop("wall_small", -255, 1) + Drop("wall_small", 129, -127));
         Assert.Contains("  wall_big(Clone) (-255,225) frame 0 rot 270\n", o);
@@ -69,7 +90,7 @@ public class EditorTests
     [Fact]
     public void LasersFansAndScoutsGoOnTheRingFacingInElsewhereTheyAreRemoved()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string o = Look(p, Drop("laser", -127, 400) + Drop("fan", 1, -400) + Drop("scout", -520, 1)
             + Drop("laser", 1, 1) + Drop("laser", -511, 385) + Drop("fan", 600, 600));
         Assert.Contains("  laser(Clone) (-127,335) frame 0\n", o);
@@ -84,7 +105,7 @@ public class EditorTests
     [Fact]
     public void ClickingAPlacedPieceRemovesItAndFreesItsCell()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string[] looks = Run(p, Drop("fire", -255, 129) + Drop("wolf", -127, 129) + Drop("box_wood", 1, 129)
             + Drop("spring", 129, 129) + Drop("trappedSwine", -255, 1) + Drop("laser", -127, 400) + Drop("fan", 1, -400)
             + Drop("scout", -520, 1) + "look\n"
@@ -104,7 +125,7 @@ public class EditorTests
     [Fact]
     public void SwineSnapsToAFreeCellFreesTheOldOneAndGoesHomeOffTheBoard()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string[] looks = Run(p, Drop("swine", -250, 10) + "look\n" + Drop("swine", -127, 1) + Drop("fire", -255, 1)
             + "look\n" + Drop("swine", 700, 0) + "look");
         Assert.Contains("\nswine (-255,1) frame 0\n", looks[2]);
@@ -116,7 +137,7 @@ public class EditorTests
     [Fact]
     public void DoorSnapsToABorderSideFacingInAndGoesHomeFromACorner()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string[] looks = Run(p, Drop("door", 513, 1) + "look\n" + Drop("door", 513, 385) + "look");
         Assert.Contains("\ndoor (470,1) frame 0 rot 270\n", looks[1]);
         Assert.Contains("\ndoor (-925,530) frame 0\n", looks[0]);
@@ -125,7 +146,7 @@ public class EditorTests
     [Fact]
     public void LeversSnapToTheRingFacingInAndGoHomeOffIt()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string[] looks = Run(p, Drop("doorLever", -127, 385) + Drop("laserLever", 1, -383) + "look\n"
             + Drop("doorLever", -700, 600) + Drop("laserLever", 700, -600) + "look");
         Assert.Contains("\ndoorLever (-127,321) frame 0 rot 270\n", looks[1]);
@@ -139,7 +160,7 @@ public class EditorTests
     [Fact]
     public void DoorButtonClosesAndOpensTheDoorAndTheLevelKeepsIt()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string[] looks = Run(p, Drop("door", 513, 1) + "tap doorBut\nlook\ntap saveBut\ntap doorBut\nlook");
         Assert.Contains("\ndoor (470,1) frame 1 rot 270\n", looks[1]);
         Assert.Contains("\ndoor (470,1) frame 0 rot 270\n", looks[0]);
@@ -151,7 +172,7 @@ public class EditorTests
     [Fact]
     public void RotateModeTurnsSwineWolvesAndSpringsAQuarterPerClickAndKeepsPiecesFromBeingRemoved()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string o = Look(p, Drop("swine", -255, 1) + Drop("wolf", -127, 1) + Drop("spring", 1, 1) + Drop("fire", 129, 1)
             + "tap rotate\ntap -255 1\ntap -127 1\ntap -127 1\ntap 1 1\ntap 129 1\ntap rotate\ntap saveBut");
         Assert.Contains("\nswine (-255,1) frame 0 rot 90\n", o);
@@ -178,7 +199,7 @@ public class EditorTests
     [Fact]
     public void PatrolModeDragFromAWolfRecordsItsRouteWhichIsDrawnSavedAndWalked()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         Run(p, Drop("wolf", -255, 1) + Drop("swine", 385, -255) + Drop("door", 513, 1) + "tap saveBut");
         string file = Path.Combine(p.DataDir, "SoalPTBdb.txt");
         File.WriteAllText(file, File.ReadAllText(file)
@@ -206,7 +227,7 @@ public class EditorTests
     [InlineData("move -500 129\nmove -500 -255\nmove -383 -255")]
     public void PatrolDragOntoABlockedCellOrJumpingClearsTheRoute(string wrong)
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string[] looks = Run(p, Drop("wolf", -255, 1) + Drop("fire", -127, 1) + "tap patrolBut\npress -255 1\nmove -255 129\n"
             + wrong + "\nlook\nrelease\nlook\ntap patrolBut\ntap saveBut\nlook");
         Assert.Contains("  tempLine(Clone) (-255,65) frame ", looks[2]);
@@ -220,7 +241,7 @@ public class EditorTests
     [Fact]
     public void BoardSizeSwitchAsksFirstNoKeepsTheBoardYesClearsItToTenByEight()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string[] looks = Run(p, Drop("fire", -255, 129) + "tap switchBG\nlook\ntap noButton\nlook\ntap switchBG\ntap yesButton\nwait 0.5\nlook");
         Assert.Contains("\nyesButton (-50,0) frame 0\n", looks[2]);
         Assert.Contains("\nnoButton (50,0) frame 0\n", looks[2]);
@@ -239,7 +260,7 @@ public class EditorTests
     [Fact]
     public void BackgroundStyleCyclesThroughTheThreeSmallBoardStylesWithTheirWallFrames()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string[] looks = Run(p, Drop("wall_small", -383, 1) + "look\ntap BGnext\nlook\ntap BGnext\nlook\ntap BGnext\nlook\ntap BGprev\nlook");
         string[] floors = { "latar_kecil-kayu-lantai", "latar_kecil-lantai", "latar_kecil-warehouse-lantai", "latar_kecil-kayu-lantai", "latar_kecil-warehouse-lantai" };
         int[] frames = { 0, 1, 2, 0, 2 };
@@ -258,7 +279,7 @@ public class EditorTests
     [Fact]
     public void EmptyOrMissingLevelStartsOnTheFirstStyle()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string[] looks = Run(p, "tap BGnext\nlook\ntap nextLevel\nwait 1.5\ntap prevLevel\nwait 1.5\n"
             + Drop("wall_big", -255, 257) + "tap saveBut\nlook");
         Assert.Contains("sprite tex latar_kecil-lantai\n", looks[1]);
@@ -277,7 +298,7 @@ public class EditorTests
     [Fact]
     public void PlayTestsTheLevelAndStopPutsTheLayoutBack()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string[] looks = Run(p, Drop("swine", -255, 1) + Drop("box_wood", -127, 1) + Drop("door", 513, 1)
             + "tap playGame\nwait 1\nkey RightArrow\nwait 1.5\nlook\ntap stopGame\nwait 1\nlook");
         Assert.Contains("\nswine (-127,1) frame 0 rot 90\n", looks[1]);
@@ -291,7 +312,7 @@ public class EditorTests
     [Fact]
     public void LosingATestPlayPutsTheLayoutBack()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string[] looks = Run(p, Drop("swine", -255, 1) + Drop("trap", -127, 1)
             + "tap playGame\nwait 1\nkey RightArrow\nwait 1\nlook\nwait 5\nlook");
         Assert.Contains("\nswine (-127,1) frame 20 anim gagal rot 90\n", looks[1]);
@@ -305,7 +326,7 @@ public class EditorTests
     [Fact]
     public void SaveWritesTheLevelIntoTheLevelFile()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         Run(p, Drop("swine", -255, 1) + Drop("door", 513, 1) + Drop("fire", -127, 129) + Drop("laser", -127, 400)
             + Drop("doorLever", -255, 385) + "tap BGnext\ntap saveBut\nwait 0.5");
         XElement level = SavedLevel(p);
@@ -326,7 +347,7 @@ public class EditorTests
     [Fact]
     public void PreviousAndNextLevelShowTheSavedLevelsAndWrapAtOneHundred()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         Run(p, Drop("swine", -255, 1) + Drop("fire", -127, 129) + "tap BGnext\ntap saveBut\nwait 0.5");
         string[] looks = Run(p, "look\ntap nextLevel\nwait 1.5\nlook\ntap prevLevel\nwait 1.5\nlook\ntap prevLevel\nwait 1.5\nlook");
         Assert.Contains("  fire(Clone) (-127,129)", looks[3]);
@@ -346,7 +367,7 @@ public class EditorTests
     [Fact]
     public void ClearEmptiesTheBoardAndSendsSwineDoorAndLeversHome()
     {
-        using var p = new PlayerProcess();
+        using var p = Paid();
         string o = Look(p, Drop("swine", -255, 1) + Drop("door", 513, 1) + Drop("doorLever", -127, 385) + Drop("laserLever", 1, -383)
             + Drop("fire", -127, 129) + Drop("wolf", 1, 1) + Drop("laser", -127, 400) + "tap clearGame\nwait 0.5");
         Assert.DoesNotContain("(Clone) (", o.Substring(o.IndexOf("allObstacle")).Split("\nallEmptyObj")[0]);

@@ -89,6 +89,18 @@ public class PlayerSession
         this.output = output;
     }
 
+    // No menu of the game opens the level editor, and it opens every level: the Player loads it in the full version
+    // alone (PlayerPrefs IsFree "0").
+    bool EditorRefused(string scene)
+    {
+        if (scene != "PushTheBox - LevelEditor" || PlayerPrefs.GetString("IsFree") == "0")
+        {
+            return false;
+        }
+        output.WriteLine("Player: the level editor comes with the full version");
+        return true;
+    }
+
     // Locates src/Resources, installs the scene builders and the prefabs, loads the first scene.
     public void Boot(string scene)
     {
@@ -106,6 +118,10 @@ public class PlayerSession
         Scenes.Install();
         Prefabs.Install();
 
+        if (EditorRefused(scene))
+        {
+            scene = null;
+        }
         if (string.IsNullOrEmpty(scene) || scene == Scenes.First || scene == "Logo - Maximize")
         {
             EngineHost.LoadScene(string.IsNullOrEmpty(scene) ? Scenes.First : scene);
@@ -326,6 +342,10 @@ public class PlayerSession
                 if (rest.Length == 0)
                 {
                     output.WriteLine("? scene <name>");
+                    break;
+                }
+                if (EditorRefused(rest))
+                {
                     break;
                 }
                 GlobalInstance.Instance.SCENEBEFORE = SceneManager.GetActiveScene().name;
