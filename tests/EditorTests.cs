@@ -10,11 +10,11 @@ public class EditorTests
 {
     const string Scene = "PushTheBox - LevelEditor";
 
-    // The editor comes with the full version: a data folder where it was bought (set by the tests alone).
+    // The editor comes with the full version.
     static PlayerProcess Paid()
     {
         var p = new PlayerProcess();
-        File.WriteAllText(Path.Combine(p.DataDir, "PlayerPrefs.txt"), "IsFree=s0\n");
+        p.FullVersion();
         return p;
     }
 

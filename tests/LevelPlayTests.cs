@@ -194,7 +194,7 @@ public class LevelPlayTests
     {
         using var p = Level(100, 100);
         // The full version (set by the test alone) and levels 1..99 scored.
-        File.WriteAllText(Path.Combine(p.DataDir, "PlayerPrefs.txt"), "IsFree=s0\n");
+        p.FullVersion();
         string file = Path.Combine(p.DataDir, "GameDataPTB.txt");
         File.WriteAllText(file, File.ReadAllText(file).Replace("<score>0</score>", "<score>3000</score>"));
         string o = p.Run("wait 2\n" + Keys("R7") + "wait 12\nlook\ntap 0 0\nwait 3\nlook", Game);

@@ -182,6 +182,7 @@ public class MenuTests
         Assert.Contains("log: Billing: purchase ptb_full_premium requested", bought);
         Assert.Contains("boxLevel(Clone) (150,-160) frame 3", bought);
         Assert.DoesNotContain("loadingText(Clone)", bought);
+        Assert.DoesNotContain("PushTheBox - Game", Before(o, "pointer down at (0,-160)"));
         Assert.Contains("on boxLevel(Clone)\nscene: Loading - Screen\nscene: PushTheBox - Game", After(bought, "pointer down at (0,-160)"));
     }
 

@@ -73,6 +73,12 @@ public sealed class PlayerProcess : IDisposable
         data.Document.Save(file);
     }
 
+    // The full version, as if bought: set in the test's own data folder, by the tests alone.
+    public void FullVersion()
+    {
+        File.WriteAllText(Path.Combine(DataDir, "PlayerPrefs.txt"), "IsFree=s0\n");
+    }
+
     // Arrow steps, "Rx3 U D2 wait2" (Rx3 or R3: three steps right): one key per step, a second apart; "waitN" waits N s.
     public static string Keys(string steps)
     {
