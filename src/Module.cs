@@ -138,7 +138,7 @@ public class Module : MonoBehaviour
 			for(int i = 1; i < r+1; i++){
 				str = GetItemPos(sourceString,i);
 				if(i == pos){
-					retVal = AddItem(retVal,addString);
+					retVal = AddItem(AddItem(retVal,addString), str);
 					
 				}else {
 					retVal = AddItem(retVal, str);
@@ -209,6 +209,8 @@ public class Module : MonoBehaviour
 				if (!firstOnly) {
 					retVal = AddItem(retVal, newString);
 					firstOnly = true;
+				}else {
+					retVal = AddItem(retVal, oldString);
 				}
 			}else {
 				retVal = AddItem(retVal, GetItemPos(sourceString,i));
@@ -309,7 +311,7 @@ public class Module : MonoBehaviour
 	
 	public int FindGreatest(string sourceString){
 		int r = GetItemCount(sourceString);
-		int retVal = 0;
+		int retVal = int.MinValue;
 		int temp = 0;
 		
 		for(int i = 1; i <= r; i++){
@@ -326,7 +328,7 @@ public class Module : MonoBehaviour
 	
 	public int FindGreatest(string sourceString, ref int idx){
 		int r = GetItemCount(sourceString);
-		int retVal = 0;
+		int retVal = int.MinValue;
 		int temp = 0;
 		
 		for(int i = 1; i <= r; i++){
@@ -348,7 +350,7 @@ public class Module : MonoBehaviour
 	
 	public int FindSmallest(string sourceString){
 		int r = GetItemCount(sourceString);
-		int retVal = 0;
+		int retVal = int.MaxValue;
 		int temp = 0;
 		
 		for(int i = 1; i <= r; i++){
@@ -365,7 +367,7 @@ public class Module : MonoBehaviour
 	
 	public int FindSmallest(string sourceString, ref int idx){
 		int r = GetItemCount(sourceString);
-		int retVal = 0;
+		int retVal = int.MaxValue;
 		int temp = 0;
 		
 		for(int i = 1; i <= r; i++){
