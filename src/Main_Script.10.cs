@@ -428,7 +428,7 @@ public partial class Main_Script : MonoBehaviour {
 	/// is kept equal to the frame's parity.
 	/// </summary>
 	void changeDoor(IUIObject obj) {
-		if (onLevelEditor && !startPlay && !modeRotate && !startPlay) {
+		if (onLevelEditor && !startPlay && !modeRotate && !modePatroli) {
 			doorBut.playAnimCode(0);
 			if ((door.GetCurrentFrame() % 2) == 0) {
 				doorClosed = true;
@@ -445,7 +445,7 @@ public partial class Main_Script : MonoBehaviour {
 	/// 800/810/900 layers does not change.
 	/// </summary>
 	void klikDoor(IUIObject obj) {
-		if (onLevelEditor && !startPlay && !modeRotate && !startPlay) {
+		if (onLevelEditor && !startPlay && !modeRotate && !modePatroli) {
 			Vector3 varTable = cam.ScreenToWorldPoint(Input.mousePosition);
 			door.transform.position = new Vector3(varTable.x, varTable.y, door.transform.position.z);
 			moveDoor = true;
@@ -456,7 +456,7 @@ public partial class Main_Script : MonoBehaviour {
 	/// Same pick-up step for the door lever, raising moveDoorLever.
 	/// </summary>
 	void klikDoorLever(IUIObject obj) {
-		if (onLevelEditor && !startPlay && !modeRotate && !startPlay) {
+		if (onLevelEditor && !startPlay && !modeRotate && !modePatroli) {
 			Vector3 varTable = cam.ScreenToWorldPoint(Input.mousePosition);
 			doorLever.transform.position = new Vector3(varTable.x, varTable.y, doorLever.transform.position.z);
 			moveDoorLever = true;
@@ -467,7 +467,7 @@ public partial class Main_Script : MonoBehaviour {
 	/// Same pick-up step for the laser lever, raising moveLaserLever.
 	/// </summary>
 	void klikLaserLever(IUIObject obj) {
-		if (onLevelEditor && !startPlay && !modeRotate && !startPlay) {
+		if (onLevelEditor && !startPlay && !modeRotate && !modePatroli) {
 			Vector3 varTable = cam.ScreenToWorldPoint(Input.mousePosition);
 			laserLever.transform.position = new Vector3(varTable.x, varTable.y, laserLever.transform.position.z);
 			moveLaserLever = true;
@@ -496,13 +496,13 @@ public partial class Main_Script : MonoBehaviour {
 				// In rotate mode each click turns the hero 90 degrees. The angles 0, 90, 180 and
 				// 270 map to arahSwine, and a copy goes into tempArahSwine.
 				swine.transform.Rotate(0f, 0f, 90f);
-				if (((int) swine.transform.eulerAngles.z) == 0) {
+				if ((Mathf.RoundToInt(swine.transform.eulerAngles.z) % 360) == 0) {
 					tempArahSwine = arahSwine = "bawah";
-				} else if (((int) swine.transform.eulerAngles.z) == 90) {
+				} else if ((Mathf.RoundToInt(swine.transform.eulerAngles.z) % 360) == 90) {
 					tempArahSwine = arahSwine = "kanan";
-				} else if (((int) swine.transform.eulerAngles.z) == 180) {
+				} else if ((Mathf.RoundToInt(swine.transform.eulerAngles.z) % 360) == 180) {
 					tempArahSwine = arahSwine = "atas";
-				} else if (((int) swine.transform.eulerAngles.z) == 270) {
+				} else if ((Mathf.RoundToInt(swine.transform.eulerAngles.z) % 360) == 270) {
 					tempArahSwine = arahSwine = "kiri";
 				}
 			}

@@ -268,7 +268,7 @@ public partial class Main_Script : MonoBehaviour
                 {
                     break;
                 }
-                else if ((Mathf.Abs(checkMatrix(jalur[tmp].transform.position.x, "x") - checkMatrix(jalur[tmp - 1].transform.position.x, "x")) == 1) || ((Mathf.Abs(checkMatrix(jalur[tmp].transform.position.y, "y") - checkMatrix(jalur[tmp - 1].transform.position.y, "y")) == 1)) || (jalur[tmp] == doorLever))
+                else if ((Mathf.Abs(checkMatrix(jalur[tmp].transform.position.x, "x") - checkMatrix(jalur[tmp - 1].transform.position.x, "x")) + Mathf.Abs(checkMatrix(jalur[tmp].transform.position.y, "y") - checkMatrix(jalur[tmp - 1].transform.position.y, "y")) == 1) || (jalur[tmp] == doorLever))
                 {
                     tmp++;
                 }
@@ -281,11 +281,12 @@ public partial class Main_Script : MonoBehaviour
             {
                 if(tmp != jalur.Count)
                 {
-                    // An entry passes when checkMatrix of its x differs from the previous entry's
-                    // by exactly 1, when the same holds for y, or when it is doorLever. Example:
-                    // previous x index 2 and current 3 give |3 - 2| = 1, so tmp advances.
-                    // Repeating the same cell gives 0 on both and stops the walk.
-                    if ((Mathf.Abs(checkMatrix(jalur[tmp].transform.position.x, "x") - checkMatrix(jalur[tmp - 1].transform.position.x, "x")) == 1) || ((Mathf.Abs(checkMatrix(jalur[tmp].transform.position.y, "y") - checkMatrix(jalur[tmp - 1].transform.position.y, "y")) == 1))  || (jalur[tmp] == doorLever))
+                    // An entry passes when checkMatrix of its x and y together differ from the
+                    // previous entry's by exactly 1, or when it is doorLever. Example: previous
+                    // x index 2 and current 3 on the same row give |3 - 2| + 0 = 1, so tmp
+                    // advances. A diagonal step gives 2 and repeating the same cell gives 0; both
+                    // stop the walk.
+                    if ((Mathf.Abs(checkMatrix(jalur[tmp].transform.position.x, "x") - checkMatrix(jalur[tmp - 1].transform.position.x, "x")) + Mathf.Abs(checkMatrix(jalur[tmp].transform.position.y, "y") - checkMatrix(jalur[tmp - 1].transform.position.y, "y")) == 1)  || (jalur[tmp] == doorLever))
                     {
                         tmp++;
                     }

@@ -138,7 +138,7 @@ public partial class Main_Script : MonoBehaviour {
 				}
 				if (releasedSwine == 3) {
 					for (int i = 0; i < 100; i++) {
-						if (i == 99) {
+						if (i == 99 && SaveValue.Instance.Star [i] >= 3) {
 							SaveValue.Instance.checkRequired (SaveValue.Instance.IDAch [4]);
 						} else if (SaveValue.Instance.Star [i] < 3) {
 							break;
@@ -153,7 +153,7 @@ public partial class Main_Script : MonoBehaviour {
 				}
 				if (SaveValue.Instance.UnlockedLevel >= 100) {
 					for (int i = 0; i < 100; i++) {
-						if (i == 99) {
+						if (i == 99 && SaveValue.Instance.Score [i] != 0) {
 							SaveValue.Instance.checkRequired (SaveValue.Instance.IDAch [8]);
 						} else if (SaveValue.Instance.Score [i] == 0) {
 							break;

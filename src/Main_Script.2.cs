@@ -760,14 +760,13 @@ public partial class Main_Script : MonoBehaviour
                                     {
                                         item[idxItem - 1].transform.position = new Vector3(secEmptyObj[i, j].transform.position.x, secEmptyObj[i, j].transform.position.y, item[idxItem - 1].transform.position.z);
 
+                                        if (j == 1 || j == p)
+                                        {
+                                            cekScout = false;
+                                        }
+
                                         for (int scoutCek = 0; scoutCek < scoutInGame.Count - 1; scoutCek++)
                                         {
-                                            if (j == 1 || j == p)
-                                            {
-                                                cekScout = false;
-                                                break;
-                                            }
-
                                             if (Mathf.Round(scoutInGame[scoutCek].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
                                             {
                                                 if (Mathf.Round(scoutInGame[scoutCek].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
@@ -871,14 +870,13 @@ public partial class Main_Script : MonoBehaviour
                                     {
                                         item[idxItem - 1].transform.position = new Vector3(secEmptyObj[i, j].transform.position.x, secEmptyObj[i, j].transform.position.y, item[idxItem - 1].transform.position.z);
 
+                                        if (j == 1 || j == p)
+                                        {
+                                            cekScout = false;
+                                        }
+
                                         for (int scoutCek = 0; scoutCek < scoutInGame.Count - 1; scoutCek++)
                                         {
-                                            if (j == 1 || j == p)
-                                            {
-                                                cekScout = false;
-                                                break;
-                                            }
-
                                             if (Mathf.Round(scoutInGame[scoutCek].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
                                             {
                                                 if (Mathf.Round(scoutInGame[scoutCek].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
@@ -981,14 +979,13 @@ public partial class Main_Script : MonoBehaviour
                                     {
                                         item[idxItem - 1].transform.position = new Vector3(secEmptyObj[i, j].transform.position.x, secEmptyObj[i, j].transform.position.y, item[idxItem - 1].transform.position.z);
 
+                                        if (i == 1 || i == l)
+                                        {
+                                            cekScout = false;
+                                        }
+
                                         for (int scoutCek = 0; scoutCek < scoutInGame.Count - 1; scoutCek++)
                                         {
-                                            if (i == 1 || i == l)
-                                            {
-                                                cekScout = false;
-                                                break;
-                                            }
-
                                             if (Mathf.Round(scoutInGame[scoutCek].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
                                             {
                                                 if (Mathf.Round(scoutInGame[scoutCek].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
@@ -1091,14 +1088,13 @@ public partial class Main_Script : MonoBehaviour
                                     {
                                         item[idxItem - 1].transform.position = new Vector3(secEmptyObj[i, j].transform.position.x, secEmptyObj[i, j].transform.position.y, item[idxItem - 1].transform.position.z);
 
+                                        if (i == 1 || i == l)
+                                        {
+                                            cekScout = false;
+                                        }
+
                                         for (int scoutCek = 0; scoutCek < scoutInGame.Count - 1; scoutCek++)
                                         {
-                                            if (i == 1 || i == l)
-                                            {
-                                                cekScout = false;
-                                                break;
-                                            }
-
                                             if (Mathf.Round(scoutInGame[scoutCek].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
                                             {
                                                 if (Mathf.Round(scoutInGame[scoutCek].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
@@ -1198,6 +1194,10 @@ public partial class Main_Script : MonoBehaviour
 
                 if (ketemu == false)
                 {
+                    foreach (List<UIButtonMaxi> inGame in new[] { holeInGame, springInGame, portalInGame, escalatorInGame, laserInGame, trappedSwine, wolfInGame, fanInGame, scoutInGame })
+                    {
+                        inGame.Remove(item[idxItem - 1]);
+                    }
                     Destroy(item[idxItem - 1].gameObject);
                     idxItem--;
                 }
@@ -1309,22 +1309,22 @@ public partial class Main_Script : MonoBehaviour
                                 mapObj[i, j] = swine.gameObject;
                                 swine.transform.position = new Vector3(emptyObj[i, j].transform.position.x, emptyObj[i, j].transform.position.y, swine.transform.position.z);
 
-                                if ((int)swine.transform.eulerAngles.z == 0)
+                                if (Mathf.RoundToInt(swine.transform.eulerAngles.z) % 360 == 0)
                                 {
                                     arahSwine = tempArahSwine = "bawah";
                                 }
 
-                                else if ((int)swine.transform.eulerAngles.z == 90)
+                                else if (Mathf.RoundToInt(swine.transform.eulerAngles.z) % 360 == 90)
                                 {
                                     arahSwine = tempArahSwine = "kanan";
                                 }
 
-                                else if ((int)swine.transform.eulerAngles.z == 180)
+                                else if (Mathf.RoundToInt(swine.transform.eulerAngles.z) % 360 == 180)
                                 {
                                     arahSwine = tempArahSwine = "atas";
                                 }
 
-                                else if ((int)swine.transform.eulerAngles.z == 270)
+                                else if (Mathf.RoundToInt(swine.transform.eulerAngles.z) % 360 == 270)
                                 {
                                     arahSwine = tempArahSwine = "kiri";
                                 }
@@ -1339,6 +1339,11 @@ public partial class Main_Script : MonoBehaviour
                                 {
                                     map[i, j] = 0;
                                     mapObj[i, j] = null;
+                                }
+                                if (koorSwineY != -1 && koorSwineX != -1)
+                                {
+                                    map[koorSwineY, koorSwineX] = 0;
+                                    mapObj[koorSwineY, koorSwineX] = null;
                                 }
                                 swine.transform.position = new Vector3(-780f, 530, 700f);
                                 koorSwineY = koorSwineX = -1;

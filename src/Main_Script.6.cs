@@ -280,9 +280,9 @@ public partial class Main_Script : MonoBehaviour
 					idxItem++;
 
 					// Fan, laser and scout clones are skipped because their own loops above reset
-					// them. The skip assumes another item follows; if item runs out, the index
-					// goes past its end.
-					while (item[idxItem-1].name == "fan(Clone)" || item[idxItem-1].name == "laser(Clone)" || item[idxItem-1].name == "scout(Clone)") {
+					// them. The skip stops at the first empty entry, which the null check below
+					// then passes over.
+					while (item[idxItem-1] != null && (item[idxItem-1].name == "fan(Clone)" || item[idxItem-1].name == "laser(Clone)" || item[idxItem-1].name == "scout(Clone)")) {
 						idxItem++;
 					}
 

@@ -91,13 +91,16 @@ public class EditorTests
     public void LasersFansAndScoutsGoOnTheRingFacingInElsewhereTheyAreRemoved()
     {
         using var p = Paid();
-        string o = Look(p, Drop("laser", -127, 400) + Drop("fan", 1, -400) + Drop("scout", -520, 1)
-            + Drop("laser", 1, 1) + Drop("laser", -511, 385) + Drop("fan", 600, 600));
+        // A scout next to a corner is removed, the first one too.
+        string o = Look(p, Drop("laser", -127, 400) + Drop("fan", 1, -400) + Drop("scout", -383, 400) + Drop("scout", -520, 1)
+            + Drop("laser", 1, 1) + Drop("laser", -511, 385) + Drop("fan", 600, 600) + "tap saveBut");
         Assert.Contains("  laser(Clone) (-127,335) frame 0\n", o);
         Assert.Contains("  fan(Clone) (1,-309) frame 0 rot 270\n", o);
         Assert.Contains("  scout(Clone) (-511,1) frame 0 rot 270\n", o);
         Assert.Single(o.Split('\n'), l => l.StartsWith("  laser(Clone)"));
         Assert.Single(o.Split('\n'), l => l.StartsWith("  fan(Clone)"));
+        Assert.Single(o.Split('\n'), l => l.StartsWith("  scout(Clone)"));
+        Assert.Single(SavedLevel(p).Descendants("FanDetail"));
     }
 
     // ---- E2 remove ----
@@ -127,11 +130,15 @@ public class EditorTests
     {
         using var p = Paid();
         string[] looks = Run(p, Drop("swine", -250, 10) + "look\n" + Drop("swine", -127, 1) + Drop("fire", -255, 1)
-            + "look\n" + Drop("swine", 700, 0) + "look");
-        Assert.Contains("\nswine (-255,1) frame 0\n", looks[2]);
-        Assert.Contains("\nswine (-127,1) frame 0\n", looks[1]);
-        Assert.Contains("  fire(Clone) (-255,1)", looks[1]);
+            + "look\n" + Drop("swine", 700, 0) + "look\n"
+            + Drop("swine", -127, 1) + Drop("swine", -255, 1) + Drop("box_wood", -127, 1) + "look");
+        Assert.Contains("\nswine (-255,1) frame 0\n", looks[3]);
+        Assert.Contains("\nswine (-127,1) frame 0\n", looks[2]);
+        Assert.Contains("  fire(Clone) (-255,1)", looks[2]);
+        Assert.Contains("\nswine (-780,530) frame 0\n", looks[1]);
+        // Dropped on the fire, the swine goes home and its old cell is free again.
         Assert.Contains("\nswine (-780,530) frame 0\n", looks[0]);
+        Assert.Contains("  box_wood(Clone) (-127,1)", looks[0]);
     }
 
     [Fact]

@@ -63,13 +63,16 @@ public class LevelPlayTests
     public void DrawnPathIsWalkedCellByCellPushingTheBox()
     {
         using var p = Level(2);
-        string[] looks = Looks(p.Run("wait 2\npress swine\nmove -255 1\nmove -127 1\nlook\nrelease\nwait 3\nlook", Game));
-        Assert.Contains("line(Clone) (-319,1)", looks[0]);
-        Assert.Contains("line(Clone) (-191,1)", looks[0]);
+        // A diagonal step is refused: the swine stays put.
+        string[] looks = Looks(p.Run("wait 2\npress swine\nmove -255 129\nrelease\nwait 3\nlook\n"
+            + "press swine\nmove -255 1\nmove -127 1\nlook\nrelease\nwait 3\nlook", Game));
         Assert.Contains("swine (-383,1)", looks[0]);
-        Assert.Contains("swine (-127,1)", looks[1]);
-        Assert.Contains("box_wood(Clone) (1,1)", looks[1]);
-        Assert.DoesNotContain("line(Clone)", looks[1]);
+        Assert.Contains("line(Clone) (-319,1)", looks[1]);
+        Assert.Contains("line(Clone) (-191,1)", looks[1]);
+        Assert.Contains("swine (-383,1)", looks[1]);
+        Assert.Contains("swine (-127,1)", looks[2]);
+        Assert.Contains("box_wood(Clone) (1,1)", looks[2]);
+        Assert.DoesNotContain("line(Clone)", looks[2]);
     }
 
     [Fact]
