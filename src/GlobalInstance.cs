@@ -116,11 +116,13 @@ public class GlobalInstance
 	public void ChangeScene(string dest){
 		SaveValue.Instance.IsLoading = true;
 		SceneAfter = dest;
-		if (dest == "PushTheBox - Game" && SceneBefore != "PushTheBox - Game" && SaveValue.Instance.MUSIC)
+		if (dest == "PushTheBox - Game" && SceneBefore != "PushTheBox - Game")
 		{
 			instance.HideBanner();
-			BGM = GameObject.Find("BGM-Main(Clone)").GetComponent<AudioSource>();
-			FadeAudio.Do(BGM, EZAnimation.ANIM_MODE.To, 0, EZAnimation.linear, 1f, 0, null, null);
+			if (SaveValue.Instance.MUSIC){
+				BGM = GameObject.Find("BGM-Main(Clone)").GetComponent<AudioSource>();
+				FadeAudio.Do(BGM, EZAnimation.ANIM_MODE.To, 0, EZAnimation.linear, 1f, 0, null, null);
+			}
 		}
 		else if (SceneAfter == "Logo - Maximize") 
 		{

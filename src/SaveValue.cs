@@ -287,7 +287,7 @@ public class SaveValue
 		else 
 		{
 			resetGame = false;
-			gotNewAch = false;
+			gameDataSaveLoad._DataLevel.dataAllLevel.new_ach = gotNewAch = false;
 			gameDataSaveLoad._DataLevel.dataAllLevel.unlocked = unlockedLevel = 1;
 			gameDataSaveLoad._DataLevel.dataAllLevel.lastLevelPlay = lastLevel = 0;
 			for(int i = 0; i < 100; i++){

@@ -18,6 +18,7 @@ public class check_time_script : MonoBehaviour {
 		if(SaveValue.Instance.IN_DEMO && GlobalInstance.Instance.AdMobAvailable) {
 			Singletone<AndroidAdMobController>.instance.removeEventListener("on_interstitial_ad_loaded",LoadedInterstitialAd);
 			Singletone<AndroidAdMobController>.instance.removeEventListener("on_interstitial_ad_closed",ClosedInterstitialAd);
+			Singletone<AndroidAdMobController>.instance.removeEventListener("on_interstitial_ad_closed",DismissInterstitialAd);
 		}
 	}
 

@@ -105,6 +105,7 @@ public class killerObj_script : MonoBehaviour
                 CancelInvoke("duriLoop");
                 float x = main.swine.transform.position.x;
                 float y = main.swine.transform.position.y;
+                main.lose = true;
                 main.blhKlik = false;
                 main.blhGerak = false;
                 main.stopcek = true;

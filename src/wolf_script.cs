@@ -444,7 +444,7 @@ public class wolf_script : MonoBehaviour {
 						      (main.map[cekArrY[idxJln], cekArrX[idxJln]] == 12 && !main.mapObj[cekArrY[idxJln], cekArrX[idxJln]].GetComponent<UIButtonMaxi>().IsAnimating() ||
 						       (main.map[cekArrY[idxJln], cekArrX[idxJln]] == 13 || main.map[cekArrY[idxJln], cekArrX[idxJln]] == 14 ||
 						        (main.map[cekArrY[idxJln], cekArrX[idxJln]] == 17 && (main.mapObj[cekArrY[idxJln], cekArrX[idxJln]] == gameObject || main.mapObj[cekArrY[idxJln], cekArrX[idxJln]] == null)) ||
-						        (main.map[cekArrY[idxJln], cekArrX[idxJln]] == 17 || main.map[cekArrY[idxJln], cekArrX[idxJln]] == 20))))) ) {
+						        main.map[cekArrY[idxJln], cekArrX[idxJln]] == 20)))) ) {
 							sudahJalan = true;
 							gameObject.transform.eulerAngles = new Vector3(0f, 0f, main.getDegree(main.emptyObj[koorWolfY, koorWolfX].transform.position.x, main.emptyObj[koorWolfY, koorWolfX].transform.position.y, main.emptyObj[cekArrY[idxJln], cekArrX[idxJln]].transform.position.x, main.emptyObj[cekArrY[idxJln], cekArrX[idxJln]].transform.position.y) +90);
 							loadTime = Mathf.Abs(gameObject.transform.position.x - main.emptyObj[cekArrY[idxJln], cekArrX[idxJln]].transform.position.x)/ 213.33f;
@@ -1037,7 +1037,6 @@ public class wolf_script : MonoBehaviour {
 				   ((main.map[b1, k1] == 12) || (main.map[b1, k1] == 13) || (main.map[b1, k1] == 14) || (main.map[b1, k1] == 17) || (main.map[b1, k1] == 20) )) {
 					if(!cekCloseList((b1*main.p) + k1)) {
 						int tempG = G[(temp)]+1;
-						G[((b1*main.p) + k1)] = Mathf.Abs(k-k1) + Mathf.Abs(b-b1);
 						bool so = true;
 						if(!cekOpenList((b1*main.p) + k1)) {
 							arrOpenList[pjgOpenList] = (b1*main.p) + k1;
@@ -1063,7 +1062,6 @@ public class wolf_script : MonoBehaviour {
 				   ((main.map[b2, k2] == 12) || (main.map[b2, k2] == 13) || (main.map[b2, k2] == 14) || (main.map[b2, k2] == 17) || (main.map[b2, k2] == 20) )) {
 					if(!cekCloseList((b2*main.p) + k2)) {
 						int tempG = G[(temp)]+1;
-						G[((b2*main.p) + k2)] = Mathf.Abs(k-k2) + Mathf.Abs(b-b2);
 						bool so = true;
 						if(!cekOpenList((b2*main.p) + k2)) {
 							arrOpenList[pjgOpenList] = (b2*main.p) + k2;
@@ -1089,7 +1087,6 @@ public class wolf_script : MonoBehaviour {
 				   ((main.map[b3, k3] == 12) || (main.map[b3, k3] == 13) || (main.map[b3, k3] == 14) || (main.map[b3, k3] == 17) || (main.map[b3, k3] == 20) )) {
 					if(!cekCloseList((b3*main.p) + k3)) {
 						int tempG = G[(temp)]+1;
-						G[((b3*main.p) + k3)] = Mathf.Abs(k-k3) + Mathf.Abs(b-b3);
 						bool so = true;
 						if(!cekOpenList((b3*main.p) + k3)) {
 							arrOpenList[pjgOpenList] = (b3*main.p) + k3;
@@ -1115,7 +1112,6 @@ public class wolf_script : MonoBehaviour {
 				   ((main.map[b4, k4] == 12) || (main.map[b4, k4] == 13) || (main.map[b4, k4] == 14) || (main.map[b4, k4] == 17) || (main.map[b4, k4] == 20) )) {
 					if(!cekCloseList((b4*main.p) + k4)) {
 						int tempG = G[(temp)]+1;
-						G[((b4*main.p) + k4)] = Mathf.Abs(k-k4) + Mathf.Abs(b-b4);
 						bool so = true;
 						if(!cekOpenList((b4*main.p) + k4)) {
 							arrOpenList[pjgOpenList] = (b4*main.p) + k4;
