@@ -112,6 +112,8 @@ public class Katalog_Base : MonoBehaviour
     {
         WWW www = new WWW(Katalog_GlobalDefines.Instance.DOWNLOAD_URL + _FileName);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+            yield break;
 
         var swriter = new StreamWriter(_FileLocation + "/" + _FileName);
         swriter.Write(www.text);
@@ -123,7 +125,7 @@ public class Katalog_Base : MonoBehaviour
 
     public static bool isAnyNewsUpdate()
     {
-        bool newsAvailable = true;
+        bool newsAvailable = false;
         if (Katalog_GameSaveLoad._StoreAppData == null)
             return false;
         int newsPos = 0;

@@ -124,7 +124,7 @@ public class Katalog_UIMenu : MonoBehaviour {
 			}
 			else if(animLabel == "backgroundBlendOut")
 			{
-				FadeSprite.Do(background, EZAnimation.ANIM_MODE.By, new Color(1f,1f,1f,curAlphaBlend), new Color(1f,1f,1f,0), EZAnimation.linear, delayBlendOut, 0, null, backgroundBlendOutSelesai);
+				FadeSprite.Do(background, EZAnimation.ANIM_MODE.FromTo, new Color(1f,1f,1f,curAlphaBlend), new Color(1f,1f,1f,0), EZAnimation.linear, delayBlendOut, 0, null, backgroundBlendOutSelesai);
 			}
 		}
 }

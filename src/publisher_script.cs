@@ -11,7 +11,7 @@ public class publisher_script : MonoBehaviour {
     private int sequence = 0;
 
     // Use this for initialization
-    void Start () {
+    IEnumerator Start () {
         WWW logoWWW; 
         if(Application.platform == RuntimePlatform.Android)
         {
@@ -19,13 +19,14 @@ public class publisher_script : MonoBehaviour {
         }
         else
         {
-            if(System.IO.File.Exists("file://" + Application.dataPath + "/Raw/LogoPublisher/logo_bigfish.jpg"))
+            if(System.IO.File.Exists(Application.dataPath + "/Raw/LogoPublisher/logo_bigfish.jpg"))
             {
                 Debug.Log("file ditemukan");
             }
             logoWWW = new WWW("file://" + Application.dataPath + "/Raw/LogoPublisher/logo_bigfish.jpg");
         }
             
+        yield return logoWWW;
         getTexture = logoWWW.texture;
 
         logoPublisher.GetComponent<Renderer>().material.mainTexture = getTexture;

@@ -16,11 +16,17 @@ public sealed class CatalogServerProcess : IDisposable
     readonly List<string> lines = new List<string>();
     public readonly string Proxy;
 
-    public CatalogServerProcess()
+    public CatalogServerProcess() : this(null)
+    {
+    }
+
+    // data: a folder laid out as the server's data/ (products.xml, links.txt, Images/); null for data/ itself.
+    internal CatalogServerProcess(string data)
     {
         var info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
         info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "CatalogServer.dll"));
         info.ArgumentList.Add("0");
+        if (data != null) info.ArgumentList.Add(data);
         process = Process.Start(info);
         var first = new TaskCompletionSource<string>();
         process.OutputDataReceived += (s, e) =>
@@ -123,6 +129,51 @@ public class CatalogTests : IClassFixture<CatalogServerProcess>
         Assert.DoesNotContain("Old news", File.ReadAllText(file));
         Assert.False(File.Exists(Path.Combine(p.DataDir, "images", "old.png")));
         Assert.Contains("newsUpdate (-260,328) button\n", o);
+    }
+
+    // A catalogue with no news: the main screen shows no new-news badge.
+    [Fact]
+    public void WithoutNewsTheNewsBadgeStaysHidden()
+    {
+        using var p = Player();
+        string data = Directory.CreateDirectory(Path.Combine(p.DataDir, "server")).FullName;
+        File.WriteAllText(Path.Combine(data, "products.xml"), "<catalog langs=\"Eng\" stores=\"PlayStore\"><product><textField01>CG_SWINE_RUN_FREE</textField01></product></catalog>");
+        using var noNews = new CatalogServerProcess(data);
+        p.Env["http_proxy"] = noNews.Proxy;
+        string o = p.Run(Boot + "scene Main - Screen\nwait 1\nlook");
+        Assert.Contains("CG_SWINE_RUN_FREE", File.ReadAllText(Path.Combine(p.DataDir, "productsEngPlayStore.txt")));
+        Assert.Contains("newsUpdate (-260,328) button behind", o);
+    }
+
+    // The update check answers but the product file download fails (404): the saved file and its hash stay as they were.
+    [Fact]
+    public void AFailedProductFileDownloadKeepsTheSavedFile()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        Task.Run(() =>
+        {
+            while (true)
+            {
+                using TcpClient c = listener.AcceptTcpClient();
+                var r = new StreamReader(c.GetStream());
+                string request = r.ReadLine(), h;
+                int n = 0;
+                while (!string.IsNullOrEmpty(h = r.ReadLine()))
+                    if (h.StartsWith("Content-Length:")) n = int.Parse(h.Substring(15));
+                r.ReadBlock(new char[n], 0, n);
+                string reply = request.StartsWith("POST") ? "200 OK\r\nContent-Length: 4\r\n\r\nabcd" : "404 Not Found\r\nContent-Length: 0\r\n\r\n";
+                c.GetStream().Write(System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 " + reply.Replace("\r\n\r\n", "\r\nConnection: close\r\n\r\n")));
+            }
+        });
+        using var p = Player("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+        string file = Path.Combine(p.DataDir, "productsEngPlayStore.txt");
+        string saved = "<StoreApp><productList><product><textField01>R|Old news</textField01></product></productList></StoreApp>";
+        File.WriteAllText(file, saved);
+        p.Run(Boot);
+        listener.Stop();
+        Assert.Equal(saved, File.ReadAllText(file));
+        Assert.DoesNotContain("_ProductFile_HashCode", File.ReadAllText(Path.Combine(p.DataDir, "PlayerPrefs.txt")));
     }
 
     [Fact]

@@ -538,7 +538,10 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && !mb.started && Runnable(mb))
                 {
                     mb.started = true;
-                    Call(mb, GetMessages(mb).Start, null);
+                    if (Call(mb, GetMessages(mb).Start, null) is System.Collections.IEnumerator routine)
+                    {
+                        mb.StartCoroutine(routine); // as in Unity, an IEnumerator Start runs as a coroutine
+                    }
                 }
             }
             RunPhase(snap, 0);
