@@ -26,11 +26,11 @@ public class publisher_script : MonoBehaviour {
             logoWWW = new WWW("file://" + Application.dataPath + "/Raw/LogoPublisher/logo_bigfish.jpg");
         }
             
+		logoPublisher.transform.localScale = new Vector3(0, 0, 1);
         yield return logoWWW;
         getTexture = logoWWW.texture;
 
         logoPublisher.GetComponent<Renderer>().material.mainTexture = getTexture;
-		logoPublisher.transform.localScale = new Vector3(0, 0, 1);
         sequence = 0;
     }
 

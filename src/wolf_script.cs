@@ -1037,6 +1037,7 @@ public class wolf_script : MonoBehaviour {
 				   ((main.map[b1, k1] == 12) || (main.map[b1, k1] == 13) || (main.map[b1, k1] == 14) || (main.map[b1, k1] == 17) || (main.map[b1, k1] == 20) )) {
 					if(!cekCloseList((b1*main.p) + k1)) {
 						int tempG = G[(temp)]+1;
+						G[((b1*main.p) + k1)] = Mathf.Abs(k-k1) + Mathf.Abs(b-b1);
 						bool so = true;
 						if(!cekOpenList((b1*main.p) + k1)) {
 							arrOpenList[pjgOpenList] = (b1*main.p) + k1;
@@ -1062,6 +1063,7 @@ public class wolf_script : MonoBehaviour {
 				   ((main.map[b2, k2] == 12) || (main.map[b2, k2] == 13) || (main.map[b2, k2] == 14) || (main.map[b2, k2] == 17) || (main.map[b2, k2] == 20) )) {
 					if(!cekCloseList((b2*main.p) + k2)) {
 						int tempG = G[(temp)]+1;
+						G[((b2*main.p) + k2)] = Mathf.Abs(k-k2) + Mathf.Abs(b-b2);
 						bool so = true;
 						if(!cekOpenList((b2*main.p) + k2)) {
 							arrOpenList[pjgOpenList] = (b2*main.p) + k2;
@@ -1087,6 +1089,7 @@ public class wolf_script : MonoBehaviour {
 				   ((main.map[b3, k3] == 12) || (main.map[b3, k3] == 13) || (main.map[b3, k3] == 14) || (main.map[b3, k3] == 17) || (main.map[b3, k3] == 20) )) {
 					if(!cekCloseList((b3*main.p) + k3)) {
 						int tempG = G[(temp)]+1;
+						G[((b3*main.p) + k3)] = Mathf.Abs(k-k3) + Mathf.Abs(b-b3);
 						bool so = true;
 						if(!cekOpenList((b3*main.p) + k3)) {
 							arrOpenList[pjgOpenList] = (b3*main.p) + k3;
@@ -1112,6 +1115,7 @@ public class wolf_script : MonoBehaviour {
 				   ((main.map[b4, k4] == 12) || (main.map[b4, k4] == 13) || (main.map[b4, k4] == 14) || (main.map[b4, k4] == 17) || (main.map[b4, k4] == 20) )) {
 					if(!cekCloseList((b4*main.p) + k4)) {
 						int tempG = G[(temp)]+1;
+						G[((b4*main.p) + k4)] = Mathf.Abs(k-k4) + Mathf.Abs(b-b4);
 						bool so = true;
 						if(!cekOpenList((b4*main.p) + k4)) {
 							arrOpenList[pjgOpenList] = (b4*main.p) + k4;
