@@ -542,7 +542,7 @@ public partial class Main_Script : MonoBehaviour {
 														nextToKoorY++;
 														for(int j = m+1; j < escalatorInGame.Count; j++) //cari apakah setelah tangga pertama ketemu tangga kedua, dan seterusnya...
 														{
-															if((int)(Mathf.Abs(escalatorInGame[m].transform.position.y - yLatarNow) /128) == nextToKoorY) //kalau iya, cari lagi posisi barang yang akan jatuh, bisa ke arah kiri atau kanan
+															if((int)(Mathf.Abs(escalatorInGame[j].transform.position.y - yLatarNow) /128) == nextToKoorY) //kalau iya, cari lagi posisi barang yang akan jatuh, bisa ke arah kiri atau kanan
 															{
 																if((int)(Mathf.Abs(escalatorInGame[j].transform.position.x + xLatarNow) / 128) == nextToKoorX) //kalau ketemu..
 																{
@@ -553,6 +553,7 @@ public partial class Main_Script : MonoBehaviour {
 																			mapObj[getToKoorY,getToKoorX].GetComponent<box_script>().movingBox(mapObj[getToKoorY,getToKoorX].GetComponent<UIButtonMaxi>(),getToKoorY,getToKoorX,"atas"); //transisi dari getToKoor ke nextToKoor
 																		}
 																		bukanBox = false;
+																		ketemu = true; // the box has moved: no second move from the cell it left
 																		break;
 																	}
 																	else
@@ -608,7 +609,7 @@ public partial class Main_Script : MonoBehaviour {
 															nextToKoorX++;
 															for(int j = m+1; j < escalatorInGame.Count; j++) //cari apakah setelah tangga pertama ketemu tangga kedua, dan seterusnya...
 															{
-																if((int)(Mathf.Abs(escalatorInGame[m].transform.position.y - yLatarNow) /128) == nextToKoorY) //kalau iya, cari lagi posisi barang yang akan jatuh, bisa ke arah kiri atau kanan
+																if((int)(Mathf.Abs(escalatorInGame[j].transform.position.y - yLatarNow) /128) == nextToKoorY) //kalau iya, cari lagi posisi barang yang akan jatuh, bisa ke arah kiri atau kanan
 																{
 																	if((int)(Mathf.Abs(escalatorInGame[j].transform.position.x + xLatarNow) / 128) == nextToKoorX) //kalau ketemu..
 																	{
@@ -618,6 +619,7 @@ public partial class Main_Script : MonoBehaviour {
 																			{
 																				mapObj[getToKoorY,getToKoorX].GetComponent<box_script>().movingBox(mapObj[getToKoorY,getToKoorX].GetComponent<UIButtonMaxi>(),getToKoorY,getToKoorX,"kiri"); //transisi dari getToKoor ke nextToKoor
 																			}
+																			ketemu = true; // the box has moved: no second move from the cell it left
 																			break;
 																		}
 																		else
@@ -703,7 +705,7 @@ public partial class Main_Script : MonoBehaviour {
 												nextToKoorY++;
 												for(int j = m+1; j < escalatorInGame.Count; j++) //cari apakah setelah tangga pertama ketemu tangga kedua, dan seterusnya...
 												{
-													if((int)(Mathf.Abs(escalatorInGame[m].transform.position.y - yLatarNow) /128) == nextToKoorY) //kalau iya, cari lagi posisi barang yang akan jatuh, bisa ke arah kiri atau kanan
+													if((int)(Mathf.Abs(escalatorInGame[j].transform.position.y - yLatarNow) /128) == nextToKoorY) //kalau iya, cari lagi posisi barang yang akan jatuh, bisa ke arah kiri atau kanan
 													{
 														if((int)(Mathf.Abs(escalatorInGame[j].transform.position.x + xLatarNow) / 128) == nextToKoorX) //kalau ketemu..
 														{
@@ -713,6 +715,7 @@ public partial class Main_Script : MonoBehaviour {
 																{
 																	mapObj[getToKoorY,getToKoorX].GetComponent<box_script>().movingBox(mapObj[getToKoorY,getToKoorX].GetComponent<UIButtonMaxi>(),getToKoorY,getToKoorX,"atas"); //transisi dari getToKoor ke nextToKoor
 																}
+																ketemu = true; // the box has moved: no second move from the cell it left
 																break;
 															}
 															else
@@ -755,7 +758,7 @@ public partial class Main_Script : MonoBehaviour {
 											{
 												if(m == escalatorInGame.Count-1) //jika ladairnya sudah paling kiri, barang tidak mungkin digerakkan lagi.
 												{
-													if(mapObj[getToKoorY,getToKoorX].GetComponent<box_script>() != null)
+													if(mapObj[getToKoorY,getToKoorX].GetComponent<box_script>().animMoveItem == null)
 													{
 														mapObj[getToKoorY,getToKoorX].GetComponent<box_script>().movingBox(mapObj[getToKoorY,getToKoorX].GetComponent<UIButtonMaxi>(),getToKoorY,getToKoorX,"kiri");
 													}
@@ -766,7 +769,7 @@ public partial class Main_Script : MonoBehaviour {
 													nextToKoorX++;
 													for(int j = m+1; j < escalatorInGame.Count; j++) //cari apakah setelah tangga pertama ketemu tangga kedua, dan seterusnya...
 													{
-														if((int)(Mathf.Abs(escalatorInGame[m].transform.position.y - yLatarNow) /128) == nextToKoorY) //kalau iya, cari lagi posisi barang yang akan jatuh, bisa ke arah kiri atau kanan
+														if((int)(Mathf.Abs(escalatorInGame[j].transform.position.y - yLatarNow) /128) == nextToKoorY) //kalau iya, cari lagi posisi barang yang akan jatuh, bisa ke arah kiri atau kanan
 														{
 															if((int)(Mathf.Abs(escalatorInGame[j].transform.position.x + xLatarNow) / 128) == nextToKoorX) //kalau ketemu..
 															{
@@ -776,6 +779,7 @@ public partial class Main_Script : MonoBehaviour {
 																	{
 																		mapObj[getToKoorY,getToKoorX].GetComponent<box_script>().movingBox(mapObj[getToKoorY,getToKoorX].GetComponent<UIButtonMaxi>(),getToKoorY,getToKoorX,"kiri"); //transisi dari getToKoor ke nextToKoor
 																	}
+																	ketemu = true; // the box has moved: no second move from the cell it left
 																	break;
 																}
 																else

@@ -745,6 +745,8 @@ public partial class Main_Script : MonoBehaviour
 							
 				//biar player kliked lagi
 				blhKlik = true;
+				// the stop block of the direction branch may have scheduled it already
+				CancelInvoke("quietSwine");
 				InvokeRepeating("quietSwine",5,7);
 				
 				// jalur is rebuilt with only the swine's current tile and idx is reset, so

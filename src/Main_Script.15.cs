@@ -71,12 +71,13 @@ public partial class Main_Script : MonoBehaviour
 						// ketemu field false and the next conveyor is tried.
 						for (int j=i+1;j<escalatorInGame.Count;j++){
 							// cek bila ada item escalator lain tepat di depan item escalator yg masih membawa boxnya
-							if ((int)(Mathf.Abs(escalatorInGame [i].transform.position.y - yLatarNow) / 128) == b) { // bila koordinat y sama
+							if ((int)(Mathf.Abs(escalatorInGame [j].transform.position.y - yLatarNow) / 128) == b) { // bila koordinat y sama
 								if ((int)(Mathf.Abs(escalatorInGame [j].transform.position.x + xLatarNow) / 128) == a) { // bila koordinat x sama
 									if (map [b, a] != 1 || map [b, a] != 2 || map [b, a] != 3 || map [b, a] != 7 || map [b, a] != 9) { // tidak bertumpuk box dengan extra item
 										if (mapObj [y, x].GetComponent<box_script> ().animMoveItem == null) {
 											mapObj [y, x].GetComponent<box_script> ().movingBox (mapObj[y, x].GetComponent<UIButtonMaxi>(), y, x,"atas"); // item bergerak 1 kotak dari posisi akhir babi, (item di set sesuai arah tiupan babi)
 										}
+										ketemu = true; // the box has moved: no second move from the cell it left
 										break;
 									} 
 									else {
@@ -115,7 +116,7 @@ public partial class Main_Script : MonoBehaviour
 				} 
 				else if (escalatorInGame [i].gameObject.GetComponent<extraItems_script> ().arahExtraItem == "kiri") { // dan babi ambil arah ke kiri
 						if (i == escalatorInGame.Count - 1) { // posisi item / box tdk lagi ada kemungkinan di dorong oleh item escalator lain ke arah tersebut
-							if (mapObj [y, x].GetComponent<box_script> ()) { // item bergerak 1 kotak dari posisi akhir babi, (item di set sesuai arah tiupan babi)
+							if (mapObj [y, x].GetComponent<box_script> ().animMoveItem == null) { // item bergerak 1 kotak dari posisi akhir babi, (item di set sesuai arah tiupan babi)
 								mapObj [y, x].GetComponent<box_script> ().movingBox (mapObj[y, x].GetComponent<UIButtonMaxi>(), y, x,"kiri");
 							}
 							break;	
@@ -124,12 +125,13 @@ public partial class Main_Script : MonoBehaviour
 							// atas one with columns in place of rows.
 							a++; // cek bila ada item escalator lain tepat di depan item escalator yg masih membawa boxnya
 						for (int j=i+1;j<escalatorInGame.Count;j++){
-								if ((int)(Mathf.Abs(escalatorInGame [i].transform.position.y - yLatarNow) / 128) == b) { // bila koordinat y sama
+								if ((int)(Mathf.Abs(escalatorInGame [j].transform.position.y - yLatarNow) / 128) == b) { // bila koordinat y sama
 									if ((int)(Mathf.Abs(escalatorInGame [j].transform.position.x + xLatarNow) / 128) == a) { // bila koordinat x sama
 										if (map [b, a] != 1 || map [b, a] != 2 || map [b, a] != 3 || map [b, a] != 7 || map [b, a] != 9) { // tidak bertumpuk box dengan extra item
 											if (mapObj [y, x].GetComponent<box_script> ().animMoveItem == null) {
 												mapObj [y, x].GetComponent<box_script> ().movingBox (mapObj[y, x].GetComponent<UIButtonMaxi>(), y, x,"kiri"); // item bergerak 1 kotak dari posisi akhir babi, (item di set sesuai arah tiupan babi)
 											}
+											ketemu = true; // the box has moved: no second move from the cell it left
 											break;
 										} 
 										else {

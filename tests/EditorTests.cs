@@ -377,4 +377,22 @@ public class EditorTests
         Assert.Contains("\nlaserLever (-870,-425) frame 0", o);
         Assert.Contains("sprite tex latar_kecil-kayu-lantai\n", o);
     }
+
+    // ---- conveyors in a test play ----
+
+    // Leftward conveyors at (1,2) and (1,3): two boxes pushed on wait behind the box at (1,1). Once that box is pushed
+    // up and the swine steps off (1,1), the front box moves on, the next one follows and the swine still answers keys.
+    [Fact]
+    public void BoxesWaitingOnALeftwardConveyorMoveOnWhenTheWayClears()
+    {
+        using var p = Paid();
+        Run(p, Drop("box_wood", -255, 129) + Drop("escalator", -127, 129) + Drop("escalator", 1, 129) + Drop("box_wood", 257, 129)
+            + Drop("box_wood", 129, 1) + Drop("swine", 385, 129) + Drop("door", 513, 1) + "tap saveBut");
+        string file = Path.Combine(p.DataDir, "SoalPTBdb.txt");
+        File.WriteAllText(file, File.ReadAllText(file).Replace("<arahEscalator>kanan<", "<arahEscalator>kiri<"));
+        string o = Look(p, "tap playGame\nwait 1\n" + PlayerProcess.Keys("L2 wait2 R D2 L U R U L wait2 D L3 U wait1 D wait3 R wait1"));
+        Assert.Contains("  box_wood(Clone) (-255,129)", o);
+        Assert.Contains("  box_wood(Clone) (-127,129)", o);
+        Assert.Contains("\nswine (-127,1)", o);
+    }
 }
