@@ -121,7 +121,7 @@ public class KatalogPrefab : Katalog_Base
 
 		// 0 means no problem, 1 means there was no wwwReturnSQL, and 2 means the request reported
 		// an error; getErrorStatus turns this code into the notice text.
-		int isConnectionProblem = 0;
+		int errorStatus = 0;
 		
 		if (wwwReturnSQL != null)
 		{
@@ -131,12 +131,12 @@ public class KatalogPrefab : Katalog_Base
 				StartCoroutine( DownloadProductFile(wwwReturnSQL.text));
 			}
 			else
-				isConnectionProblem = 2;
+				errorStatus = 2;
 		}
 		else
-			isConnectionProblem = 1;
+			errorStatus = 1;
 		
-		if (isConnectionProblem > 0)
+		if (errorStatus > 0)
 		{
 			// The notice is made only once; if one already exists, its text is left unchanged.
 			if (conProblem == null)
@@ -144,7 +144,7 @@ public class KatalogPrefab : Katalog_Base
 				conProblem = Instantiate(Resources.Load("Maximize_Katalog/ConnectionProblem", typeof(SpriteText))) as SpriteText;
 				if (!showKatalog) conProblem.Hide(true);
 				conProblem.name = "ConnectionProblem";
-				conProblem.Text = getErrorStatus(isConnectionProblem);
+				conProblem.Text = getErrorStatus(errorStatus);
 				conProblem.transform.localScale = new Vector3(0.75f, 0.75f, 1f);
 				conProblem.transform.parent = GameObject.Find("Maximize_Katalog").transform;
 				conProblem.transform.localPosition = new Vector3(25f, -30f, -5f);

@@ -21,22 +21,22 @@ public class KatalogScene : Katalog_Base
     public override IEnumerator connectToSQL()
     {
         yield return StartCoroutine(base.connectToSQL());
-        int isConnectionProblem = 0;
+        int errorStatus = 0;
         if (wwwReturnSQL != null)
         {
             if(wwwReturnSQL.error == null)
                 StartCoroutine(DownloadProductFile(wwwReturnSQL.text));
             else
-                isConnectionProblem = 2;
+                errorStatus = 2;
         }
         else
-            isConnectionProblem = 1;
+            errorStatus = 1;
 
-        if (isConnectionProblem > 0 && conProblem == null)
+        if (errorStatus > 0 && conProblem == null)
         {
             conProblem = Instantiate(Resources.Load("Maximize_Katalog/ConnectionProblem", typeof(SpriteText))) as SpriteText;
             conProblem.name = "ConnectionProblem";
-            conProblem.Text = getErrorStatus(isConnectionProblem);
+            conProblem.Text = getErrorStatus(errorStatus);
             conProblem.transform.parent = GameObject.Find("Maximize_Katalog").transform;
             conProblem.transform.localPosition = new Vector3(0, 0, -5);
             conProblem.Hide(false);

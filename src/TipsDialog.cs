@@ -30,7 +30,7 @@ public class TipsDialog : Katalog_Base
 	{
 		yield return StartCoroutine(base.connectToSQL());
 		
-		int isConnectionProblem = 0;
+		int errorStatus = 0;
 		
 		if(wwwReturnSQL != null) 
 		{
@@ -39,16 +39,16 @@ public class TipsDialog : Katalog_Base
 				StartCoroutine(DownloadProductFile(wwwReturnSQL.text));
 		    }
 			else
-				isConnectionProblem = 2;
+				errorStatus = 2;
 		}
 		else
-			isConnectionProblem = 1;
+			errorStatus = 1;
 		
-		if(isConnectionProblem != 0) {
+		if(errorStatus != 0) {
 			if(conProblem == null) {
 					conProblem = Instantiate(Resources.Load("Maximize_Katalog/ConnectionProblem", typeof(SpriteText))) as SpriteText;
 					conProblem.name = "ConnectionProblem";
-					conProblem.Text = getErrorStatus(isConnectionProblem);
+					conProblem.Text = getErrorStatus(errorStatus);
 					conProblem.transform.localScale = new Vector3(0.8f, 0.8f, 1);
 					conProblem.transform.parent = GameObject.Find("Maximize_Tips").transform;
 					conProblem.transform.localPosition = new Vector3(0,-250,-5);
