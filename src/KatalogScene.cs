@@ -184,11 +184,11 @@ public class KatalogScene : Katalog_Base
             loading.playAnimCode("main");
     }
 
-    IEnumerator setAsBrokenImage(UIButtonMaxi brokenImage)
+    IEnumerator setAsBrokenImage(UIButtonMaxi loading)
     {
         yield return new WaitForEndOfFrame();
-        if (brokenImage && brokenImage.gameObject.activeInHierarchy)
-            brokenImage.gotoAndStop(brokenImage.getMaxFrame() - 1);
+        if (loading && loading.gameObject.activeInHierarchy)
+            loading.gotoAndStop(loading.getMaxFrame() - 1);
     }
 
     void klikTombolLink(IUIObject obj)

@@ -256,7 +256,7 @@ public class Katalog_Base : MonoBehaviour
             www = null;
 
             // Save Download Image to Phone Memory
-            StartCoroutine(ScreenshotEncodeToPNG());
+            StartCoroutine(SaveImageAsPNG());
         }
     }
     IEnumerator AssignDownloadPicToListItem()
@@ -276,14 +276,14 @@ public class Katalog_Base : MonoBehaviour
             }
         }
     }
-    IEnumerator ScreenshotEncodeToPNG()
+    IEnumerator SaveImageAsPNG()
     {
         yield return new WaitForEndOfFrame();
-        byte[] encoder = texDownload.EncodeToPNG();
+        byte[] pngBytes = texDownload.EncodeToPNG();
         yield return new WaitForEndOfFrame();
         if (isImagePathInFolder(dataProducts[currentLoadPic].iconId))
         {
-            File.WriteAllBytes(_FileLocation + "/images/" + dataProducts[currentLoadPic].iconId, encoder);
+            File.WriteAllBytes(_FileLocation + "/images/" + dataProducts[currentLoadPic].iconId, pngBytes);
             PlayerPrefs.SetString(dataProducts[currentLoadPic].textField01, dataProducts[currentLoadPic].iconId);
         }
         StartCoroutine(FinishLoadOneFile());

@@ -104,9 +104,9 @@ public class TipsDialog : Katalog_Base
 		bt_productLink.transform.parent = GameObject.Find("Maximize_Tips/Background").transform;
 		products[indexProduct] = GameObject.Find(bt_productLink.name+"/_ProductImage").GetComponent<exSprite>();
 		
-		UIButtonMaxi temp = GameObject.Find("Maximize_Tips/Background/Loading").GetComponent<UIButtonMaxi>();
-		temp.Hide(false);
-		StartCoroutine(playLoading(temp));
+		UIButtonMaxi loading = GameObject.Find("Maximize_Tips/Background/Loading").GetComponent<UIButtonMaxi>();
+		loading.Hide(false);
+		StartCoroutine(playLoading(loading));
 		
 		CekGambarDlu();
 	}

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 
 public class publisher_script : MonoBehaviour {
     public exSprite logoPublisher;
-    private Texture2D getTexture;
+    private Texture2D logoTexture;
     private float alphaFadeValue;
     private float fadeTime = 2.0f;
     private float waitingTime = 3f;
@@ -28,16 +28,16 @@ public class publisher_script : MonoBehaviour {
             
 		logoPublisher.transform.localScale = new Vector3(0, 0, 1);
         yield return logoWWW;
-        getTexture = logoWWW.texture;
+        logoTexture = logoWWW.texture;
 
-        logoPublisher.GetComponent<Renderer>().material.mainTexture = getTexture;
+        logoPublisher.GetComponent<Renderer>().material.mainTexture = logoTexture;
         sequence = 0;
     }
 
     void OnGUI()
     {
         GUI.color = new Color(alphaFadeValue, alphaFadeValue, alphaFadeValue, alphaFadeValue);
-        GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), getTexture, ScaleMode.StretchToFill);
+        GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), logoTexture, ScaleMode.StretchToFill);
         switch (sequence)
         {
             case 0: //wait
