@@ -65,8 +65,7 @@ public class WWWTextureLoader : EventDispatcher
     public static WWWTextureLoader Create()
     {
         // Every call creates a separate GameObject, and nothing here destroys it.
-        GameObject gameObject = new GameObject("WWWTextureLoader");
-        return gameObject.AddComponent<WWWTextureLoader>();
+        return new GameObject("WWWTextureLoader").AddComponent<WWWTextureLoader>();
     }
     public void LoadTexture(string url)
     {
@@ -289,7 +288,7 @@ public class KatalogPrefab : Katalog_Base
                 // The blocker's collider is as wide as the list's viewable area and 100 units
                 // tall.
                 blockInput.GetComponent<BoxCollider>().size = new Vector3(scrollList.viewableArea.x, 100f, 0f);
-                blockInput.transform.localPosition = new Vector3(0f, -80f, -5f);;
+                blockInput.transform.localPosition = new Vector3(0f, -80f, -5f);
                 urut = 100;
                 break;
             	

@@ -222,8 +222,7 @@ public class Katalog_Base : MonoBehaviour
     {
         if (judulGambar[currentLoadPic] != dataProducts[currentLoadPic].iconLink)
         {
-            string imageURL = "file:///" + _FileLocation + "/images/" + dataProducts[currentLoadPic].iconId;
-            WWW www = new WWW(imageURL);
+            WWW www = new WWW("file:///" + _FileLocation + "/images/" + dataProducts[currentLoadPic].iconId);
             yield return www;
             texDownload = www.texture;
             texDownload.Compress(true);

@@ -34,15 +34,12 @@ public class Katalog_GameSaveLoad : MonoBehaviour
 
     private static byte[] StringToUTF8ByteArray(String pXmlString)
     {
-        UTF8Encoding encoding = new UTF8Encoding();
-        Byte[] byteArray = encoding.GetBytes(pXmlString);
-        return byteArray;
+        return new UTF8Encoding().GetBytes(pXmlString);
     }
     private static object DeserializeObject(String pXmlizedString)
     {
         XmlSerializer xs = new XmlSerializer(typeof(Katalog_SaveStructure.StoreApp));
-        MemoryStream memoryStream = new MemoryStream(StringToUTF8ByteArray(pXmlizedString));
-        XmlTextReader xmlReader = new XmlTextReader(memoryStream);
+        XmlTextReader xmlReader = new XmlTextReader(new MemoryStream(StringToUTF8ByteArray(pXmlizedString)));
         xmlReader.WhitespaceHandling = WhitespaceHandling.Significant;
         xmlReader.Normalization = true;
         xmlReader.XmlResolver = null;
