@@ -339,7 +339,7 @@ public partial class Main_Script : MonoBehaviour
     /// </summary>
     void prepare()
     {
-        #region i. prepare map
+        #region prepare map
         if (gameMode == 1) //maksimal 7x5
         {
             p = 7; l = 5;
