@@ -84,8 +84,7 @@ public partial class Main_Script : MonoBehaviour {
 
     private void OnEnable()
     {
-        temp = SaveValue.Instance.UnlockedLevel;
-        unlock = temp + 1;
+        unlock = SaveValue.Instance.UnlockedLevel + 1;
         if(SaveValue.Instance.IN_DEMO && GlobalInstance.Instance.AdMobAvailable) {
             Singletone<AndroidAdMobController>.instance.addEventListener("on_interstitial_ad_closed", DismissInterstitialAd);
         }
@@ -96,7 +95,6 @@ public partial class Main_Script : MonoBehaviour {
             Singletone<AndroidAdMobController>.instance.removeEventListener("on_interstitial_ad_closed", DismissInterstitialAd);
         }
     }
-    private int temp;
     private int unlock;
 
     private void DismissInterstitialAd()
