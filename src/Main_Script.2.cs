@@ -290,41 +290,36 @@ public partial class Main_Script : MonoBehaviour
 
             if (blhMove)
             {
-                Vector3 getPos2;
-                getPos2 = cam.ScreenToWorldPoint(Input.mousePosition);
+                Vector3 itemPos = cam.ScreenToWorldPoint(Input.mousePosition);
 
                 if (item[idxItem - 1] != null)
                 {
-                    item[idxItem - 1].transform.position = new Vector3(getPos2.x, getPos2.y, item[idxItem - 1].transform.position.z);
+                    item[idxItem - 1].transform.position = new Vector3(itemPos.x, itemPos.y, item[idxItem - 1].transform.position.z);
                 }
             }
 
             else if (moveSwine)
             {
-                Vector3 swinePos;
-                swinePos = cam.ScreenToWorldPoint(Input.mousePosition);
+                Vector3 swinePos = cam.ScreenToWorldPoint(Input.mousePosition);
                 swine.transform.position = new Vector3(swinePos.x, swinePos.y, swine.transform.position.z);
             }
 
             else if (moveDoor)
             {
-                Vector3 door2;
-                door2 = cam.ScreenToWorldPoint(Input.mousePosition);
-                door.transform.position = new Vector3(door2.x, door2.y, door.transform.position.z);
+                Vector3 doorPos = cam.ScreenToWorldPoint(Input.mousePosition);
+                door.transform.position = new Vector3(doorPos.x, doorPos.y, door.transform.position.z);
             }
 
             else if (moveDoorLever)
             {
-                Vector3 doorLever2;
-                doorLever2 = cam.ScreenToWorldPoint(Input.mousePosition);
-                doorLever.transform.position = new Vector3(doorLever2.x, doorLever2.y, doorLever.transform.position.z);
+                Vector3 doorLeverPos = cam.ScreenToWorldPoint(Input.mousePosition);
+                doorLever.transform.position = new Vector3(doorLeverPos.x, doorLeverPos.y, doorLever.transform.position.z);
             }
 
             else if (moveLaserLever)
             {
-                Vector3 laserLever2;
-                laserLever2 = cam.ScreenToWorldPoint(Input.mousePosition);
-                laserLever.transform.position = new Vector3(laserLever2.x, laserLever2.y, laserLever.transform.position.z);
+                Vector3 laserLeverPos = cam.ScreenToWorldPoint(Input.mousePosition);
+                laserLever.transform.position = new Vector3(laserLeverPos.x, laserLeverPos.y, laserLever.transform.position.z);
             }
         }
 
