@@ -492,8 +492,7 @@ public partial class Main_Script : MonoBehaviour
                                                     {
                                                         map[i, j] = 0;
                                                         mapObj[i, j] = null;
-                                                        GameObject removed = item[idxItem - 1].gameObject;
-                                                        Destroy(removed);
+                                                        Destroy(item[idxItem - 1].gameObject);
                                                         idxItem--;
                                                     }
                                                 }
@@ -522,8 +521,7 @@ public partial class Main_Script : MonoBehaviour
                                                     {
                                                         map[i, j] = 0;
                                                         mapObj[i, j] = null;
-                                                        GameObject removed = item[idxItem - 1].gameObject;
-                                                        Destroy(removed);
+                                                        Destroy(item[idxItem - 1].gameObject);
                                                         idxItem--;
                                                     }
                                                 }
@@ -553,8 +551,7 @@ public partial class Main_Script : MonoBehaviour
                                                     {
                                                         map[i, j] = 0;
                                                         mapObj[i, j] = null;
-                                                        GameObject removed = item[idxItem - 1].gameObject;
-                                                        Destroy(removed);
+                                                        Destroy(item[idxItem - 1].gameObject);
                                                         idxItem--;
                                                     }
                                                 }
@@ -583,8 +580,7 @@ public partial class Main_Script : MonoBehaviour
                                                     {
                                                         map[i, j] = 0;
                                                         mapObj[i, j] = null;
-                                                        GameObject removed = item[idxItem - 1].gameObject;
-                                                        Destroy(removed);
+                                                        Destroy(item[idxItem - 1].gameObject);
                                                         idxItem--;
                                                     }
                                                 }
@@ -606,8 +602,7 @@ public partial class Main_Script : MonoBehaviour
                                                 {
                                                     map[i, j] = 0;
                                                     mapObj[i, j] = null;
-                                                    GameObject removed = item[idxItem - 1].gameObject;
-                                                    Destroy(removed);
+                                                    Destroy(item[idxItem - 1].gameObject);
                                                     idxItem--;
                                                 }
 
@@ -643,8 +638,7 @@ public partial class Main_Script : MonoBehaviour
                                                         {
                                                             map[i, j] = 0;
                                                             mapObj[i, j] = null;
-                                                            GameObject removed = item[idxItem - 1].gameObject;
-                                                            Destroy(removed);
+                                                            Destroy(item[idxItem - 1].gameObject);
                                                             idxItem--;
                                                         }
                                                     }
@@ -653,8 +647,7 @@ public partial class Main_Script : MonoBehaviour
                                                     {
                                                         map[i, j] = 0;
                                                         mapObj[i, j] = null;
-                                                        GameObject removed = item[idxItem - 1].gameObject;
-                                                        Destroy(removed);
+                                                        Destroy(item[idxItem - 1].gameObject);
                                                         idxItem--;
                                                     }
                                                 }
@@ -684,8 +677,7 @@ public partial class Main_Script : MonoBehaviour
                                             wolfInGame.RemoveAt(wolfInGame.Count - 1);
                                         }
 
-                                        GameObject removed = item[idxItem - 1].gameObject;
-                                        Destroy(removed);
+                                        Destroy(item[idxItem - 1].gameObject);
                                         idxItem--;
                                     }
 
