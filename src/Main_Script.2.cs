@@ -713,11 +713,11 @@ public partial class Main_Script : MonoBehaviour
                                         item[idxItem - 1].transform.position = new Vector3(secEmptyObj[i, j].transform.position.x, secEmptyObj[i, j].transform.position.y - 50, item[idxItem - 1].transform.position.z);
 
                                         //cek laser part
-                                        for (int b = 0; b < laserInGame.Count - 1; b++)
+                                        for (int laserCek = 0; laserCek < laserInGame.Count - 1; laserCek++)
                                         {
-                                            if (Mathf.Round(laserInGame[b].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
+                                            if (Mathf.Round(laserInGame[laserCek].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
                                             {
-                                                if (Mathf.Round(laserInGame[b].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
+                                                if (Mathf.Round(laserInGame[laserCek].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
                                                 {
                                                     cekLaser = false;
                                                     break;
@@ -823,11 +823,11 @@ public partial class Main_Script : MonoBehaviour
                                         item[idxItem - 1].transform.position = new Vector3(secEmptyObj[i, j].transform.position.x, secEmptyObj[i, j].transform.position.y + 50, item[idxItem - 1].transform.position.z);
 
                                         //cek laser part
-                                        for (int c = 0; c < laserInGame.Count - 1; c++)
+                                        for (int laserCek = 0; laserCek < laserInGame.Count - 1; laserCek++)
                                         {
-                                            if (Mathf.Round(laserInGame[c].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
+                                            if (Mathf.Round(laserInGame[laserCek].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
                                             {
-                                                if (Mathf.Round(laserInGame[c].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
+                                                if (Mathf.Round(laserInGame[laserCek].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
                                                 {
                                                     cekLaser = false;
                                                     break;
@@ -932,11 +932,11 @@ public partial class Main_Script : MonoBehaviour
                                         item[idxItem - 1].transform.position = new Vector3(secEmptyObj[i, j].transform.position.x + 50, secEmptyObj[i, j].transform.position.y, item[idxItem - 1].transform.position.z);
 
                                         //cek laser part
-                                        for (int d = 0; d < laserInGame.Count - 1; d++)
+                                        for (int laserCek = 0; laserCek < laserInGame.Count - 1; laserCek++)
                                         {
-                                            if (Mathf.Round(laserInGame[d].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
+                                            if (Mathf.Round(laserInGame[laserCek].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
                                             {
-                                                if (Mathf.Round(laserInGame[d].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
+                                                if (Mathf.Round(laserInGame[laserCek].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
                                                 {
                                                     cekLaser = false;
                                                     break;
@@ -1041,11 +1041,11 @@ public partial class Main_Script : MonoBehaviour
                                         item[idxItem - 1].transform.position = new Vector3(secEmptyObj[i, j].transform.position.x - 50, secEmptyObj[i, j].transform.position.y, item[idxItem - 1].transform.position.z);
 
                                         //cek laser part
-                                        for (int e = 0; e < laserInGame.Count - 1; e++)
+                                        for (int laserCek = 0; laserCek < laserInGame.Count - 1; laserCek++)
                                         {
-                                            if (Mathf.Round(laserInGame[e].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
+                                            if (Mathf.Round(laserInGame[laserCek].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
                                             {
-                                                if (Mathf.Round(laserInGame[e].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
+                                                if (Mathf.Round(laserInGame[laserCek].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
                                                 {
                                                     cekLaser = false;
                                                     break;
@@ -1239,8 +1239,7 @@ public partial class Main_Script : MonoBehaviour
                                     {
                                         if (mapObj[i, j] == item[idx].gameObject)
                                         {
-                                            UIButtonMaxi tmp;
-                                            tmp = item[idx];
+                                            UIButtonMaxi tmp = item[idx];
                                             item[idx] = item[cek];
                                             item[cek] = tmp;
 
