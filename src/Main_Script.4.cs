@@ -190,9 +190,9 @@ public partial class Main_Script : MonoBehaviour
 
 			// Each laser gets one LineRenderer child made at the origin, so in this method
 			// laserInGame and rendererLine always grow by one together.
-			LineRenderer tempLine = Instantiate(Resources.Load("InGame/lineRenderer", typeof(LineRenderer)),new Vector3(0, 0, 0), Quaternion.identity) as LineRenderer;
-			rendererLine.Add(tempLine);
-			tempLine.transform.parent = item[idxItem].transform;
+			LineRenderer beam = Instantiate(Resources.Load("InGame/lineRenderer", typeof(LineRenderer)),new Vector3(0, 0, 0), Quaternion.identity) as LineRenderer;
+			rendererLine.Add(beam);
+			beam.transform.parent = item[idxItem].transform;
 			idxItem++;
 		}
 		else if(tipeItem == 16)//TRAPPED SWINE
@@ -224,23 +224,20 @@ public partial class Main_Script : MonoBehaviour
 			item[idxItem].transform.parent = GameObject.Find("allObstacle").transform;
 			wolfInGame.Add(item[idxItem]);
 
-			// The array made here is replaced by the next line's result; the wolf prefab's
-			// hierarchy, its root included, must hold at least three BoxColliders or the indexing
-			// below throws.
-			BoxCollider[] temp2 = new BoxCollider[3];
-			temp2 = wolfInGame[wolfInGame.Count-1].gameObject.GetComponentsInChildren<BoxCollider>();
+			// The wolf prefab's hierarchy, its root included, must hold at least three
+			// BoxColliders or the indexing below throws.
+			BoxCollider[] wolfColliders = wolfInGame[wolfInGame.Count-1].gameObject.GetComponentsInChildren<BoxCollider>();
 			// The first three colliders found are turned off as soon as the wolf is placed.
-			temp2[0].GetComponent<Collider>().enabled = false;
-			temp2[1].GetComponent<Collider>().enabled = false;
-			temp2[2].GetComponent<Collider>().enabled = false;
+			wolfColliders[0].GetComponent<Collider>().enabled = false;
+			wolfColliders[1].GetComponent<Collider>().enabled = false;
+			wolfColliders[2].GetComponent<Collider>().enabled = false;
 
 			if(gameMode == 2)
 			{
 				// GetComponentsInChildren puts the root UIButtonMaxi first, so index 1 is the
 				// first such component below it; the wolf must have at least two.
-				UIButtonMaxi[] temp3 = new UIButtonMaxi[2];
-				temp3 = wolfInGame[wolfInGame.Count-1].gameObject.GetComponentsInChildren<UIButtonMaxi>();
-				temp3[1].gotoAndStop(1);
+				UIButtonMaxi[] wolfButtons = wolfInGame[wolfInGame.Count-1].gameObject.GetComponentsInChildren<UIButtonMaxi>();
+				wolfButtons[1].gotoAndStop(1);
 			}
 			idxItem++;
 		}
