@@ -29,10 +29,10 @@ public partial class Main_Script : MonoBehaviour {
 			// Editor guide lines are destroyed only in the level editor scene. Null entries are
 			// skipped, but the list itself is not cleared.
 			if (SceneManager.GetActiveScene ().name == "PushTheBox - LevelEditor" && klikPlay) {
-				int bb = 0;
-				while (bb < editorLine.Count) {
-					if (editorLine[bb] != null) {Destroy (editorLine [bb].gameObject);}
-					bb++;
+				int i = 0;
+				while (i < editorLine.Count) {
+					if (editorLine[i] != null) {Destroy (editorLine [i].gameObject);}
+					i++;
 				}
 				blhKlik = true;
 			}
@@ -97,8 +97,7 @@ public partial class Main_Script : MonoBehaviour {
 					if(laserInGame[i].gameObject.GetComponent<laser_script>().arahLaser == "atas"){
 						int tempX = laserInGame[i].gameObject.GetComponent<laser_script>().laserX;
 						
-						LineRenderer[] tempArr = new LineRenderer[1];
-						tempArr = laserInGame[i].gameObject.GetComponentsInChildren<LineRenderer>();
+						LineRenderer[] tempArr = laserInGame[i].gameObject.GetComponentsInChildren<LineRenderer>();
 						// Clears the beam's previous hit state. objekPos is set to a far point on
 						// the beam's side of the board, here with +1000 on y.
 						tempArr[0].GetComponent<laserCheck>().objekCol = null;
@@ -145,8 +144,7 @@ public partial class Main_Script : MonoBehaviour {
 						// row, and objekPos is pushed to y -1000.
 						int tempX = laserInGame[i].gameObject.GetComponent<laser_script>().laserX;
 						
-						LineRenderer[] tempArr = new LineRenderer[1];
-						tempArr = laserInGame[i].gameObject.GetComponentsInChildren<LineRenderer>();
+						LineRenderer[] tempArr = laserInGame[i].gameObject.GetComponentsInChildren<LineRenderer>();
 						tempArr[0].GetComponent<laserCheck>().objekCol = null;
 						tempArr[0].GetComponent<laserCheck>().onCek = false;
 						tempArr[0].GetComponent<laserCheck>().objekPos =new Vector3(1000, -1000, 1000);
@@ -187,8 +185,7 @@ public partial class Main_Script : MonoBehaviour {
 						int tempY = laserInGame[i].gameObject.GetComponent<laser_script>().laserY;
 						
 						
-						LineRenderer[] tempArr = new LineRenderer[1];
-						tempArr = laserInGame[i].gameObject.GetComponentsInChildren<LineRenderer>();
+						LineRenderer[] tempArr = laserInGame[i].gameObject.GetComponentsInChildren<LineRenderer>();
 						tempArr[0].GetComponent<laserCheck>().objekCol = null;
 						tempArr[0].GetComponent<laserCheck>().onCek = false;
 						tempArr[0].GetComponent<laserCheck>().objekPos =new Vector3(-1000, 1000, 1000);
@@ -231,8 +228,7 @@ public partial class Main_Script : MonoBehaviour {
 						int tempY = laserInGame[i].gameObject.GetComponent<laser_script>().laserY;
 						
 						
-						LineRenderer[] tempArr = new LineRenderer[1];
-						tempArr = laserInGame[i].gameObject.GetComponentsInChildren<LineRenderer>();
+						LineRenderer[] tempArr = laserInGame[i].gameObject.GetComponentsInChildren<LineRenderer>();
 						tempArr[0].GetComponent<laserCheck>().objekCol = null;
 						tempArr[0].GetComponent<laserCheck>().onCek = false;
 						tempArr[0].GetComponent<laserCheck>().objekPos =new Vector3(1000, 1000, 1000);
@@ -366,8 +362,7 @@ public partial class Main_Script : MonoBehaviour {
 				// stretched to 1300 units, centred 650 below the wolf, so it reaches from the wolf
 				// downward.
 				for(int f=0; f<wolfInGame.Count; f++){ //ukur wolf
-					BoxCollider[] tempArr = new BoxCollider[4];
-					tempArr = wolfInGame[f].gameObject.GetComponentsInChildren<BoxCollider>();
+					BoxCollider[] tempArr = wolfInGame[f].gameObject.GetComponentsInChildren<BoxCollider>();
 					tempArr[1].GetComponent<Collider>().enabled=true;
 					tempArr[2].GetComponent<Collider>().enabled=true;
 					tempArr[3].GetComponent<Collider>().enabled=true;
