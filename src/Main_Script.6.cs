@@ -83,9 +83,9 @@ public partial class Main_Script : MonoBehaviour
 			scoutInGame [i].gameObject.GetComponent<scout_script> ().CancelInvoke ("checkScouting");
 
 
-			scoutInGame [i].transform.eulerAngles = new Vector3 (0, 0, (float)scoutInGame [i].gameObject.GetComponent<scout_script> ().normal);
+			scoutInGame [i].transform.eulerAngles = new Vector3 (0, 0, scoutInGame [i].gameObject.GetComponent<scout_script> ().normal);
 
-			scoutInGame [i].gameObject.GetComponent<scout_script> ().track.transform.eulerAngles = new Vector3 (0, 0, (float)scoutInGame [i].gameObject.GetComponent<scout_script> ().normal);
+			scoutInGame [i].gameObject.GetComponent<scout_script> ().track.transform.eulerAngles = new Vector3 (0, 0, scoutInGame [i].gameObject.GetComponent<scout_script> ().normal);
 			scoutInGame [i].gameObject.GetComponent<scout_script> ().track.transform.position = new Vector3 (-2000, 0, 1000);
 			scoutInGame [i].gameObject.GetComponent<scout_script> ().track.transform.parent = scoutInGame [i].transform;
 
