@@ -126,8 +126,8 @@ public partial class Main_Script : MonoBehaviour
 
 		}
 
-		float tempSwineSpotX = swine.transform.position.x;
-		float tempSwineSpotY = swine.transform.position.y;
+		float spotX = swine.transform.position.x;
+		float spotY = swine.transform.position.y;
 
 		playGame.gotoAndStop (0);
 		// Detaching the stop button's delegate means a second press does nothing until a new run
@@ -160,14 +160,14 @@ public partial class Main_Script : MonoBehaviour
 			// The guard's current x,y is read before animWolf is stopped and written back
 			// afterwards. This pins the guard where the tween left it, and the map rebuild below
 			// then moves it to its grid cell.
-			tempSwineSpotX = wolfInGame [i].gameObject.transform.position.x;
-			tempSwineSpotY = wolfInGame [i].gameObject.transform.position.y;
+			spotX = wolfInGame [i].gameObject.transform.position.x;
+			spotY = wolfInGame [i].gameObject.transform.position.y;
 			if (wolfInGame [i].gameObject.GetComponent<wolf_script> ().animWolf != null) 
 			{
 				wolfInGame [i].gameObject.GetComponent<wolf_script> ().animWolf.Stop ();
 				wolfInGame [i].gameObject.GetComponent<wolf_script> ().animWolf = null;
 			}
-			wolfInGame [i].gameObject.transform.position = new Vector3 (tempSwineSpotX, tempSwineSpotY, wolfInGame [i].gameObject.transform.position.z);
+			wolfInGame [i].gameObject.transform.position = new Vector3 (spotX, spotY, wolfInGame [i].gameObject.transform.position.z);
 			wolfInGame [i].gameObject.GetComponent<UIButtonMaxi>().gotoAndStop(0);
 		}
 
@@ -177,13 +177,13 @@ public partial class Main_Script : MonoBehaviour
 
 		// Like the guards, the swine is pinned at its current x,y once animSwine stops. Its final
 		// spot is set in the map loop, at the cell holding 20.
-		tempSwineSpotX = swine.transform.position.x;
-		tempSwineSpotY = swine.transform.position.y;
+		spotX = swine.transform.position.x;
+		spotY = swine.transform.position.y;
 		if (animSwine != null) 
 		{
 			animSwine.Stop ();
 		}
-		swine.transform.position = new Vector3 (tempSwineSpotX, tempSwineSpotY, swine.transform.position.z);
+		swine.transform.position = new Vector3 (spotX, spotY, swine.transform.position.z);
 
 
 		// A fade with zero duration and zero delay sets the swine straight back to opaque white,
@@ -329,21 +329,21 @@ public partial class Main_Script : MonoBehaviour
 									item [idxItem - 1].gameObject.GetComponent<box_script> ().StopAllCoroutines ();
 									if (map [i, j] == 3) {
 										item [idxItem - 1].gameObject.GetComponent<box_script> ().iceStop = true;
-										tempSwineSpotX = item [idxItem - 1].transform.position.x;
-										tempSwineSpotY = item [idxItem - 1].transform.position.y;
+										spotX = item [idxItem - 1].transform.position.x;
+										spotY = item [idxItem - 1].transform.position.y;
 										if (item [idxItem - 1].gameObject.GetComponent<box_script> ().animIce != null) {
 											item [idxItem - 1].gameObject.GetComponent<box_script> ().animIce.End ();
 											item [idxItem - 1].gameObject.GetComponent<box_script> ().animIce = null;
 										}
-										item [idxItem - 1].transform.position = new Vector3 (tempSwineSpotX, tempSwineSpotY, item [idxItem - 1].transform.position.z);
+										item [idxItem - 1].transform.position = new Vector3 (spotX, spotY, item [idxItem - 1].transform.position.z);
 									}
 									item [idxItem - 1].gameObject.GetComponent<box_script> ().blowMove = false;
 									item [idxItem - 1].gameObject.GetComponent<box_script> ().onblowing = false;
 									if (item [idxItem - 1].gameObject.GetComponent<box_script> ().animBlow != null) {
-										tempSwineSpotX = item [idxItem - 1].transform.position.x;
-										tempSwineSpotY = item [idxItem - 1].transform.position.y;
+										spotX = item [idxItem - 1].transform.position.x;
+										spotY = item [idxItem - 1].transform.position.y;
 										item [idxItem - 1].gameObject.GetComponent<box_script> ().animBlow.End ();
-										item [idxItem - 1].transform.position = new Vector3 (tempSwineSpotX, tempSwineSpotY, item [idxItem - 1].transform.position.z);
+										item [idxItem - 1].transform.position = new Vector3 (spotX, spotY, item [idxItem - 1].transform.position.z);
 									}
 								}
 							}
