@@ -99,29 +99,25 @@ public partial class Main_Script : MonoBehaviour
 		for (int i = 0; i < laserInGame.Count; i++) 
 		{
 			if (laserInGame [i].gameObject.GetComponent<laser_script> ().arahLaser == "atas") {
-				LineRenderer[] strRP = new LineRenderer[1];
-				strRP = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
-				strRP [0].SetPosition (0, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].SetPosition (1, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
+				LineRenderer[] beams = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
+				beams [0].SetPosition (0, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].SetPosition (1, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
 			} else if (laserInGame [i].gameObject.GetComponent<laser_script> ().arahLaser == "bawah") {
-				LineRenderer[] strRP = new LineRenderer[1];
-				strRP = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
-				strRP [0].SetPosition (0, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].SetPosition (1, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
+				LineRenderer[] beams = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
+				beams [0].SetPosition (0, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].SetPosition (1, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
 			} else if (laserInGame [i].gameObject.GetComponent<laser_script> ().arahLaser == "kiri") {
-				LineRenderer[] strRP = new LineRenderer[1];
-				strRP = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
-				strRP [0].SetPosition (0, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].SetPosition (1, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
+				LineRenderer[] beams = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
+				beams [0].SetPosition (0, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].SetPosition (1, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
 			} else if (laserInGame [i].gameObject.GetComponent<laser_script> ().arahLaser == "kanan") {
-				LineRenderer[] strRP = new LineRenderer[1];
-				strRP = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
-				strRP [0].SetPosition (0, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].SetPosition (1, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
+				LineRenderer[] beams = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
+				beams [0].SetPosition (0, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].SetPosition (1, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
 			}
 
 		}
@@ -142,8 +138,7 @@ public partial class Main_Script : MonoBehaviour
 		// its default box of center zero and size (30, 100, 5).
 		for (int i = 0; i < wolfInGame.Count; i++) 
 		{
-			BoxCollider[] thisWolfCollider = new BoxCollider[3];
-			thisWolfCollider = wolfInGame [i].gameObject.GetComponentsInChildren<BoxCollider> ();
+			BoxCollider[] thisWolfCollider = wolfInGame [i].gameObject.GetComponentsInChildren<BoxCollider> ();
 
 			thisWolfCollider [1].GetComponent<Collider> ().enabled = false;
 			thisWolfCollider [2].GetComponent<Collider> ().enabled = false;
@@ -192,9 +187,8 @@ public partial class Main_Script : MonoBehaviour
 
 		// Index 0 of GetComponentsInChildren can be the swine's own UIButtonMaxi, so index 1 is
 		// read as the first child button, which is shown again.
-		UIButtonMaxi[] swineLight = new UIButtonMaxi[2];
-		swineLight = swine.GetComponentsInChildren<UIButtonMaxi> ();
-		swineLight [1].Hide (false);
+		UIButtonMaxi[] swineChild = swine.GetComponentsInChildren<UIButtonMaxi> ();
+		swineChild [1].Hide (false);
 
 		swine.gotoAndStop (0);
 		if (scaleSwine != null) {
