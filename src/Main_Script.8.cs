@@ -71,8 +71,7 @@ public partial class Main_Script : MonoBehaviour {
 		swine.transform.position = new Vector3(-780, 530, swine.transform.position.z);
 		FadeSprite.Do(swine, EZAnimation.ANIM_MODE.To, new Color(1,1,1,1), EZAnimation.linear, 0, 0, null, null);
 
-		UIButtonMaxi[] swineChild = new UIButtonMaxi[2];
-		swineChild = swine.GetComponentsInChildren<UIButtonMaxi> ();
+		UIButtonMaxi[] swineChild = swine.GetComponentsInChildren<UIButtonMaxi> ();
 		swineChild[1].Hide (false);
 
 		swine.gotoAndStop (0);
@@ -170,8 +169,7 @@ public partial class Main_Script : MonoBehaviour {
 			cekStrLatar ();
 
 			latarBG = (Instantiate (Resources.Load ("InGame/background")) as GameObject).GetComponent<exSprite> ();
-			exSprite[] latarChild = new exSprite[2];
-			latarChild = latarBG.GetComponentsInChildren<exSprite>();						
+			exSprite[] latarChild = latarBG.GetComponentsInChildren<exSprite>();						
 
 			latarBG.GetComponent<Renderer> ().material.mainTexture = Resources.Load ("InGame/Latar/"+namaLatarLantai) as Texture2D;
 			latarChild [1].GetComponent<Renderer> ().material.mainTexture = Resources.Load ("InGame/Latar/"+namaLatarDinding) as Texture2D;
@@ -263,22 +261,21 @@ public partial class Main_Script : MonoBehaviour {
 			jenisLatar = 1;
 			prepare();
 		
-			Texture latarBox_1 = Resources.Load ("InGame/Latar/latar_kecil-kayu-lantai") as Texture2D;
-			Texture latarBox_2 = Resources.Load ("InGame/Latar/latar_kecil-kayu-dinding") as Texture2D;
+			Texture latarLantai = Resources.Load ("InGame/Latar/latar_kecil-kayu-lantai") as Texture2D;
+			Texture latarDinding = Resources.Load ("InGame/Latar/latar_kecil-kayu-dinding") as Texture2D;
 
 			latarBG = (Instantiate (Resources.Load ("InGame/background", typeof(exSprite)), new Vector3(0, 0, 900), Quaternion.identity)) as exSprite;
-			exSprite[] latarChild = new exSprite[2];
-			latarChild = latarBG.GetComponentsInChildren<exSprite>();	
+			exSprite[] latarChild = latarBG.GetComponentsInChildren<exSprite>();	
 
-			latarBG.GetComponent<Renderer> ().material.mainTexture = latarBox_1;
-			latarChild [1].GetComponent<Renderer> ().material.mainTexture = latarBox_2;
+			latarBG.GetComponent<Renderer> ().material.mainTexture = latarLantai;
+			latarChild [1].GetComponent<Renderer> ().material.mainTexture = latarDinding;
 			latarBG.width = latarChild[1].width = 1024;
 			latarBG.height = latarChild[1].height = 768;		
 
 			wallBig.gotoAndStop (0);
 			wallSmall.gotoAndStop (0);
 
-			latarBox_1 = latarBox_2 = null;
+			latarLantai = latarDinding = null;
 
 			if(this != null){
 				StartCoroutine (delayCheckCam ()); //cek CAMERA
