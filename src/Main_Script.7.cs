@@ -156,10 +156,8 @@ public partial class Main_Script : MonoBehaviour
 						if (mapObj [a, b].GetComponent<wolf_script> ().patroli.Count > 0) {
 							for (int c = 0; c < mapObj[a, b].GetComponent<wolf_script>().patroli.Count; c++) {
 								UIButtonMaxi tempWolfPatro = mapObj [a, b].GetComponent<wolf_script> ().patroli [c];
-								int tempKoorX = (int)(Mathf.Abs (tempWolfPatro.transform.position.x + xLatarNow) / 128f);
-								int tempKoorY = (int)(Mathf.Abs (tempWolfPatro.transform.position.y - yLatarNow) / 128f);
-								tempWolf.patroliPathX.Add (tempKoorX);
-								tempWolf.patroliPathY.Add (tempKoorY);
+								tempWolf.patroliPathX.Add ((int)(Mathf.Abs (tempWolfPatro.transform.position.x + xLatarNow) / 128f));
+								tempWolf.patroliPathY.Add ((int)(Mathf.Abs (tempWolfPatro.transform.position.y - yLatarNow) / 128f));
 							}
 						}
 						
