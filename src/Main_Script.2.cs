@@ -290,41 +290,36 @@ public partial class Main_Script : MonoBehaviour
 
             if (blhMove)
             {
-                Vector3 getPos2;
-                getPos2 = cam.ScreenToWorldPoint(Input.mousePosition);
+                Vector3 itemPos = cam.ScreenToWorldPoint(Input.mousePosition);
 
                 if (item[idxItem - 1] != null)
                 {
-                    item[idxItem - 1].transform.position = new Vector3(getPos2.x, getPos2.y, item[idxItem - 1].transform.position.z);
+                    item[idxItem - 1].transform.position = new Vector3(itemPos.x, itemPos.y, item[idxItem - 1].transform.position.z);
                 }
             }
 
             else if (moveSwine)
             {
-                Vector3 swinePos;
-                swinePos = cam.ScreenToWorldPoint(Input.mousePosition);
+                Vector3 swinePos = cam.ScreenToWorldPoint(Input.mousePosition);
                 swine.transform.position = new Vector3(swinePos.x, swinePos.y, swine.transform.position.z);
             }
 
             else if (moveDoor)
             {
-                Vector3 door2;
-                door2 = cam.ScreenToWorldPoint(Input.mousePosition);
-                door.transform.position = new Vector3(door2.x, door2.y, door.transform.position.z);
+                Vector3 doorPos = cam.ScreenToWorldPoint(Input.mousePosition);
+                door.transform.position = new Vector3(doorPos.x, doorPos.y, door.transform.position.z);
             }
 
             else if (moveDoorLever)
             {
-                Vector3 doorLever2;
-                doorLever2 = cam.ScreenToWorldPoint(Input.mousePosition);
-                doorLever.transform.position = new Vector3(doorLever2.x, doorLever2.y, doorLever.transform.position.z);
+                Vector3 doorLeverPos = cam.ScreenToWorldPoint(Input.mousePosition);
+                doorLever.transform.position = new Vector3(doorLeverPos.x, doorLeverPos.y, doorLever.transform.position.z);
             }
 
             else if (moveLaserLever)
             {
-                Vector3 laserLever2;
-                laserLever2 = cam.ScreenToWorldPoint(Input.mousePosition);
-                laserLever.transform.position = new Vector3(laserLever2.x, laserLever2.y, laserLever.transform.position.z);
+                Vector3 laserLeverPos = cam.ScreenToWorldPoint(Input.mousePosition);
+                laserLever.transform.position = new Vector3(laserLeverPos.x, laserLeverPos.y, laserLever.transform.position.z);
             }
         }
 
@@ -497,8 +492,7 @@ public partial class Main_Script : MonoBehaviour
                                                     {
                                                         map[i, j] = 0;
                                                         mapObj[i, j] = null;
-                                                        GameObject removed = item[idxItem - 1].gameObject;
-                                                        Destroy(removed);
+                                                        Destroy(item[idxItem - 1].gameObject);
                                                         idxItem--;
                                                     }
                                                 }
@@ -527,8 +521,7 @@ public partial class Main_Script : MonoBehaviour
                                                     {
                                                         map[i, j] = 0;
                                                         mapObj[i, j] = null;
-                                                        GameObject removed = item[idxItem - 1].gameObject;
-                                                        Destroy(removed);
+                                                        Destroy(item[idxItem - 1].gameObject);
                                                         idxItem--;
                                                     }
                                                 }
@@ -558,8 +551,7 @@ public partial class Main_Script : MonoBehaviour
                                                     {
                                                         map[i, j] = 0;
                                                         mapObj[i, j] = null;
-                                                        GameObject removed = item[idxItem - 1].gameObject;
-                                                        Destroy(removed);
+                                                        Destroy(item[idxItem - 1].gameObject);
                                                         idxItem--;
                                                     }
                                                 }
@@ -588,8 +580,7 @@ public partial class Main_Script : MonoBehaviour
                                                     {
                                                         map[i, j] = 0;
                                                         mapObj[i, j] = null;
-                                                        GameObject removed = item[idxItem - 1].gameObject;
-                                                        Destroy(removed);
+                                                        Destroy(item[idxItem - 1].gameObject);
                                                         idxItem--;
                                                     }
                                                 }
@@ -611,8 +602,7 @@ public partial class Main_Script : MonoBehaviour
                                                 {
                                                     map[i, j] = 0;
                                                     mapObj[i, j] = null;
-                                                    GameObject removed = item[idxItem - 1].gameObject;
-                                                    Destroy(removed);
+                                                    Destroy(item[idxItem - 1].gameObject);
                                                     idxItem--;
                                                 }
 
@@ -648,8 +638,7 @@ public partial class Main_Script : MonoBehaviour
                                                         {
                                                             map[i, j] = 0;
                                                             mapObj[i, j] = null;
-                                                            GameObject removed = item[idxItem - 1].gameObject;
-                                                            Destroy(removed);
+                                                            Destroy(item[idxItem - 1].gameObject);
                                                             idxItem--;
                                                         }
                                                     }
@@ -658,8 +647,7 @@ public partial class Main_Script : MonoBehaviour
                                                     {
                                                         map[i, j] = 0;
                                                         mapObj[i, j] = null;
-                                                        GameObject removed = item[idxItem - 1].gameObject;
-                                                        Destroy(removed);
+                                                        Destroy(item[idxItem - 1].gameObject);
                                                         idxItem--;
                                                     }
                                                 }
@@ -689,8 +677,7 @@ public partial class Main_Script : MonoBehaviour
                                             wolfInGame.RemoveAt(wolfInGame.Count - 1);
                                         }
 
-                                        GameObject removed = item[idxItem - 1].gameObject;
-                                        Destroy(removed);
+                                        Destroy(item[idxItem - 1].gameObject);
                                         idxItem--;
                                     }
 
@@ -726,11 +713,11 @@ public partial class Main_Script : MonoBehaviour
                                         item[idxItem - 1].transform.position = new Vector3(secEmptyObj[i, j].transform.position.x, secEmptyObj[i, j].transform.position.y - 50, item[idxItem - 1].transform.position.z);
 
                                         //cek laser part
-                                        for (int b = 0; b < laserInGame.Count - 1; b++)
+                                        for (int laserCek = 0; laserCek < laserInGame.Count - 1; laserCek++)
                                         {
-                                            if (Mathf.Round(laserInGame[b].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
+                                            if (Mathf.Round(laserInGame[laserCek].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
                                             {
-                                                if (Mathf.Round(laserInGame[b].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
+                                                if (Mathf.Round(laserInGame[laserCek].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
                                                 {
                                                     cekLaser = false;
                                                     break;
@@ -836,11 +823,11 @@ public partial class Main_Script : MonoBehaviour
                                         item[idxItem - 1].transform.position = new Vector3(secEmptyObj[i, j].transform.position.x, secEmptyObj[i, j].transform.position.y + 50, item[idxItem - 1].transform.position.z);
 
                                         //cek laser part
-                                        for (int c = 0; c < laserInGame.Count - 1; c++)
+                                        for (int laserCek = 0; laserCek < laserInGame.Count - 1; laserCek++)
                                         {
-                                            if (Mathf.Round(laserInGame[c].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
+                                            if (Mathf.Round(laserInGame[laserCek].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
                                             {
-                                                if (Mathf.Round(laserInGame[c].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
+                                                if (Mathf.Round(laserInGame[laserCek].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
                                                 {
                                                     cekLaser = false;
                                                     break;
@@ -945,11 +932,11 @@ public partial class Main_Script : MonoBehaviour
                                         item[idxItem - 1].transform.position = new Vector3(secEmptyObj[i, j].transform.position.x + 50, secEmptyObj[i, j].transform.position.y, item[idxItem - 1].transform.position.z);
 
                                         //cek laser part
-                                        for (int d = 0; d < laserInGame.Count - 1; d++)
+                                        for (int laserCek = 0; laserCek < laserInGame.Count - 1; laserCek++)
                                         {
-                                            if (Mathf.Round(laserInGame[d].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
+                                            if (Mathf.Round(laserInGame[laserCek].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
                                             {
-                                                if (Mathf.Round(laserInGame[d].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
+                                                if (Mathf.Round(laserInGame[laserCek].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
                                                 {
                                                     cekLaser = false;
                                                     break;
@@ -1054,11 +1041,11 @@ public partial class Main_Script : MonoBehaviour
                                         item[idxItem - 1].transform.position = new Vector3(secEmptyObj[i, j].transform.position.x - 50, secEmptyObj[i, j].transform.position.y, item[idxItem - 1].transform.position.z);
 
                                         //cek laser part
-                                        for (int e = 0; e < laserInGame.Count - 1; e++)
+                                        for (int laserCek = 0; laserCek < laserInGame.Count - 1; laserCek++)
                                         {
-                                            if (Mathf.Round(laserInGame[e].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
+                                            if (Mathf.Round(laserInGame[laserCek].transform.position.x) == Mathf.Round(item[idxItem - 1].transform.position.x))
                                             {
-                                                if (Mathf.Round(laserInGame[e].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
+                                                if (Mathf.Round(laserInGame[laserCek].transform.position.y) == Mathf.Round(item[idxItem - 1].transform.position.y))
                                                 {
                                                     cekLaser = false;
                                                     break;
@@ -1252,8 +1239,7 @@ public partial class Main_Script : MonoBehaviour
                                     {
                                         if (mapObj[i, j] == item[idx].gameObject)
                                         {
-                                            UIButtonMaxi tmp;
-                                            tmp = item[idx];
+                                            UIButtonMaxi tmp = item[idx];
                                             item[idx] = item[cek];
                                             item[cek] = tmp;
 

@@ -83,9 +83,9 @@ public partial class Main_Script : MonoBehaviour
 			scoutInGame [i].gameObject.GetComponent<scout_script> ().CancelInvoke ("checkScouting");
 
 
-			scoutInGame [i].transform.eulerAngles = new Vector3 (0, 0, (float)scoutInGame [i].gameObject.GetComponent<scout_script> ().normal);
+			scoutInGame [i].transform.eulerAngles = new Vector3 (0, 0, scoutInGame [i].gameObject.GetComponent<scout_script> ().normal);
 
-			scoutInGame [i].gameObject.GetComponent<scout_script> ().track.transform.eulerAngles = new Vector3 (0, 0, (float)scoutInGame [i].gameObject.GetComponent<scout_script> ().normal);
+			scoutInGame [i].gameObject.GetComponent<scout_script> ().track.transform.eulerAngles = new Vector3 (0, 0, scoutInGame [i].gameObject.GetComponent<scout_script> ().normal);
 			scoutInGame [i].gameObject.GetComponent<scout_script> ().track.transform.position = new Vector3 (-2000, 0, 1000);
 			scoutInGame [i].gameObject.GetComponent<scout_script> ().track.transform.parent = scoutInGame [i].transform;
 
@@ -99,35 +99,31 @@ public partial class Main_Script : MonoBehaviour
 		for (int i = 0; i < laserInGame.Count; i++) 
 		{
 			if (laserInGame [i].gameObject.GetComponent<laser_script> ().arahLaser == "atas") {
-				LineRenderer[] strRP = new LineRenderer[1];
-				strRP = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
-				strRP [0].SetPosition (0, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].SetPosition (1, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
+				LineRenderer[] beams = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
+				beams [0].SetPosition (0, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].SetPosition (1, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
 			} else if (laserInGame [i].gameObject.GetComponent<laser_script> ().arahLaser == "bawah") {
-				LineRenderer[] strRP = new LineRenderer[1];
-				strRP = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
-				strRP [0].SetPosition (0, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].SetPosition (1, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
+				LineRenderer[] beams = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
+				beams [0].SetPosition (0, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].SetPosition (1, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
 			} else if (laserInGame [i].gameObject.GetComponent<laser_script> ().arahLaser == "kiri") {
-				LineRenderer[] strRP = new LineRenderer[1];
-				strRP = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
-				strRP [0].SetPosition (0, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].SetPosition (1, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
+				LineRenderer[] beams = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
+				beams [0].SetPosition (0, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].SetPosition (1, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
 			} else if (laserInGame [i].gameObject.GetComponent<laser_script> ().arahLaser == "kanan") {
-				LineRenderer[] strRP = new LineRenderer[1];
-				strRP = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
-				strRP [0].SetPosition (0, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].SetPosition (1, new Vector3 (strRP [0].transform.position.x, strRP [0].transform.position.y, 1000));
-				strRP [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
+				LineRenderer[] beams = laserInGame [i].gameObject.GetComponentsInChildren<LineRenderer> ();
+				beams [0].SetPosition (0, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].SetPosition (1, new Vector3 (beams [0].transform.position.x, beams [0].transform.position.y, 1000));
+				beams [0].gameObject.GetComponent<BoxCollider> ().size = new Vector3 (0, 0, 0);
 			}
 
 		}
 
-		float tempSwineSpotX = swine.transform.position.x;
-		float tempSwineSpotY = swine.transform.position.y;
+		float spotX = swine.transform.position.x;
+		float spotY = swine.transform.position.y;
 
 		playGame.gotoAndStop (0);
 		// Detaching the stop button's delegate means a second press does nothing until a new run
@@ -142,8 +138,7 @@ public partial class Main_Script : MonoBehaviour
 		// its default box of center zero and size (30, 100, 5).
 		for (int i = 0; i < wolfInGame.Count; i++) 
 		{
-			BoxCollider[] thisWolfCollider = new BoxCollider[3];
-			thisWolfCollider = wolfInGame [i].gameObject.GetComponentsInChildren<BoxCollider> ();
+			BoxCollider[] thisWolfCollider = wolfInGame [i].gameObject.GetComponentsInChildren<BoxCollider> ();
 
 			thisWolfCollider [1].GetComponent<Collider> ().enabled = false;
 			thisWolfCollider [2].GetComponent<Collider> ().enabled = false;
@@ -160,14 +155,14 @@ public partial class Main_Script : MonoBehaviour
 			// The guard's current x,y is read before animWolf is stopped and written back
 			// afterwards. This pins the guard where the tween left it, and the map rebuild below
 			// then moves it to its grid cell.
-			tempSwineSpotX = wolfInGame [i].gameObject.transform.position.x;
-			tempSwineSpotY = wolfInGame [i].gameObject.transform.position.y;
+			spotX = wolfInGame [i].gameObject.transform.position.x;
+			spotY = wolfInGame [i].gameObject.transform.position.y;
 			if (wolfInGame [i].gameObject.GetComponent<wolf_script> ().animWolf != null) 
 			{
 				wolfInGame [i].gameObject.GetComponent<wolf_script> ().animWolf.Stop ();
 				wolfInGame [i].gameObject.GetComponent<wolf_script> ().animWolf = null;
 			}
-			wolfInGame [i].gameObject.transform.position = new Vector3 (tempSwineSpotX, tempSwineSpotY, wolfInGame [i].gameObject.transform.position.z);
+			wolfInGame [i].gameObject.transform.position = new Vector3 (spotX, spotY, wolfInGame [i].gameObject.transform.position.z);
 			wolfInGame [i].gameObject.GetComponent<UIButtonMaxi>().gotoAndStop(0);
 		}
 
@@ -177,13 +172,13 @@ public partial class Main_Script : MonoBehaviour
 
 		// Like the guards, the swine is pinned at its current x,y once animSwine stops. Its final
 		// spot is set in the map loop, at the cell holding 20.
-		tempSwineSpotX = swine.transform.position.x;
-		tempSwineSpotY = swine.transform.position.y;
+		spotX = swine.transform.position.x;
+		spotY = swine.transform.position.y;
 		if (animSwine != null) 
 		{
 			animSwine.Stop ();
 		}
-		swine.transform.position = new Vector3 (tempSwineSpotX, tempSwineSpotY, swine.transform.position.z);
+		swine.transform.position = new Vector3 (spotX, spotY, swine.transform.position.z);
 
 
 		// A fade with zero duration and zero delay sets the swine straight back to opaque white,
@@ -192,9 +187,8 @@ public partial class Main_Script : MonoBehaviour
 
 		// Index 0 of GetComponentsInChildren can be the swine's own UIButtonMaxi, so index 1 is
 		// read as the first child button, which is shown again.
-		UIButtonMaxi[] swineLight = new UIButtonMaxi[2];
-		swineLight = swine.GetComponentsInChildren<UIButtonMaxi> ();
-		swineLight [1].Hide (false);
+		UIButtonMaxi[] swineChild = swine.GetComponentsInChildren<UIButtonMaxi> ();
+		swineChild [1].Hide (false);
 
 		swine.gotoAndStop (0);
 		if (scaleSwine != null) {
@@ -329,21 +323,21 @@ public partial class Main_Script : MonoBehaviour
 									item [idxItem - 1].gameObject.GetComponent<box_script> ().StopAllCoroutines ();
 									if (map [i, j] == 3) {
 										item [idxItem - 1].gameObject.GetComponent<box_script> ().iceStop = true;
-										tempSwineSpotX = item [idxItem - 1].transform.position.x;
-										tempSwineSpotY = item [idxItem - 1].transform.position.y;
+										spotX = item [idxItem - 1].transform.position.x;
+										spotY = item [idxItem - 1].transform.position.y;
 										if (item [idxItem - 1].gameObject.GetComponent<box_script> ().animIce != null) {
 											item [idxItem - 1].gameObject.GetComponent<box_script> ().animIce.End ();
 											item [idxItem - 1].gameObject.GetComponent<box_script> ().animIce = null;
 										}
-										item [idxItem - 1].transform.position = new Vector3 (tempSwineSpotX, tempSwineSpotY, item [idxItem - 1].transform.position.z);
+										item [idxItem - 1].transform.position = new Vector3 (spotX, spotY, item [idxItem - 1].transform.position.z);
 									}
 									item [idxItem - 1].gameObject.GetComponent<box_script> ().blowMove = false;
 									item [idxItem - 1].gameObject.GetComponent<box_script> ().onblowing = false;
 									if (item [idxItem - 1].gameObject.GetComponent<box_script> ().animBlow != null) {
-										tempSwineSpotX = item [idxItem - 1].transform.position.x;
-										tempSwineSpotY = item [idxItem - 1].transform.position.y;
+										spotX = item [idxItem - 1].transform.position.x;
+										spotY = item [idxItem - 1].transform.position.y;
 										item [idxItem - 1].gameObject.GetComponent<box_script> ().animBlow.End ();
-										item [idxItem - 1].transform.position = new Vector3 (tempSwineSpotX, tempSwineSpotY, item [idxItem - 1].transform.position.z);
+										item [idxItem - 1].transform.position = new Vector3 (spotX, spotY, item [idxItem - 1].transform.position.z);
 									}
 								}
 							}
