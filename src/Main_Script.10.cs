@@ -243,28 +243,26 @@ public partial class Main_Script : MonoBehaviour {
 			clean();
 			gameMode = 2;
 			jenisLatar = 1;
-			UIButtonMaxi[] column = new UIButtonMaxi[3];
 			// Relies on the hero having at least three UIButtonMaxi components in its hierarchy.
 			// Index 1 is shown in style 1 and index 2 in style 2.
-			column = swine.GetComponentsInChildren<UIButtonMaxi>();
-			column[1].gameObject.GetComponent<UIButtonMaxi>().Hide(true);
-			column[2].gameObject.GetComponent<UIButtonMaxi>().Hide(false);
+			UIButtonMaxi[] childButtons = swine.GetComponentsInChildren<UIButtonMaxi>();
+			childButtons[1].gameObject.GetComponent<UIButtonMaxi>().Hide(true);
+			childButtons[2].gameObject.GetComponent<UIButtonMaxi>().Hide(false);
 			// Baju Oriental
-			column = oriWolf.GetComponentsInChildren<UIButtonMaxi>();
-			column[1].gotoAndStop(1);
+			childButtons = oriWolf.GetComponentsInChildren<UIButtonMaxi>();
+			childButtons[1].gotoAndStop(1);
 			// Set latar
-			Texture2D texture = Resources.Load("InGame/Latar/latar_besar-lantai") as Texture2D;
-			Texture2D texture2 = Resources.Load("InGame/Latar/latar_besar-dinding") as Texture2D;
+			Texture2D floorTexture = Resources.Load("InGame/Latar/latar_besar-lantai") as Texture2D;
+			Texture2D wallTexture = Resources.Load("InGame/Latar/latar_besar-dinding") as Texture2D;
 			// Creates a new background. Index 0 of GetComponentsInChildren is the root sprite
 			// itself, which takes the floor texture, and index 1 takes the wall texture. Style 2
 			// uses a 1409 × 1153 size and style 1 uses 1024 × 768.
 			latarBG = Instantiate(Resources.Load("InGame/background", typeof(exSprite)), new Vector3(0f, 0f, 900f), Quaternion.identity) as exSprite;
-			exSprite[] var = new exSprite[2];
-			var = latarBG.GetComponentsInChildren<exSprite>();
-			latarBG.GetComponent<Renderer>().material.mainTexture = texture;
-			var[1].GetComponent<Renderer>().material.mainTexture = texture2;
-			latarBG.width = var[1].width = 1409f;
-			latarBG.height = var[1].height = 1153f;
+			exSprite[] latarParts = latarBG.GetComponentsInChildren<exSprite>();
+			latarBG.GetComponent<Renderer>().material.mainTexture = floorTexture;
+			latarParts[1].GetComponent<Renderer>().material.mainTexture = wallTexture;
+			latarBG.width = latarParts[1].width = 1409f;
+			latarBG.height = latarParts[1].height = 1153f;
 			// Style 2 wall frames are gameMode + jenisLatar, so 2 + 1 = frame 3 here.
 			wallBig.gotoAndStop(Mathf.Abs(gameMode + jenisLatar));
 			wallSmall.gotoAndStop(Mathf.Abs(gameMode + jenisLatar));
@@ -275,23 +273,21 @@ public partial class Main_Script : MonoBehaviour {
 			clean();
 			gameMode = 1;
 			jenisLatar = 1;
-			UIButtonMaxi[] column = new UIButtonMaxi[3];
-			column = swine.GetComponentsInChildren<UIButtonMaxi>();
-			column[1].gameObject.GetComponent<UIButtonMaxi>().Hide(false);
-			column[2].gameObject.GetComponent<UIButtonMaxi>().Hide(true);
+			UIButtonMaxi[] childButtons = swine.GetComponentsInChildren<UIButtonMaxi>();
+			childButtons[1].gameObject.GetComponent<UIButtonMaxi>().Hide(false);
+			childButtons[2].gameObject.GetComponent<UIButtonMaxi>().Hide(true);
 			// Baju Oriental
-			column = oriWolf.GetComponentsInChildren<UIButtonMaxi>();
-			column[1].gotoAndStop(0);
+			childButtons = oriWolf.GetComponentsInChildren<UIButtonMaxi>();
+			childButtons[1].gotoAndStop(0);
 			// Set latar
-			Texture2D texture = Resources.Load("InGame/Latar/latar_kecil-kayu-lantai") as Texture2D;
-			Texture2D texture2 = Resources.Load("InGame/Latar/latar_kecil-kayu-dinding") as Texture2D;
+			Texture2D floorTexture = Resources.Load("InGame/Latar/latar_kecil-kayu-lantai") as Texture2D;
+			Texture2D wallTexture = Resources.Load("InGame/Latar/latar_kecil-kayu-dinding") as Texture2D;
 			latarBG = Instantiate(Resources.Load("InGame/background", typeof(exSprite)), new Vector3(0f, 0f, 900f), Quaternion.identity) as exSprite;
-			exSprite[] var = new exSprite[2];
-			var = latarBG.GetComponentsInChildren<exSprite>();
-			latarBG.GetComponent<Renderer>().material.mainTexture = texture;
-			var[1].GetComponent<Renderer>().material.mainTexture = texture2;
-			latarBG.width = var[1].width = 1024f;
-			latarBG.height = var[1].height = 768f;
+			exSprite[] latarParts = latarBG.GetComponentsInChildren<exSprite>();
+			latarBG.GetComponent<Renderer>().material.mainTexture = floorTexture;
+			latarParts[1].GetComponent<Renderer>().material.mainTexture = wallTexture;
+			latarBG.width = latarParts[1].width = 1024f;
+			latarBG.height = latarParts[1].height = 768f;
 			// Style 1 wall frames are |gameMode − jenisLatar|, so |1 − 1| = frame 0.
 			wallBig.gotoAndStop(Mathf.Abs(gameMode - jenisLatar));
 			wallSmall.gotoAndStop(Mathf.Abs(gameMode - jenisLatar));
@@ -366,12 +362,11 @@ public partial class Main_Script : MonoBehaviour {
 			// the resource paths. The new textures go onto the existing latarBG, so a background
 			// must already have been created.
 			cekStrLatar();
-			Texture2D texture = Resources.Load("InGame/Latar/" + namaLatarLantai) as Texture2D;
-			Texture2D texture2 = Resources.Load("InGame/Latar/" + namaLatarDinding) as Texture2D;
-			exSprite[] var = new exSprite[2];
-			var = latarBG.GetComponentsInChildren<exSprite>();
-			latarBG.GetComponent<Renderer>().material.mainTexture = texture;
-			var[1].GetComponent<Renderer>().material.mainTexture = texture2;
+			Texture2D floorTexture = Resources.Load("InGame/Latar/" + namaLatarLantai) as Texture2D;
+			Texture2D wallTexture = Resources.Load("InGame/Latar/" + namaLatarDinding) as Texture2D;
+			exSprite[] latarParts = latarBG.GetComponentsInChildren<exSprite>();
+			latarBG.GetComponent<Renderer>().material.mainTexture = floorTexture;
+			latarParts[1].GetComponent<Renderer>().material.mainTexture = wallTexture;
 		}
 	}
 
@@ -413,12 +408,11 @@ public partial class Main_Script : MonoBehaviour {
 				}
 			}
 			cekStrLatar();
-			Texture2D texture = Resources.Load("InGame/Latar/" + namaLatarLantai) as Texture2D;
-			Texture2D texture2 = Resources.Load("InGame/Latar/" + namaLatarDinding) as Texture2D;
-			exSprite[] var = new exSprite[2];
-			var = latarBG.GetComponentsInChildren<exSprite>();
-			latarBG.GetComponent<Renderer>().material.mainTexture = texture;
-			var[1].GetComponent<Renderer>().material.mainTexture = texture2;
+			Texture2D floorTexture = Resources.Load("InGame/Latar/" + namaLatarLantai) as Texture2D;
+			Texture2D wallTexture = Resources.Load("InGame/Latar/" + namaLatarDinding) as Texture2D;
+			exSprite[] latarParts = latarBG.GetComponentsInChildren<exSprite>();
+			latarBG.GetComponent<Renderer>().material.mainTexture = floorTexture;
+			latarParts[1].GetComponent<Renderer>().material.mainTexture = wallTexture;
 		}
 	}
 
@@ -446,8 +440,8 @@ public partial class Main_Script : MonoBehaviour {
 	/// </summary>
 	void klikDoor(IUIObject obj) {
 		if (onLevelEditor && !startPlay && !modeRotate && !modePatroli) {
-			Vector3 varTable = cam.ScreenToWorldPoint(Input.mousePosition);
-			door.transform.position = new Vector3(varTable.x, varTable.y, door.transform.position.z);
+			Vector3 pointer = cam.ScreenToWorldPoint(Input.mousePosition);
+			door.transform.position = new Vector3(pointer.x, pointer.y, door.transform.position.z);
 			moveDoor = true;
 		}
 	}
@@ -457,8 +451,8 @@ public partial class Main_Script : MonoBehaviour {
 	/// </summary>
 	void klikDoorLever(IUIObject obj) {
 		if (onLevelEditor && !startPlay && !modeRotate && !modePatroli) {
-			Vector3 varTable = cam.ScreenToWorldPoint(Input.mousePosition);
-			doorLever.transform.position = new Vector3(varTable.x, varTable.y, doorLever.transform.position.z);
+			Vector3 pointer = cam.ScreenToWorldPoint(Input.mousePosition);
+			doorLever.transform.position = new Vector3(pointer.x, pointer.y, doorLever.transform.position.z);
 			moveDoorLever = true;
 		}
 	}
@@ -468,8 +462,8 @@ public partial class Main_Script : MonoBehaviour {
 	/// </summary>
 	void klikLaserLever(IUIObject obj) {
 		if (onLevelEditor && !startPlay && !modeRotate && !modePatroli) {
-			Vector3 varTable = cam.ScreenToWorldPoint(Input.mousePosition);
-			laserLever.transform.position = new Vector3(varTable.x, varTable.y, laserLever.transform.position.z);
+			Vector3 pointer = cam.ScreenToWorldPoint(Input.mousePosition);
+			laserLever.transform.position = new Vector3(pointer.x, pointer.y, laserLever.transform.position.z);
 			moveLaserLever = true;
 		}
 	}
@@ -488,9 +482,9 @@ public partial class Main_Script : MonoBehaviour {
 					idxSwineXBef = (int) (Mathf.Abs(swine.transform.position.x + xLatarNow) / 128);
 					idxSwineYBef = (int) (Mathf.Abs(swine.transform.position.y - yLatarNow) / 128);
 				}
-				Vector3 varTable = cam.ScreenToWorldPoint(Input.mousePosition);
+				Vector3 pointer = cam.ScreenToWorldPoint(Input.mousePosition);
 				// z 800 puts the hero in front of the route lines at 810.
-				swine.transform.position = new Vector3(varTable.x, varTable.y, 800f);
+				swine.transform.position = new Vector3(pointer.x, pointer.y, 800f);
 				moveSwine = true;
 			} else {
 				// In rotate mode each click turns the hero 90 degrees. The angles 0, 90, 180 and
@@ -524,10 +518,10 @@ public partial class Main_Script : MonoBehaviour {
 				// indices are row first, koorSwineY then koorSwineX.
 				jalur.Add(emptyObj[koorSwineY, koorSwineX]);
 				idxJalur = 0;
-				Vector3 varTable = cam.ScreenToWorldPoint(Input.mousePosition);
+				Vector3 pointer = cam.ScreenToWorldPoint(Input.mousePosition);
 				// The check marker appears at the pointer at z 850. awalDrag keeps that start
 				// point for the drag, which dragJalur marks as active.
-				check.transform.position = new Vector3(varTable.x, varTable.y, 850f);
+				check.transform.position = new Vector3(pointer.x, pointer.y, 850f);
 				awalDrag = check.transform.position;
 				check.Hide(false);
 				dragJalur = true;
