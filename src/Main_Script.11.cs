@@ -30,35 +30,31 @@ public partial class Main_Script : MonoBehaviour
         {
             if(laserInGame[x].gameObject.GetComponent<laser_script>().arahLaser == "atas")
             {
-                LineRenderer[] line = new LineRenderer[1];
                 // GetComponentsInChildren also searches the laser object itself, and only the
                 // first LineRenderer found, line[0], is changed. The laser must have at least one,
                 // or line[0] throws.
-                line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
+                LineRenderer[] line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
                 line[0].SetPosition(0, new Vector3(line[0].transform.position.x, line[0].transform.position.y, 1000));
                 line[0].SetPosition(1, new Vector3(line[0].transform.position.x, line[0].transform.position.y, 1000));
                 line[0].gameObject.GetComponent<BoxCollider>().size = new Vector3(0, 0, 0);
             }
             else if (laserInGame[x].gameObject.GetComponent<laser_script>().arahLaser == "bawah")
             {
-                LineRenderer[] line = new LineRenderer[1];
-                line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
+                LineRenderer[] line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
                 line[0].SetPosition(0, new Vector3(line[0].transform.position.x, line[0].transform.position.y, 1000));
                 line[0].SetPosition(1, new Vector3(line[0].transform.position.x, line[0].transform.position.y, 1000));
                 line[0].gameObject.GetComponent<BoxCollider>().size = new Vector3(0, 0, 0);
             }
             else if (laserInGame[x].gameObject.GetComponent<laser_script>().arahLaser == "kiri")
             {
-                LineRenderer[] line = new LineRenderer[1];
-                line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
+                LineRenderer[] line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
                 line[0].SetPosition(0, new Vector3(line[0].transform.position.x, line[0].transform.position.y, 1000));
                 line[0].SetPosition(1, new Vector3(line[0].transform.position.x, line[0].transform.position.y, 1000));
                 line[0].gameObject.GetComponent<BoxCollider>().size = new Vector3(0, 0, 0);
             }
             else if(laserInGame[x].gameObject.GetComponent<laser_script>().arahLaser == "kanan")
             {
-                LineRenderer[] line = new LineRenderer[1];
-                line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
+                LineRenderer[] line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
                 line[0].SetPosition(0, new Vector3(line[0].transform.position.x, line[0].transform.position.y, 1000));
                 line[0].SetPosition(1, new Vector3(line[0].transform.position.x, line[0].transform.position.y, 1000));
                 line[0].gameObject.GetComponent<BoxCollider>().size = new Vector3(0, 0, 0);
@@ -84,8 +80,7 @@ public partial class Main_Script : MonoBehaviour
                 // horizontal branches take their row from laserY. The value is shifted by 1 when
                 // it indexes secEmptyObj, so laserX 0 reads column 1.
                 gtMatrix = laserInGame[x].gameObject.GetComponent<laser_script>().laserX;
-                LineRenderer[] line = new LineRenderer[1];
-                line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
+                LineRenderer[] line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
                 // Clears what laserCheck last recorded, so each on-period starts with no stored
                 // object. objekPos is parked at a far-off point whose signs differ by direction.
                 line[0].GetComponent<laserCheck>().objekCol = null;
@@ -127,8 +122,7 @@ public partial class Main_Script : MonoBehaviour
             {
                 int gtMatrix;
                 gtMatrix = laserInGame[x].gameObject.GetComponent<laser_script>().laserX;
-                LineRenderer[] line = new LineRenderer[1];
-                line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
+                LineRenderer[] line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
                 line[0].GetComponent<laserCheck>().objekCol = null;
                 line[0].GetComponent<laserCheck>().onCek = false;
                 line[0].GetComponent<laserCheck>().objekPos = new Vector3(1000, -1000, 1000);
@@ -161,8 +155,7 @@ public partial class Main_Script : MonoBehaviour
                 // Horizontal lasers read their row from laserY and run along x. Their collider is
                 // therefore long in x (900 or 1250) and 3 thick in y.
                 gtMatrix = laserInGame[x].gameObject.GetComponent<laser_script>().laserY;
-                LineRenderer[] line = new LineRenderer[1];
-                line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
+                LineRenderer[] line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
                 line[0].GetComponent<laserCheck>().objekCol = null;
                 line[0].GetComponent<laserCheck>().onCek = false;
                 line[0].GetComponent<laserCheck>().objekPos = new Vector3(-1000, 1000, 1000);
@@ -192,8 +185,7 @@ public partial class Main_Script : MonoBehaviour
             {
                 int gtMatrix;
                 gtMatrix = laserInGame[x].gameObject.GetComponent<laser_script>().laserY;
-                LineRenderer[] line = new LineRenderer[1];
-                line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
+                LineRenderer[] line = laserInGame[x].gameObject.GetComponentsInChildren<LineRenderer>();
                 line[0].GetComponent<laserCheck>().objekCol = null;
                 line[0].GetComponent<laserCheck>().onCek = false;
                 line[0].GetComponent<laserCheck>().objekPos = new Vector3(1000, 1000, 1000);
