@@ -305,13 +305,11 @@ public partial class Main_Script : MonoBehaviour {
 					if (mapObj [di, dj] != null) {
 						saveObj = mapObj [di, dj];
 
-						int temp;
-
-						temp = map [di, dj];
+						int tileCode = map [di, dj];
 
 						// Codes 1, 2, 3, 7, 8 and 9 can be entered only when box_script.checkBox
 						// allows the push; an object without box_script blocks.
-						if (temp == 1 || temp == 2 || temp == 3 || temp == 7 || temp == 8 || temp == 9) {
+						if (tileCode == 1 || tileCode == 2 || tileCode == 3 || tileCode == 7 || tileCode == 8 || tileCode == 9) {
 							
 							// An escalator in the cell beyond the target whose arahExtraItem
 							// differs from arahSwine blocks the push, and the target object is
@@ -343,32 +341,31 @@ public partial class Main_Script : MonoBehaviour {
 
 								// A successful push of a code-9 object reports IDAch[25] to
 								// SaveValue.
-								if (temp == 9 && blhGerak) {
+								if (tileCode == 9 && blhGerak) {
 									SaveValue.Instance.checkRequired (SaveValue.Instance.IDAch [25]);
 								}
 							}
 
 						}
 
-						else if (temp == 4 || temp == 5 || temp == 6 || temp == 10) {
+						else if (tileCode == 4 || tileCode == 5 || tileCode == 6 || tileCode == 10) {
 							//Obstacle
 
-							killerObj_script objKiller = mapObj [di, dj].GetComponent<killerObj_script> ();
 							// The hazard is triggered through dangerous with its code, but the
 							// step still goes ahead; the walk animation is skipped while
 							// isJumpOver is set.
-							objKiller.dangerous (temp);
+							mapObj [di, dj].GetComponent<killerObj_script> ().dangerous (tileCode);
 							blhGerak = true;
 							if (!isJumpOver) {
 								swine.playAnimCode ("jalan");
 							}
-						} else if (temp == 11 || temp == 12 || temp == 13 || temp == 14) {
+						} else if (tileCode == 11 || tileCode == 12 || tileCode == 13 || tileCode == 14) {
 							//soliter & bush & wolf&queen & escalator
 							bool dontLetFreeze = false;
 
 							// Codes 11 and 12 on the pig's own cell let it carry on without
 							// freezing.
-							if (temp == 11 || temp == 12) {
+							if (tileCode == 11 || tileCode == 12) {
 								if (koorSwineY == di && koorSwineX == dj) {
 									blhGerak = true;
 									dontLetFreeze = true;
@@ -378,7 +375,7 @@ public partial class Main_Script : MonoBehaviour {
 							bool found = false;
 							// For code 13, a wolf whose truncated grid cell equals the target sets
 							// found, which later makes the step freeze.
-							if (temp == 13 && !dontLetFreeze) {
+							if (tileCode == 13 && !dontLetFreeze) {
 								for (int k = 0; k < wolfInGame.Count; k++) {
 									if (wolfInGame [k] != null) {
 										if (((int)(Mathf.Abs (wolfInGame [k].gameObject.transform.position.y - yLatarNow) / 128)) == di) {
@@ -401,7 +398,7 @@ public partial class Main_Script : MonoBehaviour {
 									swine.playAnimCode ("jalan");
 									blhGerak = true;
 
-									if (temp == 14) {
+									if (tileCode == 14) {
 										if (mapObj [di, dj].gameObject.GetComponent<extraItems_script> ().arahExtraItem != arahSwine) {
 											if (mapObj [di, dj].gameObject.GetComponent<extraItems_script> ().arahExtraItem == "atas") {
 
@@ -448,7 +445,7 @@ public partial class Main_Script : MonoBehaviour {
 								//freeze
 							}
 
-						} else if (temp == 16) {
+						} else if (tileCode == 16) {
 
 							//friend
 
@@ -482,8 +479,7 @@ public partial class Main_Script : MonoBehaviour {
 										// children, since itemNow[0] and itemNow[1] are both
 										// faded. getIdxItem becomes the last index below idxItem
 										// whose item equals itemNow[0].
-										UIButtonMaxi[] itemNow = new UIButtonMaxi[2];
-										itemNow = mapObj [di,dj].GetComponentsInChildren<UIButtonMaxi> ();
+										UIButtonMaxi[] itemNow = mapObj [di,dj].GetComponentsInChildren<UIButtonMaxi> ();
 
 										for (int a = 0; a < idxItem; a++) {
 											if (item [a] == itemNow [0]) {
@@ -516,7 +512,7 @@ public partial class Main_Script : MonoBehaviour {
 								}
 							}
 						}
-						else if(temp == 17 || temp == 18 || temp == 19){
+						else if(tileCode == 17 || tileCode == 18 || tileCode == 19){
 							// Codes 17, 18 and 19 always block; the refusal branch below reacts to
 							// 17 differently from 18 and 19.
 							blhGerak = false;
