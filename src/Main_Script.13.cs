@@ -130,8 +130,7 @@ public partial class Main_Script : MonoBehaviour {
 					}
 					else if(getType == 10) // Jatuh dari Lubang
 					{
-						UIButtonMaxi[] spriteButton = new UIButtonMaxi[2];
-						spriteButton = swine.GetComponentsInChildren<UIButtonMaxi>();
+						UIButtonMaxi[] spriteButton = swine.GetComponentsInChildren<UIButtonMaxi>();
 						spriteButton[1].Hide(true);
 						SC.playJatuh();
 						FadeSprite.Do(swine, EZAnimation.ANIM_MODE.To, new Color(1,1,1,0), EZAnimation.linear, 0.8f, 0.5f); 
@@ -402,8 +401,7 @@ public partial class Main_Script : MonoBehaviour {
 							//Destroy yang berada di awal
 							if(getType == 1 || getType == 2)
 							{
-								box_script boxS = saveObj.GetComponent<box_script>();
-								boxS.endBox();
+								saveObj.GetComponent<box_script>().endBox();
 							}
 							if(getBox != null)
 							{
@@ -829,40 +827,40 @@ public partial class Main_Script : MonoBehaviour {
 						if(fanInGame.Count > 0 && !dead && getType != 12 && getType != 14)
 						{
 							for (int f = 0; f < fanInGame.Count; f++) {
-								int swineX = fanInGame[f].gameObject.GetComponent<fan_script>().koorFanX;
-								int swineY = fanInGame[f].gameObject.GetComponent<fan_script>().koorFanY;
+								int fanX = fanInGame[f].gameObject.GetComponent<fan_script>().koorFanX;
+								int fanY = fanInGame[f].gameObject.GetComponent<fan_script>().koorFanY;
 								if (fanInGame[f].gameObject.GetComponent<fan_script>().arahFan == "atas") {
 									for (int i = l-1; i > 0; i--){
-										if(map[i,swineX] == 3)//jika ada es
+										if(map[i,fanX] == 3)//jika ada es
 										{
-											if(idx < jalur.Count && jalur[idx] == emptyObj[i,swineX] || idx >= jalur.Count)
+											if(idx < jalur.Count && jalur[idx] == emptyObj[i,fanX] || idx >= jalur.Count)
 											{
-												if(mapObj[i,swineX] != null && mapObj[i,swineX].GetComponent<box_script>().animIce == null)
+												if(mapObj[i,fanX] != null && mapObj[i,fanX].GetComponent<box_script>().animIce == null)
 												{
-													AnimatePosition.Do (mapObj[i,swineX], EZAnimation.ANIM_MODE.To, new Vector3(mapObj[i,swineX].transform.position.x, mapObj[i,swineX].transform.position.y, mapObj[i,swineX].transform.position.z), EZAnimation.linear, 0, 0, null, mapObj[i,swineX].GetComponent<box_script>().cekIceMove);
+													AnimatePosition.Do (mapObj[i,fanX], EZAnimation.ANIM_MODE.To, new Vector3(mapObj[i,fanX].transform.position.x, mapObj[i,fanX].transform.position.y, mapObj[i,fanX].transform.position.z), EZAnimation.linear, 0, 0, null, mapObj[i,fanX].GetComponent<box_script>().cekIceMove);
 												}
 												jalur.Clear();
 											}
 											break;
 										}
-										if(map[i,swineX] == 1 || map[i,swineX] == 2 || map[i,swineX] == 9) //jika ada benda atau ranjau
+										if(map[i,fanX] == 1 || map[i,fanX] == 2 || map[i,fanX] == 9) //jika ada benda atau ranjau
 										{
-											fanInGame[f].gameObject.GetComponent<fan_script>().blowItem(mapObj[i,swineX], i, swineX, map[i,swineX]);
+											fanInGame[f].gameObject.GetComponent<fan_script>().blowItem(mapObj[i,fanX], i, fanX, map[i,fanX]);
 											break;
 										}
-										if((map[i,swineX] == 20 || (koorSwineY == i && koorSwineX == swineX)) && map[i,swineX] != 8) //jika swine ditemukan (dengan syarat bukan bolong)
+										if((map[i,fanX] == 20 || (koorSwineY == i && koorSwineX == fanX)) && map[i,fanX] != 8) //jika swine ditemukan (dengan syarat bukan bolong)
 										{
 											//cek apakah sebelum swine ada penghalang atau tidak
-											if(map[i-1,swineX] != 1 && map[i-1,swineX] != 2 && map[i-1,swineX] != 3
-											   && map[i-1,swineX] != 7 && map[i-1,swineX] != 8 && map[i-1,swineX] != 9 && map[i-1,swineX] != 18
-											   && map[i-1,swineX] != -18 && map[i-1,swineX] != 19)
+											if(map[i-1,fanX] != 1 && map[i-1,fanX] != 2 && map[i-1,fanX] != 3
+											   && map[i-1,fanX] != 7 && map[i-1,fanX] != 8 && map[i-1,fanX] != 9 && map[i-1,fanX] != 18
+											   && map[i-1,fanX] != -18 && map[i-1,fanX] != 19)
 											{
 												swine.StopAnim();
 												callBlowSwine(fanInGame[f].gameObject.GetComponent<fan_script>().arahFan);
 											}
 											break;
 										}
-										if(map[i,swineX] == 7 || map[i,swineX] == 8 || map[i,swineX] == 18 || map[i,swineX] == -18 || map[i,swineX] == 19)
+										if(map[i,fanX] == 7 || map[i,fanX] == 8 || map[i,fanX] == 18 || map[i,fanX] == -18 || map[i,fanX] == 19)
 										{
 											break;
 										}
@@ -870,36 +868,36 @@ public partial class Main_Script : MonoBehaviour {
 								}
 								else if (fanInGame[f].gameObject.GetComponent<fan_script>().arahFan == "bawah") {
 									for (int i = 0; i < l-1; i++){
-										if(map[i,swineX] == 3)//jika ada es
+										if(map[i,fanX] == 3)//jika ada es
 										{
-											if(idx < jalur.Count && jalur[idx] == emptyObj[i,swineX] || idx >= jalur.Count)
+											if(idx < jalur.Count && jalur[idx] == emptyObj[i,fanX] || idx >= jalur.Count)
 											{
-												if(mapObj[i,swineX] != null && mapObj[i,swineX].GetComponent<box_script>().animIce == null)
+												if(mapObj[i,fanX] != null && mapObj[i,fanX].GetComponent<box_script>().animIce == null)
 												{
-													AnimatePosition.Do (mapObj[i,swineX], EZAnimation.ANIM_MODE.To, new Vector3(mapObj[i,swineX].transform.position.x, mapObj[i,swineX].transform.position.y, mapObj[i,swineX].transform.position.z), EZAnimation.linear, 0f, 0, null, mapObj[i,swineX].GetComponent<box_script>().cekIceMove);
+													AnimatePosition.Do (mapObj[i,fanX], EZAnimation.ANIM_MODE.To, new Vector3(mapObj[i,fanX].transform.position.x, mapObj[i,fanX].transform.position.y, mapObj[i,fanX].transform.position.z), EZAnimation.linear, 0f, 0, null, mapObj[i,fanX].GetComponent<box_script>().cekIceMove);
 												}
 												jalur.Clear();
 											}
 											break;
 										}
-										if(map[i,swineX] == 1 || map[i,swineX] == 2 || map[i,swineX] == 9) //jika ada benda atau ranjau
+										if(map[i,fanX] == 1 || map[i,fanX] == 2 || map[i,fanX] == 9) //jika ada benda atau ranjau
 										{
-											fanInGame[f].gameObject.GetComponent<fan_script>().blowItem(mapObj[i,swineX], i, swineX, map[i,swineX]);
+											fanInGame[f].gameObject.GetComponent<fan_script>().blowItem(mapObj[i,fanX], i, fanX, map[i,fanX]);
 											break;
 										}
-										if((map[i,swineX] == 20 || (koorSwineY == i && koorSwineX == swineX)) && map[i,swineX] != 8) //jika swine ditemukan (dengan syarat bukan bolong)
+										if((map[i,fanX] == 20 || (koorSwineY == i && koorSwineX == fanX)) && map[i,fanX] != 8) //jika swine ditemukan (dengan syarat bukan bolong)
 										{
 											//cek apakah sebelum swine ada penghalang atau tidak
-											if(map[i+1,swineX] != 1 && map[i+1,swineX] != 2 && map[i+1,swineX] != 3
-											   && map[i+1,swineX] != 7 && map[i+1,swineX] != 8 && map[i+1,swineX] != 9 && map[i+1,swineX] != 18
-											   && map[i+1,swineX] != -18 && map[i+1,swineX] != 19)
+											if(map[i+1,fanX] != 1 && map[i+1,fanX] != 2 && map[i+1,fanX] != 3
+											   && map[i+1,fanX] != 7 && map[i+1,fanX] != 8 && map[i+1,fanX] != 9 && map[i+1,fanX] != 18
+											   && map[i+1,fanX] != -18 && map[i+1,fanX] != 19)
 											{
 												swine.StopAnim();
 												callBlowSwine(fanInGame[f].gameObject.GetComponent<fan_script>().arahFan);
 											}
 											break;
 										}
-										if(map[i,swineX] == 7 || map[i,swineX] == 8 || map[i,swineX] == 18 || map[i,swineX] == -18 || map[i,swineX] == 19)
+										if(map[i,fanX] == 7 || map[i,fanX] == 8 || map[i,fanX] == 18 || map[i,fanX] == -18 || map[i,fanX] == 19)
 										{
 											break;
 										}
@@ -907,36 +905,36 @@ public partial class Main_Script : MonoBehaviour {
 								}
 								else if (fanInGame[f].gameObject.GetComponent<fan_script>().arahFan == "kiri") {
 									for (int i = p-1; i > 0; i--){
-										if(map[swineY,i] == 3)//jika ada es
+										if(map[fanY,i] == 3)//jika ada es
 										{
-											if(idx < jalur.Count && jalur[idx] == emptyObj[swineY,i] || idx >= jalur.Count)
+											if(idx < jalur.Count && jalur[idx] == emptyObj[fanY,i] || idx >= jalur.Count)
 											{
-												if(mapObj[swineY,i] != null && mapObj[swineY,i].GetComponent<box_script>().animIce == null)
+												if(mapObj[fanY,i] != null && mapObj[fanY,i].GetComponent<box_script>().animIce == null)
 												{
-													AnimatePosition.Do (mapObj[swineY,i], EZAnimation.ANIM_MODE.To, new Vector3(mapObj[swineY,i].transform.position.x, mapObj[swineY,i].transform.position.y, mapObj[swineY,i].transform.position.z), EZAnimation.linear, 0, 0, null, mapObj[swineY,i].GetComponent<box_script>().cekIceMove);
+													AnimatePosition.Do (mapObj[fanY,i], EZAnimation.ANIM_MODE.To, new Vector3(mapObj[fanY,i].transform.position.x, mapObj[fanY,i].transform.position.y, mapObj[fanY,i].transform.position.z), EZAnimation.linear, 0, 0, null, mapObj[fanY,i].GetComponent<box_script>().cekIceMove);
 												}
 												jalur.Clear();
 											}
 											break;
 										}
-										if(map[swineY,i] == 1 || map[swineY,i] == 2 || map[swineY,i] == 9) //jika ada benda atau ranjau
+										if(map[fanY,i] == 1 || map[fanY,i] == 2 || map[fanY,i] == 9) //jika ada benda atau ranjau
 										{
-											fanInGame[f].gameObject.GetComponent<fan_script>().blowItem(mapObj[swineY,i], swineY, i, map[swineY,i]);
+											fanInGame[f].gameObject.GetComponent<fan_script>().blowItem(mapObj[fanY,i], fanY, i, map[fanY,i]);
 											break;
 										}
-										if((map[swineY,i] == 20 || (koorSwineY == swineY && koorSwineX == i)) && map[swineY,i] != 8) //jika swine ditemukan (dengan syarat bukan bolong)
+										if((map[fanY,i] == 20 || (koorSwineY == fanY && koorSwineX == i)) && map[fanY,i] != 8) //jika swine ditemukan (dengan syarat bukan bolong)
 										{
 											//cek apakah sebelum swine ada penghalang atau tidak
-											if(map[swineY,i-1] != 1 && map[swineY,i-1] != 2 && map[swineY,i-1] != 3
-											   && map[swineY,i-1] != 7 && map[swineY,i-1] != 8 && map[swineY,i-1] != 9 && map[swineY,i-1] != 18
-											   && map[swineY,i-1] != -18 && map[swineY,i-1] != 19)
+											if(map[fanY,i-1] != 1 && map[fanY,i-1] != 2 && map[fanY,i-1] != 3
+											   && map[fanY,i-1] != 7 && map[fanY,i-1] != 8 && map[fanY,i-1] != 9 && map[fanY,i-1] != 18
+											   && map[fanY,i-1] != -18 && map[fanY,i-1] != 19)
 											{
 												swine.StopAnim();
 												callBlowSwine(fanInGame[f].gameObject.GetComponent<fan_script>().arahFan);
 											}
 											break;
 										}
-										if(map[swineY,i] == 7 || map[swineY,i] == 8 || map[swineY,i] == 18 || map[swineY,i] == -18 || map[swineY,i] == 19)
+										if(map[fanY,i] == 7 || map[fanY,i] == 8 || map[fanY,i] == 18 || map[fanY,i] == -18 || map[fanY,i] == 19)
 										{
 											break;
 										}
@@ -944,36 +942,36 @@ public partial class Main_Script : MonoBehaviour {
 								}
 								else if (fanInGame[f].gameObject.GetComponent<fan_script>().arahFan == "kanan") {
 									for (int i = 0; i < p-1; i++){
-										if(map[swineY,i] == 3)//jika ada es
+										if(map[fanY,i] == 3)//jika ada es
 										{
-											if(idx < jalur.Count && jalur[idx] == emptyObj[swineY,i] || idx >= jalur.Count)
+											if(idx < jalur.Count && jalur[idx] == emptyObj[fanY,i] || idx >= jalur.Count)
 											{
-												if(mapObj[swineY,i] != null && mapObj[swineY,i].GetComponent<box_script>().animIce == null)
+												if(mapObj[fanY,i] != null && mapObj[fanY,i].GetComponent<box_script>().animIce == null)
 												{
-													AnimatePosition.Do (mapObj[swineY,i], EZAnimation.ANIM_MODE.To, new Vector3(mapObj[swineY,i].transform.position.x, mapObj[swineY,i].transform.position.y, mapObj[swineY,i].transform.position.z), EZAnimation.linear, 0, 0, null, mapObj[swineY,i].GetComponent<box_script>().cekIceMove);
+													AnimatePosition.Do (mapObj[fanY,i], EZAnimation.ANIM_MODE.To, new Vector3(mapObj[fanY,i].transform.position.x, mapObj[fanY,i].transform.position.y, mapObj[fanY,i].transform.position.z), EZAnimation.linear, 0, 0, null, mapObj[fanY,i].GetComponent<box_script>().cekIceMove);
 												}
 												jalur.Clear();
 											}
 											break;
 										}
-										if(map[swineY,i] == 1 || map[swineY,i] == 2 || map[swineY,i] == 9) //jika ada benda atau ranjau
+										if(map[fanY,i] == 1 || map[fanY,i] == 2 || map[fanY,i] == 9) //jika ada benda atau ranjau
 										{
-											fanInGame[f].gameObject.GetComponent<fan_script>().blowItem(mapObj[swineY,i], swineY, i, map[swineY,i]);
+											fanInGame[f].gameObject.GetComponent<fan_script>().blowItem(mapObj[fanY,i], fanY, i, map[fanY,i]);
 											break;
 										}
-										if((map[swineY,i] == 20 || (koorSwineY == swineY && koorSwineX == i)) && map[swineY,i] != 8) //jika swine ditemukan (dengan syarat bukan bolong)
+										if((map[fanY,i] == 20 || (koorSwineY == fanY && koorSwineX == i)) && map[fanY,i] != 8) //jika swine ditemukan (dengan syarat bukan bolong)
 										{
 											//cek apakah sebelum swine ada penghalang atau tidak
-											if(map[swineY,i+1] != 1 && map[swineY,i+1] != 2 && map[swineY,i+1] != 3
-											   && map[swineY,i+1] != 7 && map[swineY,i+1] != 8 && map[swineY,i+1] != 9 && map[swineY,i+1] != 18
-											   && map[swineY,i+1] != -18 && map[swineY,i+1] != 19)
+											if(map[fanY,i+1] != 1 && map[fanY,i+1] != 2 && map[fanY,i+1] != 3
+											   && map[fanY,i+1] != 7 && map[fanY,i+1] != 8 && map[fanY,i+1] != 9 && map[fanY,i+1] != 18
+											   && map[fanY,i+1] != -18 && map[fanY,i+1] != 19)
 											{
 												swine.StopAnim();
 												callBlowSwine(fanInGame[f].gameObject.GetComponent<fan_script>().arahFan);
 											}
 											break;
 										}
-										if(map[swineY,i] == 7 || map[swineY,i] == 8 || map[swineY,i] == 18 || map[swineY,i] == -18 || map[swineY,i] == 19)
+										if(map[fanY,i] == 7 || map[fanY,i] == 8 || map[fanY,i] == 18 || map[fanY,i] == -18 || map[fanY,i] == 19)
 										{
 											break;
 										}
