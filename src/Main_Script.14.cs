@@ -217,10 +217,10 @@ public partial class Main_Script : MonoBehaviour
 			this.arahEscalator = arahEscalator;
 			
 			int koorX, koorY;
-			// boolCek stays true only when no escalator in escalatorInGame sits on (y, x), or when
+			// noEscalatorUnder stays true only when no escalator in escalatorInGame sits on (y, x), or when
 			// the direction's edge test fails. A true value then triggers the stop and path
 			// restart at the end.
-			bool boolCek = true;
+			bool noEscalatorUnder = true;
 			
 			// The y > 0 test keeps row y-1 inside the map.
 			if(arahEscalator == "atas" && y > 0)
@@ -260,7 +260,7 @@ public partial class Main_Script : MonoBehaviour
 							// The next cell is blocked. The ride can still go on if that cell is
 							// itself an escalator and the cell beyond it is open, which the inner
 							// search checks.
-							bool boolCek2 = false;
+							bool escalatorAhead = false;
 							
 							for(int j = 0 ; j < escalatorInGame.Count; j++)
 							{
@@ -313,14 +313,14 @@ public partial class Main_Script : MonoBehaviour
 									}
 									
 									// Only the first escalator found on the cell ahead is used.
-									boolCek2 = true;
+									escalatorAhead = true;
 									break;
 								}
 							}
 							
 							// No escalator sits on the blocked cell ahead, so the ride stops with
 							// the same box release and hand-back of control.
-							if(!boolCek2)
+							if(!escalatorAhead)
 							{
 								if(getBox != null)
 								{		
@@ -343,15 +343,15 @@ public partial class Main_Script : MonoBehaviour
 						
 						// An escalator was found under (y, x), so the stop and path restart at the
 						// end are skipped, even when this branch stopped the ride itself.
-						boolCek = false;
+						noEscalatorUnder = false;
 						
 						break;
 					}
 				}
 				
 				// No escalator under the swine, so the ride ends here. The block at the end also
-				// runs, because boolCek is still true.
-				if(boolCek)
+				// runs, because noEscalatorUnder is still true.
+				if(noEscalatorUnder)
 				{
 					if(getBox != null)
 					{
@@ -397,7 +397,7 @@ public partial class Main_Script : MonoBehaviour
 						}
 						else
 						{
-							bool boolCek2 = false;
+							bool escalatorAhead = false;
 							
 							for(int j = 0 ; j < escalatorInGame.Count; j++)
 							{
@@ -439,12 +439,12 @@ public partial class Main_Script : MonoBehaviour
 										InvokeRepeating("quietSwine",5,7);
 									}
 									
-									boolCek2 = true;
+									escalatorAhead = true;
 									break;
 								}
 							}
 							
-							if(!boolCek2)
+							if(!escalatorAhead)
 							{
 								if(getBox != null)
 								{		
@@ -465,12 +465,12 @@ public partial class Main_Script : MonoBehaviour
 							}
 						}
 						
-						boolCek = false;
+						noEscalatorUnder = false;
 						break;
 					}
 				}
 				
-				if(boolCek)
+				if(noEscalatorUnder)
 				{
 					if(getBox != null)
 					{
@@ -515,7 +515,7 @@ public partial class Main_Script : MonoBehaviour
 						}
 						else
 						{
-							bool boolCek2 = false;
+							bool escalatorAhead = false;
 							
 							for(int j = 0 ; j < escalatorInGame.Count; j++)
 							{
@@ -556,12 +556,12 @@ public partial class Main_Script : MonoBehaviour
 										InvokeRepeating("quietSwine",5,7);
 									}
 									
-									boolCek2 = true;
+									escalatorAhead = true;
 									break;
 								}
 							}
 							
-							if(!boolCek2)
+							if(!escalatorAhead)
 							{
 								if(getBox != null)
 								{		
@@ -582,12 +582,12 @@ public partial class Main_Script : MonoBehaviour
 							}
 						}
 						
-						boolCek = false;
+						noEscalatorUnder = false;
 						break;
 					}
 				}
 				
-				if(boolCek)
+				if(noEscalatorUnder)
 				{
 					if(getBox != null)
 					{
@@ -632,7 +632,7 @@ public partial class Main_Script : MonoBehaviour
 						}
 						else
 						{
-							bool boolCek2 = false;
+							bool escalatorAhead = false;
 							
 							for(int j = 0 ; j < escalatorInGame.Count; j++)
 							{
@@ -673,12 +673,12 @@ public partial class Main_Script : MonoBehaviour
 										InvokeRepeating("quietSwine",5,7);
 									}
 									
-									boolCek2 = true;
+									escalatorAhead = true;
 									break;
 								}
 							}
 							
-							if(!boolCek2)
+							if(!escalatorAhead)
 							{
 								if(getBox != null)
 								{		
@@ -699,12 +699,12 @@ public partial class Main_Script : MonoBehaviour
 							}
 						}
 						
-						boolCek = false;
+						noEscalatorUnder = false;
 						break;
 					}
 				}
 				
-				if(boolCek)
+				if(noEscalatorUnder)
 				{
 					if(getBox != null)
 					{
@@ -728,7 +728,7 @@ public partial class Main_Script : MonoBehaviour
 			// Reached when no escalator lay under (y, x), or when no direction branch ran, for
 			// example "atas" with y = 0 or an unrecognised direction string. Besides releasing the
 			// box and handing back control, this block restarts path following.
-			if(boolCek)
+			if(noEscalatorUnder)
 			{
 				if(getBox != null)
 				{
