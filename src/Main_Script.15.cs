@@ -22,8 +22,7 @@ public partial class Main_Script : MonoBehaviour
 	// arah pergakan item tergantung yang sudah di tentukan di scene masing-masing
 	private void cekItemOnEscalator(){
 
-		UIButtonMaxi[] babi = new UIButtonMaxi[5];
-		babi = swine.GetComponentsInChildren<UIButtonMaxi>();
+		UIButtonMaxi[] babi = swine.GetComponentsInChildren<UIButtonMaxi>();
 
 		// agar item yang ada di greenhouse tdk tiupan tidak jadi anak bagi tiupan babi, item tsb menjadi anak dari allObstacle
 		for (int k = 0; k < babi.Length; k++) {
@@ -268,11 +267,10 @@ public partial class Main_Script : MonoBehaviour
 										star [s].transform.parent = null;
 										star [s].transform.position = new Vector3 (star [s].transform.position.x, star [s].transform.position.y, 800);
 										star [s].playAnimCode (0);
-										UIButtonMaxi[] itemsInStar = new UIButtonMaxi[2];
 										// Unity's GetComponentsInChildren includes the tile's own
 										// UIButtonMaxi. The code expects at least two results,
 										// since index 0 and index 1 are both faded below.
-										itemsInStar = mapObj [koorSwineY - 1, koorSwineX].GetComponentsInChildren<UIButtonMaxi> ();
+										UIButtonMaxi[] itemsInStar = mapObj [koorSwineY - 1, koorSwineX].GetComponentsInChildren<UIButtonMaxi> ();
 										// getIdxItem becomes the last index below idxItem whose
 										// item entry is that first button; it keeps its old value
 										// when none match.
@@ -360,8 +358,7 @@ public partial class Main_Script : MonoBehaviour
 										star [s].transform.parent = null;
 										star [s].transform.position = new Vector3 (star [s].transform.position.x, star [s].transform.position.y, 800);
 										star [s].playAnimCode (0);
-										UIButtonMaxi[] itemsInStar = new UIButtonMaxi[2];
-										itemsInStar = mapObj [koorSwineY + 1, koorSwineX].GetComponentsInChildren<UIButtonMaxi> ();
+										UIButtonMaxi[] itemsInStar = mapObj [koorSwineY + 1, koorSwineX].GetComponentsInChildren<UIButtonMaxi> ();
 										for (int i = 0; i < idxItem; i++) {
 											if (item [i] == itemsInStar [0]) {
 												getIdxItem = i;
@@ -427,8 +424,7 @@ public partial class Main_Script : MonoBehaviour
 										star [s].transform.parent = null;
 										star [s].transform.position = new Vector3 (star [s].transform.position.x, star [s].transform.position.y, 800);
 										star [s].playAnimCode (0);
-										UIButtonMaxi[] itemsInStar = new UIButtonMaxi[2];
-										itemsInStar = mapObj [koorSwineY, koorSwineX - 1].GetComponentsInChildren<UIButtonMaxi> ();
+										UIButtonMaxi[] itemsInStar = mapObj [koorSwineY, koorSwineX - 1].GetComponentsInChildren<UIButtonMaxi> ();
 										for (int i = 0; i < idxItem; i++) {
 											if (item [i] == itemsInStar [0]) { // item == sprite bintang gold
 												getIdxItem = i;
@@ -494,8 +490,7 @@ public partial class Main_Script : MonoBehaviour
 										star [s].transform.parent = null;
 										star [s].transform.position = new Vector3 (star [s].transform.position.x, star [s].transform.position.y, 800);
 										star [s].playAnimCode (0);
-										UIButtonMaxi[] itemsInStar = new UIButtonMaxi[2];
-										itemsInStar = mapObj [koorSwineY, koorSwineX + 1].GetComponentsInChildren<UIButtonMaxi>();
+										UIButtonMaxi[] itemsInStar = mapObj [koorSwineY, koorSwineX + 1].GetComponentsInChildren<UIButtonMaxi>();
 										for (int i = 0; i < idxItem; i++) {
 											if (item [i] == itemsInStar [0]) { // item == sprite bintang gold
 												getIdxItem = i;
