@@ -272,7 +272,7 @@ public partial class Main_Script : MonoBehaviour {
 					addRight.transform.localScale=new Vector3(1,1,1);
 				}
 					
-				latarBata=Instantiate(Resources.Load("other/"+tmpTeks,typeof(exSprite)) as exSprite,new Vector3(0f,0f,500f),Quaternion.identity) as exSprite;
+				latarBata=Instantiate(Resources.Load("other/"+tmpTeks,typeof(exSprite)) as exSprite,new Vector3(0f,0f,500f),Quaternion.identity);
 
 				GlobalInstance.Instance.ShowBanner(TextAnchor.UpperCenter);
 
