@@ -80,8 +80,7 @@ public class selectLevel_script : MonoBehaviour {
 			// NYALAIN BGM MAIN MENU
 			if (GameObject.Find("BGM-Game(Clone)") != null)
 			{
-				GameObject bgmGame = GameObject.Find("BGM-Game(Clone)");
-				Destroy(bgmGame);
+				Destroy(GameObject.Find("BGM-Game(Clone)"));
 			}
 			AudioSource sound = GameObject.Find ("BGM-Main(Clone)").GetComponent <AudioSource>();
 
