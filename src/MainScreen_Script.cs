@@ -194,8 +194,8 @@ public class MainScreen_Script : MonoBehaviour {
                 {
                     if(Katalog_Base.showTipsDialog)
                     {
-                        GameObject pindahScene = Instantiate(Resources.Load(TipsDialog.pathCommon + "Maximize_Tips"), new Vector3(0, 150, 480), Quaternion.identity) as GameObject;
-                        pindahScene.name = "Maximize_Tips";
+                        GameObject tipsDialog = Instantiate(Resources.Load(TipsDialog.pathCommon + "Maximize_Tips"), new Vector3(0, 150, 480), Quaternion.identity) as GameObject;
+                        tipsDialog.name = "Maximize_Tips";
 
                         //amiate blur
                         FadeSprite.Do(
