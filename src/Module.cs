@@ -74,19 +74,19 @@ public class Module : MonoBehaviour
 		int flipCoin;
 		string tempString = pstr;
 		string retVal = string.Empty;
-		int sequensialAsc = GetItemCount(pstr);
-		int seed = UnityEngine.Random.Range(5,10);
-		int a = 1, b = sequensialAsc;
+		int itemCount = GetItemCount(pstr);
+		int rounds = UnityEngine.Random.Range(5,10);
+		int a = 1, b = itemCount;
 		
-		for(int i = 1; i < seed; i++){
+		for(int i = 1; i < rounds; i++){
 			if (retVal != string.Empty) {
 				tempString = retVal;
 				retVal = string.Empty;
 			}
 			
 			a = 1;
-			b = sequensialAsc;
-			for(int j = 1; j <= sequensialAsc; j++){
+			b = itemCount;
+			for(int j = 1; j <= itemCount; j++){
 				flipCoin = UnityEngine.Random.Range(1,3);
 				if(flipCoin == 1){
 					retVal += GetItemPos(tempString,a);
@@ -96,7 +96,7 @@ public class Module : MonoBehaviour
 					b -= 1;
 				}
 				
-				if (j < sequensialAsc) {
+				if (j < itemCount) {
 					retVal += ",";
 				}
 			}
