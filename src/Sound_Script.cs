@@ -222,7 +222,7 @@ public class Sound_Script : MonoBehaviour {
 	}
 
 	public void stopBoxMoving(){
-		if (boxMoving != null && boxMoving != null) {
+		if (boxMoving != null) {
 			boxMoving.Stop ();
 		}
 	}
