@@ -24,7 +24,7 @@ public class Sound_Script : MonoBehaviour {
 	public AudioSource jatuh;
 	public AudioSource score_count;
 	public AudioSource newAch, newHighScore, cleared, success;
-	private List<AudioSource> myList = new List<AudioSource> ();
+	private List<AudioSource> pausedSounds = new List<AudioSource> ();
 	// Use this for initialization
 	void Start () {
 
@@ -32,127 +32,127 @@ public class Sound_Script : MonoBehaviour {
 	
 	public void PauseGame ()
 	{
-		if (myList.Count > 0) {
-			myList.Clear ();
+		if (pausedSounds.Count > 0) {
+			pausedSounds.Clear ();
 		}
 
 		if (alert.isPlaying) {
 			alert.Pause ();
-			myList.Add (alert);
+			pausedSounds.Add (alert);
 		}
 		if (bom [0].isPlaying) {
 			bom [0].Pause ();
-			myList.Add (bom [0]);
+			pausedSounds.Add (bom [0]);
 		}
 		if (bom [1].isPlaying) {
 			bom [1].Pause ();
-			myList.Add (bom [1]);
+			pausedSounds.Add (bom [1]);
 		}
 		if (bom [2].isPlaying) {
 			bom [2].Pause ();
-			myList.Add (bom [2]);
+			pausedSounds.Add (bom [2]);
 		}
 		if (diam.isPlaying) {
 			diam.Pause ();
-			myList.Add (diam);
+			pausedSounds.Add (diam);
 		}
 		if (dorong.isPlaying) {
 			dorong.Pause ();
-			myList.Add (dorong);
+			pausedSounds.Add (dorong);
 		}
 		if (boxMoving.isPlaying) {
 			boxMoving.Pause ();
-			myList.Add (boxMoving);
+			pausedSounds.Add (boxMoving);
 		}
 		if (duri.isPlaying) {
 			duri.Pause ();
-			myList.Add (duri);
+			pausedSounds.Add (duri);
 		}
 		if (es_uap.isPlaying) {
 			es_uap.Pause ();
-			myList.Add (es_uap);
+			pausedSounds.Add (es_uap);
 		}
 		if (jalan.isPlaying) {
 			jalan.Pause ();
-			myList.Add (jalan);
+			pausedSounds.Add (jalan);
 		}
 		if (jebakan_babi.isPlaying) {
 			jebakan_babi.Pause ();
-			myList.Add (jebakan_babi);
+			pausedSounds.Add (jebakan_babi);
 		}
 		if (per.isPlaying) {
 			per.Pause ();
-			myList.Add (per);
+			pausedSounds.Add (per);
 		}
 		if (teleport1.isPlaying) {
 			teleport1.Pause ();
-			myList.Add (teleport1);
+			pausedSounds.Add (teleport1);
 		}
 		if (teleport2.isPlaying) {
 			teleport2.Pause ();
-			myList.Add (teleport2);
+			pausedSounds.Add (teleport2);
 		}
 		if (teriak.isPlaying) {
 			teriak.Pause ();
-			myList.Add (teriak);
+			pausedSounds.Add (teriak);
 		}
 		if (tombol_laser.isPlaying) {
 			tombol_laser.Pause ();
-			myList.Add (tombol_laser);
+			pausedSounds.Add (tombol_laser);
 		}
 		if (tuas_pintu.isPlaying) {
 			tuas_pintu.Pause ();
-			myList.Add (tuas_pintu);
+			pausedSounds.Add (tuas_pintu);
 		}
 		if (save_friend.isPlaying) {
 			save_friend.Pause ();
-			myList.Add (save_friend);
+			pausedSounds.Add (save_friend);
 		}
 		if (save_friend2.isPlaying) {
 			save_friend2.Pause ();
-			myList.Add (save_friend2);
+			pausedSounds.Add (save_friend2);
 		}
 		if (save_friend3.isPlaying) {
 			save_friend3.Pause ();
-			myList.Add (save_friend3);
+			pausedSounds.Add (save_friend3);
 		}
 		if (jatuh.isPlaying) {
 			jatuh.Pause ();
-			myList.Add (jatuh);
+			pausedSounds.Add (jatuh);
 		}
 		if (score_count.isPlaying) {
 			score_count.Pause ();
-			myList.Add (score_count);
+			pausedSounds.Add (score_count);
 		}
 		if (newAch.isPlaying) {
 			newAch.Pause ();
-			myList.Add (newAch);
+			pausedSounds.Add (newAch);
 		}
 		if (newHighScore.isPlaying) {
 			newHighScore.Pause ();
-			myList.Add (newHighScore);
+			pausedSounds.Add (newHighScore);
 		}
 		if (cleared.isPlaying) {
 			cleared.Pause ();
-			myList.Add (cleared);
+			pausedSounds.Add (cleared);
 		}
 		if (success.isPlaying) {
 			success.Pause ();
-			myList.Add (success);
+			pausedSounds.Add (success);
 		}
 	}
 
 	public void ContinueGame()
 	{
-		for (int a =0; a < myList.Count; a++) {
-			myList [a].Play ();
+		for (int a =0; a < pausedSounds.Count; a++) {
+			pausedSounds [a].Play ();
 		}
 	}
 
 	public void StopGame(){
-		for (int a=0; a<myList.Count; a++) {
-			if (myList[a] != null) {
-				myList[a].Stop();
+		for (int a=0; a<pausedSounds.Count; a++) {
+			if (pausedSounds[a] != null) {
+				pausedSounds[a].Stop();
 			}
 		}
 	}
