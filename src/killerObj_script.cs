@@ -366,7 +366,7 @@ public class killerObj_script : MonoBehaviour
                     main.mapObj[fireY, fireX].GetComponent<box_script>().animIce.End();
                 main.mapObj[fireY, fireX].transform.position = new Vector3(x, y, 750);
                 arr = new UIButtonMaxi[2];
-                arr = (UIButtonMaxi[])main.mapObj[fireY, fireX].GetComponentsInChildren<UIButtonMaxi>();
+                arr = main.mapObj[fireY, fireX].GetComponentsInChildren<UIButtonMaxi>();
                 arr[1].Hide(true);
                 main.mapObj[fireY, fireX].GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(main.mapObj[fireY, fireX].GetComponent<box_script>().melted);
                 main.mapObj[fireY, fireX].GetComponent<UIButtonMaxi>().playAnimCode("melt");
@@ -441,7 +441,7 @@ public class killerObj_script : MonoBehaviour
                     main.mapObj[fireY, fireX].GetComponent<box_script>().animIce.End();
                 main.mapObj[fireY, fireX].transform.position = new Vector3(x, y, 750);
                 arr = new UIButtonMaxi[2];
-                arr = (UIButtonMaxi[])main.mapObj[fireY, fireX].GetComponentsInChildren<UIButtonMaxi>();
+                arr = main.mapObj[fireY, fireX].GetComponentsInChildren<UIButtonMaxi>();
                 arr[1].Hide(true);
                 main.mapObj[fireY, fireX].GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(main.mapObj[fireY, fireX].GetComponent<box_script>().melted);
                 main.mapObj[fireY, fireX].GetComponent<UIButtonMaxi>().playAnimCode("melt");
