@@ -14,7 +14,7 @@ public class killerObj_script : MonoBehaviour
     private bool melting;
 
 
-    private UIButtonMaxi[] arr;
+    private UIButtonMaxi[] iceChildren;
 
     void Start()
     {
@@ -365,9 +365,9 @@ public class killerObj_script : MonoBehaviour
                 if (main.mapObj[fireY, fireX].GetComponent<box_script>().animIce != null)
                     main.mapObj[fireY, fireX].GetComponent<box_script>().animIce.End();
                 main.mapObj[fireY, fireX].transform.position = new Vector3(x, y, 750);
-                arr = new UIButtonMaxi[2];
-                arr = main.mapObj[fireY, fireX].GetComponentsInChildren<UIButtonMaxi>();
-                arr[1].Hide(true);
+                iceChildren = new UIButtonMaxi[2];
+                iceChildren = main.mapObj[fireY, fireX].GetComponentsInChildren<UIButtonMaxi>();
+                iceChildren[1].Hide(true);
                 main.mapObj[fireY, fireX].GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(main.mapObj[fireY, fireX].GetComponent<box_script>().melted);
                 main.mapObj[fireY, fireX].GetComponent<UIButtonMaxi>().playAnimCode("melt");
                 main.SC.playEs_Uap();
@@ -440,9 +440,9 @@ public class killerObj_script : MonoBehaviour
                 if (main.mapObj[fireY, fireX].GetComponent<box_script>().animIce != null)
                     main.mapObj[fireY, fireX].GetComponent<box_script>().animIce.End();
                 main.mapObj[fireY, fireX].transform.position = new Vector3(x, y, 750);
-                arr = new UIButtonMaxi[2];
-                arr = main.mapObj[fireY, fireX].GetComponentsInChildren<UIButtonMaxi>();
-                arr[1].Hide(true);
+                iceChildren = new UIButtonMaxi[2];
+                iceChildren = main.mapObj[fireY, fireX].GetComponentsInChildren<UIButtonMaxi>();
+                iceChildren[1].Hide(true);
                 main.mapObj[fireY, fireX].GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(main.mapObj[fireY, fireX].GetComponent<box_script>().melted);
                 main.mapObj[fireY, fireX].GetComponent<UIButtonMaxi>().playAnimCode("melt");
                 main.SC.playEs_Uap();
