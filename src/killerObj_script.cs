@@ -201,15 +201,15 @@ public class killerObj_script : MonoBehaviour
             for (int i = 0; i < main.fanInGame.Count; i++)
             {
 
-                fan_script r = main.fanInGame[i].gameObject.GetComponent<fan_script>();
-                if (r.arahFan == moveDirection)
+                fan_script fan = main.fanInGame[i].gameObject.GetComponent<fan_script>();
+                if (fan.arahFan == moveDirection)
                 {
                     if (moveDirection == "atas" || moveDirection == "bawah")
                     {
 
-                        if (r.koorFanX == saveX)
+                        if (fan.koorFanX == saveX)
                         {
-                            if (r.arahFan == "atas")
+                            if (fan.arahFan == "atas")
                             {
                                 for (int k = main.l - 1; k > 0; k--)
                                 {
@@ -220,7 +220,7 @@ public class killerObj_script : MonoBehaviour
                                         {
                                             if (main.map[saveY, saveX] != 3)
                                             {
-                                                r.blowItem(saveWaitingItem, saveY, saveX, saveWaitingItem.GetComponent<box_script>().myType);
+                                                fan.blowItem(saveWaitingItem, saveY, saveX, saveWaitingItem.GetComponent<box_script>().myType);
                                             }
                                             else
                                             {
@@ -238,7 +238,7 @@ public class killerObj_script : MonoBehaviour
                                     }
                                 }
                             }
-                            else if (r.arahFan == "bawah")
+                            else if (fan.arahFan == "bawah")
                             {
                                 for (int k = 0; k < main.l - 1; k++)
                                 {
@@ -249,7 +249,7 @@ public class killerObj_script : MonoBehaviour
                                         {
                                             if (main.map[saveY, saveX] != 3)
                                             {
-                                                r.blowItem(saveWaitingItem, saveY, saveX, saveWaitingItem.GetComponent<box_script>().myType);
+                                                fan.blowItem(saveWaitingItem, saveY, saveX, saveWaitingItem.GetComponent<box_script>().myType);
                                             }
                                             else
                                             {
@@ -274,9 +274,9 @@ public class killerObj_script : MonoBehaviour
                     }
                     else if (moveDirection == "kiri" || moveDirection == "kanan")
                     {
-                        if (r.koorFanY == saveY)
+                        if (fan.koorFanY == saveY)
                         {
-                            if (r.arahFan == "kiri")
+                            if (fan.arahFan == "kiri")
                             {
                                 for (int k = main.p - 1; k > 0; k--)
                                 {
@@ -287,7 +287,7 @@ public class killerObj_script : MonoBehaviour
                                         {
                                             if (main.map[saveY, saveX] != 3)
                                             {
-                                                r.blowItem(saveWaitingItem, saveY, saveX, saveWaitingItem.GetComponent<box_script>().myType);
+                                                fan.blowItem(saveWaitingItem, saveY, saveX, saveWaitingItem.GetComponent<box_script>().myType);
                                             }
                                             else
                                             {
@@ -305,7 +305,7 @@ public class killerObj_script : MonoBehaviour
                                     }
                                 }
                             }
-                            else if (r.arahFan == "kanan")
+                            else if (fan.arahFan == "kanan")
                             {
                                 for (int k = 0; k < main.p - 1; k++)
                                 {
@@ -316,7 +316,7 @@ public class killerObj_script : MonoBehaviour
                                         {
                                             if (main.map[saveY, saveX] != 3)
                                             {
-                                                r.blowItem(saveWaitingItem, saveY, saveX, saveWaitingItem.GetComponent<box_script>().myType);
+                                                fan.blowItem(saveWaitingItem, saveY, saveX, saveWaitingItem.GetComponent<box_script>().myType);
                                             }
                                             else
                                             {
