@@ -45,13 +45,11 @@ public class wolf_script : MonoBehaviour {
 		if(main.onLevelEditor && !main.startPlay){
 			int i;
 
-			Vector3 posisi = gameObject.transform.position;
-			if( Mathf.Round( posisi.x ) == -780 && !main.modePatroli ){ //hapus gambing dari mapEditor Level
+			if( Mathf.Round( gameObject.transform.position.x ) == -780 && !main.modePatroli ){ //hapus gambing dari mapEditor Level
 				main.createItem(myType);
 			}else if(main.modeRotate){ //otator gambing
 				gameObject.transform.Rotate(0, 0, 90);
-				Vector3 tmp = gameObject.transform.eulerAngles;
-				if((int) tmp.z == 0) { //menghadap bawah
+				if((int) gameObject.transform.eulerAngles.z == 0) { //menghadap bawah
 					tempArahWolf = arahWolf = "bawah";
 				}else if((int) gameObject.transform.eulerAngles.z == 90) {
 					tempArahWolf = arahWolf = "kanan";
