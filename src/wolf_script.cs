@@ -200,7 +200,7 @@ public class wolf_script : MonoBehaviour {
 					}
 	
 					//check tipe anak buat nentuin ngecheck di mapGambing apa manual /////////////////////
-					animWolf = AnimatePosition.Do(gameObject.gameObject, EZAnimation.ANIM_MODE.To, 
+					animWolf = AnimatePosition.Do(gameObject, EZAnimation.ANIM_MODE.To, 
 					new Vector3(patroli[idxPatroli].transform.position.x, patroli[idxPatroli].transform.position.y, gameObject.transform.position.z), 
 					                              EZAnimation.linear, 
 					                              0.8f, 
