@@ -557,10 +557,10 @@ public class wolf_script : MonoBehaviour {
 						gameObject.GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(failChase);
 						gameObject.GetComponent<UIButtonMaxi>().playAnimCode("diam");
 						//kecilin boxcollider
-						UIButtonMaxi[] dlt = new UIButtonMaxi[2];
-						dlt = gameObject.GetComponentsInChildren<UIButtonMaxi>();
-						dlt[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
-						dlt[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
+						UIButtonMaxi[] cld = new UIButtonMaxi[2];
+						cld = gameObject.GetComponentsInChildren<UIButtonMaxi>();
+						cld[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
+						cld[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
 					}
 				}else{
 					if( (!main.lose)){
@@ -578,10 +578,10 @@ public class wolf_script : MonoBehaviour {
 						gameObject.GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(failChase);
 						gameObject.GetComponent<UIButtonMaxi>().playAnimCode("diam");
 						//kecilin boxcollider
-						UIButtonMaxi[] dlt = new UIButtonMaxi[2];
-						dlt = gameObject.GetComponentsInChildren<UIButtonMaxi>();
-						dlt[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
-						dlt[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
+						UIButtonMaxi[] cld = new UIButtonMaxi[2];
+						cld = gameObject.GetComponentsInChildren<UIButtonMaxi>();
+						cld[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
+						cld[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
 					}
 				}
 			}else{
@@ -600,10 +600,10 @@ public class wolf_script : MonoBehaviour {
 					gameObject.GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(failChase);
 					gameObject.GetComponent<UIButtonMaxi>().playAnimCode("diam");
 					//kecilin boxcollider
-					UIButtonMaxi[] dlt = new UIButtonMaxi[2];
-					dlt = gameObject.GetComponentsInChildren<UIButtonMaxi>();
-					dlt[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
-					dlt[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
+					UIButtonMaxi[] cld = new UIButtonMaxi[2];
+					cld = gameObject.GetComponentsInChildren<UIButtonMaxi>();
+					cld[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
+					cld[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
 				}
 			}
 			//map kosongin lagi
