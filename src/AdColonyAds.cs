@@ -171,8 +171,7 @@ public class AdColonyAds : MonoBehaviour {
 		{
 		case ShowResult.Finished:
 			Debug.Log("The ad was successfully shown.");
-			string h = "iklan";
-			PlayerPrefs.SetString (h, "adcolony");
+			PlayerPrefs.SetString ("iklan", "adcolony");
 			if (SceneManager.GetActiveScene ().name == "InLevelSelect") {
 				UnlockedLevel ();
 			} else if (SceneManager.GetActiveScene ().name == "PushTheBox - Game") {
