@@ -45,13 +45,11 @@ public class wolf_script : MonoBehaviour {
 		if(main.onLevelEditor && !main.startPlay){
 			int i;
 
-			Vector3 posisi = gameObject.transform.position;
-			if( Mathf.Round( posisi.x ) == -780 && !main.modePatroli ){ //hapus gambing dari mapEditor Level
+			if( Mathf.Round( gameObject.transform.position.x ) == -780 && !main.modePatroli ){ //hapus gambing dari mapEditor Level
 				main.createItem(myType);
 			}else if(main.modeRotate){ //otator gambing
 				gameObject.transform.Rotate(0, 0, 90);
-				Vector3 tmp = gameObject.transform.eulerAngles;
-				if((int) tmp.z == 0) { //menghadap bawah
+				if((int) gameObject.transform.eulerAngles.z == 0) { //menghadap bawah
 					tempArahWolf = arahWolf = "bawah";
 				}else if((int) gameObject.transform.eulerAngles.z == 90) {
 					tempArahWolf = arahWolf = "kanan";
@@ -202,7 +200,7 @@ public class wolf_script : MonoBehaviour {
 					}
 	
 					//check tipe anak buat nentuin ngecheck di mapGambing apa manual /////////////////////
-					animWolf = AnimatePosition.Do(gameObject.gameObject, EZAnimation.ANIM_MODE.To, 
+					animWolf = AnimatePosition.Do(gameObject, EZAnimation.ANIM_MODE.To, 
 					new Vector3(patroli[idxPatroli].transform.position.x, patroli[idxPatroli].transform.position.y, gameObject.transform.position.z), 
 					                              EZAnimation.linear, 
 					                              0.8f, 
@@ -559,10 +557,10 @@ public class wolf_script : MonoBehaviour {
 						gameObject.GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(failChase);
 						gameObject.GetComponent<UIButtonMaxi>().playAnimCode("diam");
 						//kecilin boxcollider
-						UIButtonMaxi[] dlt = new UIButtonMaxi[2];
-						dlt = gameObject.GetComponentsInChildren<UIButtonMaxi>();
-						dlt[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
-						dlt[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
+						UIButtonMaxi[] cld = new UIButtonMaxi[2];
+						cld = gameObject.GetComponentsInChildren<UIButtonMaxi>();
+						cld[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
+						cld[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
 					}
 				}else{
 					if( (!main.lose)){
@@ -580,10 +578,10 @@ public class wolf_script : MonoBehaviour {
 						gameObject.GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(failChase);
 						gameObject.GetComponent<UIButtonMaxi>().playAnimCode("diam");
 						//kecilin boxcollider
-						UIButtonMaxi[] dlt = new UIButtonMaxi[2];
-						dlt = gameObject.GetComponentsInChildren<UIButtonMaxi>();
-						dlt[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
-						dlt[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
+						UIButtonMaxi[] cld = new UIButtonMaxi[2];
+						cld = gameObject.GetComponentsInChildren<UIButtonMaxi>();
+						cld[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
+						cld[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
 					}
 				}
 			}else{
@@ -602,10 +600,10 @@ public class wolf_script : MonoBehaviour {
 					gameObject.GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(failChase);
 					gameObject.GetComponent<UIButtonMaxi>().playAnimCode("diam");
 					//kecilin boxcollider
-					UIButtonMaxi[] dlt = new UIButtonMaxi[2];
-					dlt = gameObject.GetComponentsInChildren<UIButtonMaxi>();
-					dlt[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
-					dlt[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
+					UIButtonMaxi[] cld = new UIButtonMaxi[2];
+					cld = gameObject.GetComponentsInChildren<UIButtonMaxi>();
+					cld[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
+					cld[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
 				}
 			}
 			//map kosongin lagi
