@@ -87,8 +87,7 @@ public class achievement_script : MonoBehaviour {
         //Congratulation
         listItem[ 0 ] = Instantiate( Resources.Load( "Achievement/listItem1", typeof( UIListItem ) ) ) as UIListItem;
         listItem[ 0 ].name = "Achievement" + 0.ToString();
-        UIButton[] but0 = new UIButton[ 2 ];
-        but0 = listItem[ 0 ].GetComponentsInChildren< UIButton >();
+        UIButton[] but0 = listItem[ 0 ].GetComponentsInChildren< UIButton >();
         for ( int i = 1; i < but0.Length; i++ ) {
             FadeSprite.Do( but0[ i ], EZAnimation.ANIM_MODE.To, new Color( 1, 1, 1, 0.55f ), EZAnimation.linear, 0, 0 );
         }
@@ -100,22 +99,19 @@ public class achievement_script : MonoBehaviour {
         {
             listItem[ i + 1 ] = Instantiate( Resources.Load( "Achievement/listItem2", typeof( UIListItem ) ), new Vector3( 0, 0, 1000 ), Quaternion.identity ) as UIListItem;
             listItem[ i + 1 ].name = "Achievement" + ( i + 1 ).ToString();
-            UIButtonMaxi[] maxi = new UIButtonMaxi[ 2 ];
-            maxi = listItem[ i + 1 ].GetComponentsInChildren< UIButtonMaxi >();
+            UIButtonMaxi[] maxi = listItem[ i + 1 ].GetComponentsInChildren< UIButtonMaxi >();
             if ( SaveValue.Instance.ACHIEVEMENT[ i ] ) {
                 maxi[ 0 ].gotoAndStop( i + 1 );
             }
 
-            UIButton[] but = new UIButton[ 3 ];
-            but = listItem[ i + 1 ].GetComponentsInChildren< UIButton >();
+            UIButton[] but = listItem[ i + 1 ].GetComponentsInChildren< UIButton >();
             if ( i % 2 == 0 ) {
                 FadeSprite.Do( but[ 2 ], EZAnimation.ANIM_MODE.To, new Color( 1, 1, 1, 0.7f ), EZAnimation.linear, 0, 0 );
             } else {
                 FadeSprite.Do( but[ 2 ], EZAnimation.ANIM_MODE.To, new Color( 1, 1, 1, 0.55f ), EZAnimation.linear, 0, 0 );
             }
 
-            SpriteText[] text = new SpriteText[ 3 ];
-            text = listItem[ i + 1 ].GetComponentsInChildren< SpriteText >();
+            SpriteText[] text = listItem[ i + 1 ].GetComponentsInChildren< SpriteText >();
             text[ 0 ].SetCharacterSize( 25 );
             text[ 0 ].Text = keterangan[ i ];
             text[ 1 ].Text = judul[ i ];

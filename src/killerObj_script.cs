@@ -365,7 +365,6 @@ public class killerObj_script : MonoBehaviour
                 if (main.mapObj[fireY, fireX].GetComponent<box_script>().animIce != null)
                     main.mapObj[fireY, fireX].GetComponent<box_script>().animIce.End();
                 main.mapObj[fireY, fireX].transform.position = new Vector3(x, y, 750);
-                iceChildren = new UIButtonMaxi[2];
                 iceChildren = main.mapObj[fireY, fireX].GetComponentsInChildren<UIButtonMaxi>();
                 iceChildren[1].Hide(true);
                 main.mapObj[fireY, fireX].GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(main.mapObj[fireY, fireX].GetComponent<box_script>().melted);
@@ -440,7 +439,6 @@ public class killerObj_script : MonoBehaviour
                 if (main.mapObj[fireY, fireX].GetComponent<box_script>().animIce != null)
                     main.mapObj[fireY, fireX].GetComponent<box_script>().animIce.End();
                 main.mapObj[fireY, fireX].transform.position = new Vector3(x, y, 750);
-                iceChildren = new UIButtonMaxi[2];
                 iceChildren = main.mapObj[fireY, fireX].GetComponentsInChildren<UIButtonMaxi>();
                 iceChildren[1].Hide(true);
                 main.mapObj[fireY, fireX].GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(main.mapObj[fireY, fireX].GetComponent<box_script>().melted);

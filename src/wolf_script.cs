@@ -305,8 +305,7 @@ public class wolf_script : MonoBehaviour {
 	}
 	
 	public void cariJalurPengejaran(){
-		UIButtonMaxi[] cld = new UIButtonMaxi[2];
-		cld = gameObject.GetComponentsInChildren<UIButtonMaxi>();
+		UIButtonMaxi[] cld = gameObject.GetComponentsInChildren<UIButtonMaxi>();
 		cld[1].GetComponent<BoxCollider>().center = new Vector3(0f, 0f, 0f);
 		cld[1].GetComponent<BoxCollider>().size = new Vector3(30, 100, 5);
 
@@ -557,8 +556,7 @@ public class wolf_script : MonoBehaviour {
 						gameObject.GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(failChase);
 						gameObject.GetComponent<UIButtonMaxi>().playAnimCode("diam");
 						//kecilin boxcollider
-						UIButtonMaxi[] cld = new UIButtonMaxi[2];
-						cld = gameObject.GetComponentsInChildren<UIButtonMaxi>();
+						UIButtonMaxi[] cld = gameObject.GetComponentsInChildren<UIButtonMaxi>();
 						cld[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
 						cld[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
 					}
@@ -578,8 +576,7 @@ public class wolf_script : MonoBehaviour {
 						gameObject.GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(failChase);
 						gameObject.GetComponent<UIButtonMaxi>().playAnimCode("diam");
 						//kecilin boxcollider
-						UIButtonMaxi[] cld = new UIButtonMaxi[2];
-						cld = gameObject.GetComponentsInChildren<UIButtonMaxi>();
+						UIButtonMaxi[] cld = gameObject.GetComponentsInChildren<UIButtonMaxi>();
 						cld[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
 						cld[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
 					}
@@ -600,8 +597,7 @@ public class wolf_script : MonoBehaviour {
 					gameObject.GetComponent<UIButtonMaxi>().SetAnimCompleteDelegate(failChase);
 					gameObject.GetComponent<UIButtonMaxi>().playAnimCode("diam");
 					//kecilin boxcollider
-					UIButtonMaxi[] cld = new UIButtonMaxi[2];
-					cld = gameObject.GetComponentsInChildren<UIButtonMaxi>();
+					UIButtonMaxi[] cld = gameObject.GetComponentsInChildren<UIButtonMaxi>();
 					cld[1].GetComponent<BoxCollider>().center = new Vector3(0f, -650f, 0f);
 					cld[1].GetComponent<BoxCollider>().size = new Vector3(80, 1300, 5);
 				}
@@ -954,8 +950,7 @@ public class wolf_script : MonoBehaviour {
 		main.swine.playAnimCode("gagal");
 		main.SC.playTeriak(); //sound
 		FadeSprite.Do(main.swine, EZAnimation.ANIM_MODE.To, new Color(1f, 1f, 1f, 1f), EZAnimation.linear, 0f, 0, null, null);
-		UIButtonMaxi[] cld = new UIButtonMaxi[2];
-		cld = main.swine.GetComponentsInChildren<UIButtonMaxi>();
+		UIButtonMaxi[] cld = main.swine.GetComponentsInChildren<UIButtonMaxi>();
 		cld[1].Hide(false);
 		if(main.scaleSwine!=null){
 			main.scaleSwine.End();
