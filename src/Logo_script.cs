@@ -38,7 +38,7 @@ public class Logo_script : MonoBehaviour {
 
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Input.multiTouchEnabled = false;
-        if (SaveValue.Instance.FULLSCREEEN)
+        if (SaveValue.Instance.FULLSCREEN)
         {
             Screen.fullScreen = true;
         }

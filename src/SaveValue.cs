@@ -380,7 +380,7 @@ public class SaveValue
 		set{ userName = value; }
 	}
 
-	public bool FULLSCREEEN
+	public bool FULLSCREEN
 	{
 		get{ return isFullScreen; }
 		set{ isFullScreen = value; }
