@@ -32,9 +32,7 @@ public class resetGamePlay : MonoBehaviour {
 	void OnGUI(){
 
 		if ( !blhKlik && idxJalurPos == 0 ) {
-			bool touchInput = true;
 			if (Input.touchCount == 0) {
-				touchInput = false;
 				checkInputEvent ();
 			} else {
 				kursorPos = cam.ScreenToWorldPoint (Input.mousePosition);
